@@ -1,0 +1,7 @@
+using strange.extensions.signal.impl;
+
+namespace Fentaza.Framework
+{
+    public class StartSignal : Signal {
+    }
+}
