@@ -47,7 +47,7 @@ namespace Fentaza.Framework
 			string ep;
 			// An empty id requests challenges across all leaderboards.
 			if (requestModel.LeaderboardId != string.Empty) {
-				ep = "https://api.matchservice.example/api/player/matches/?leaderboardid" + requestModel.LeaderboardId;
+				ep = "https://api.matchservice.example/api/player/matches/?leaderboardid=" + requestModel.LeaderboardId;
 			} else {
 				ep = "https://api.matchservice.example/api/player/matches";
 			}
