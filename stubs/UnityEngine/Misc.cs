@@ -1,0 +1,162 @@
+// Stand-in for the Unity engine (Debug, Time, Application, Random, Screen, Camera, Input, audio, assets, Canvas, AndroidJavaClass, WWW): not the engine, just enough for the project's code to run.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		public static bool isDebugBuild { get { return true; } }
+		public static void Log(object message) { Console.WriteLine(message); }
+		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
+		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
+		public static void LogException(Exception exception) { Console.Error.WriteLine("Exception: " + exception); }
+	}
+
+	public static class Time
+	{
+		/// <summary>Game time: advances only by UnityHost.Step.</summary>
+		public static float time { get { return (float)UnityHost.timeD; } }
+		public static float deltaTime { get; internal set; }
+	}
+
+	public enum RuntimePlatform
+	{
+		OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16
+	}
+
+	public static class Application
+	{
+		static readonly List<string> levels = new List<string>();
+		static readonly List<string> openedURLs = new List<string>();
+
+		/// <summary>Runs as the Android player.</summary>
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+		public static string persistentDataPath
+		{
+			get { Directory.CreateDirectory(UnityHost.DataPath); return UnityHost.DataPath; }
+		}
+		public static string loadedLevelName { get; internal set; } = "";
+
+		/// <summary>Every URL opened so far, oldest first (the host reads it; nothing is opened).</summary>
+		public static List<string> OpenedURLs { get { return openedURLs; } }
+		public static void OpenURL(string url)
+		{
+			openedURLs.Add(url);
+			Console.WriteLine("OpenURL: " + url);
+		}
+
+		/// <summary>At the end of the frame: every object not kept by DontDestroyOnLoad is destroyed, then OnLevelWasLoaded(index) is sent.</summary>
+		public static void LoadLevel(string name) { UnityHost.pendingLevel = name; }
+		internal static int LevelIndex(string name)
+		{
+			if (!levels.Contains(name)) levels.Add(name);
+			return levels.IndexOf(name) + 1;
+		}
+	}
+
+	public static class Random
+	{
+		static System.Random rng = new System.Random(0);
+		internal static void Reseed() { rng = new System.Random(0); }
+		/// <summary>min inclusive, max exclusive (seeded: the same run every time).</summary>
+		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
+	}
+
+	public static class Screen
+	{
+		public static int width { get { return 1080; } }
+		public static int height { get { return 1920; } }
+	}
+
+	public sealed class Camera : Behaviour
+	{
+		/// <summary>The active camera tagged MainCamera; one is made when the scene has none.</summary>
+		public static Camera main
+		{
+			get
+			{
+				foreach (Object o in UnityHost.LiveObjects(typeof(Camera)))
+					if (((Camera)o).CompareTag("MainCamera")) return (Camera)o;
+				GameObject go = new GameObject("Main Camera");
+				go.tag = "MainCamera";
+				return go.AddComponent<Camera>();
+			}
+		}
+		public float aspect { get { return (float)Screen.width / Screen.height; } }
+	}
+
+	public enum KeyCode { None = 0, Escape = 27 }
+
+	public static class Input
+	{
+		/// <summary>No keyboard: no key is ever pressed.</summary>
+		public static bool GetKeyDown(KeyCode key) { return false; }
+	}
+
+	public sealed class AudioClip : Object { }
+	public sealed class Sprite : Object { }
+	public sealed class Texture2D : Object { }
+	public sealed class Font : Object { }
+
+	public sealed class AudioSource : Behaviour
+	{
+		public AudioClip clip { get; set; }
+		public float pitch { get; set; } = 1f;
+		public bool isPlaying { get; private set; }
+		/// <summary>No sound: only remembers that it plays.</summary>
+		public void Play() { isPlaying = true; }
+		public void PlayOneShot(AudioClip clip) { }
+	}
+
+	public class TextAsset : Object
+	{
+		readonly byte[] data;
+		internal TextAsset(byte[] data) { this.data = data; }
+		public string text { get { return new UTF8Encoding(false).GetString(data).TrimStart('\uFEFF'); } }
+		public byte[] bytes { get { return (byte[])data.Clone(); } }
+		public override string ToString() { return text; }
+	}
+
+	public sealed class Canvas : Behaviour { }
+
+	public sealed class CanvasGroup : Behaviour
+	{
+		public float alpha { get; set; } = 1f;
+		public bool interactable { get; set; } = true;
+		public bool blocksRaycasts { get; set; } = true;
+	}
+
+	public enum TextAnchor
+	{
+		UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight
+	}
+
+	public class AndroidJavaObject : IDisposable
+	{
+		protected readonly string className;
+		public AndroidJavaObject(string className) { this.className = className; }
+		/// <summary>The project's Java helpers: language "en", locale "US", a fixed device UUID; anything else default.</summary>
+		public T CallStatic<T>(string methodName, params object[] args)
+		{
+			object result = null;
+			if (methodName == "GetLanguage") result = "en";
+			else if (methodName == "GetLocale") result = "US";
+			else if (methodName == "GetUUID") result = "00000000-0000-4000-8000-000000000001";
+			return result is T ? (T)result : default(T);
+		}
+		public void Dispose() { }
+	}
+
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className) : base(className) { }
+	}
+
+	public sealed class WWW
+	{
+		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s.Replace('+', ' ')); }
+	}
+}

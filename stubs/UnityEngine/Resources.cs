@@ -1,0 +1,275 @@
+// Stand-in for the Unity engine (UnityEngine.Resources, asset loading and field serialization): not the engine, just enough for the project's code to run.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+
+namespace UnityEngine
+{
+	/// <summary>
+	/// Loads from UnityHost.ResourcesPath: path + .json/.txt/.bytes (TextAsset), .prefab (GameObject: one component type
+	/// name per line), .asset (ScriptableObject: JSON object of its serialized fields; the type is the file's name or the
+	/// requested type). Sprite, AudioClip, Texture2D and Font are blank placeholders, file or not. Loads are cached.
+	/// </summary>
+	public static class Resources
+	{
+		static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+
+		internal static void ClearCache() { cache.Clear(); }
+
+		public static Object Load(string path) { return Load(path, typeof(Object)); }
+		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+
+		public static Object Load(string path, Type type)
+		{
+			string key = path + "|" + type.FullName;
+			Object found;
+			if (cache.TryGetValue(key, out found) && found != null) return found;
+			found = LoadUncached(path, type);
+			if (found != null) cache[key] = found;
+			return found;
+		}
+
+		static Object LoadUncached(string path, Type type)
+		{
+			string name = Path.GetFileName(path);
+			if (type == typeof(Sprite) || type == typeof(AudioClip) || type == typeof(Texture2D) || type == typeof(Font))
+			{
+				Object placeholder = (Object)Activator.CreateInstance(type, true);
+				placeholder.name = name;
+				return placeholder;
+			}
+			bool any = type == typeof(Object);
+			if (any || type == typeof(TextAsset))
+				foreach (string ext in new[] { ".json", ".txt", ".bytes" })
+				{
+					string file = FindFile(path + ext);
+					if (file != null) return new TextAsset(File.ReadAllBytes(file)) { name = name };
+				}
+			if (any || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+			{
+				string file = FindFile(path + ".prefab");
+				if (file != null)
+				{
+					GameObject root = Prefabs.Load(name, File.ReadAllLines(file));
+					return type == typeof(GameObject) || any ? (Object)root : root.GetComponent(type);
+				}
+			}
+			if (any || typeof(ScriptableObject).IsAssignableFrom(type))
+			{
+				string file = FindFile(path + ".asset");
+				if (file != null)
+				{
+					Type assetType = type.IsAbstract || type == typeof(Object) ? TypeFinder.Find(name, typeof(ScriptableObject)) : type;
+					if (assetType == null || !typeof(ScriptableObject).IsAssignableFrom(assetType))
+					{
+						Debug.LogError("Resources.Load: no ScriptableObject type for " + path + ".asset");
+						return null;
+					}
+					ScriptableObject so = ScriptableObject.CreateInstance(assetType);
+					so.name = name;
+					Serialization.FromJson(so, File.ReadAllText(file));
+					return so;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>The file under ResourcesPath, matching names without regard to case as Unity does.</summary>
+		static string FindFile(string relative)
+		{
+			string dir = UnityHost.ResourcesPath;
+			string[] parts = relative.Replace('\\', '/').Split('/');
+			for (int i = 0; i < parts.Length; i++)
+			{
+				if (!Directory.Exists(dir)) return null;
+				string exact = Path.Combine(dir, parts[i]);
+				bool last = i == parts.Length - 1;
+				if (last ? File.Exists(exact) : Directory.Exists(exact)) { dir = exact; continue; }
+				string match = null;
+				IEnumerable<string> entries = last ? Directory.GetFiles(dir) : Directory.GetDirectories(dir);
+				foreach (string e in entries)
+					if (string.Equals(Path.GetFileName(e), parts[i], StringComparison.OrdinalIgnoreCase)) { match = e; break; }
+				if (match == null) return null;
+				dir = match;
+			}
+			return dir;
+		}
+	}
+
+	/// <summary>Type by full or simple name in the loaded assemblies (in assembly-name order).</summary>
+	internal static class TypeFinder
+	{
+		static readonly Dictionary<string, Type> found = new Dictionary<string, Type>();
+
+		internal static Type Find(string name, Type baseType)
+		{
+			string key = name + "|" + baseType.FullName;
+			Type result;
+			if (found.TryGetValue(key, out result)) return result;
+			List<Assembly> assemblies = new List<Assembly>(AppDomain.CurrentDomain.GetAssemblies());
+			assemblies.Sort((a, b) => string.CompareOrdinal(a.FullName, b.FullName));
+			for (int pass = 0; pass < 2 && result == null; pass++)
+				foreach (Assembly a in assemblies)
+				{
+					Type[] types;
+					try { types = a.GetTypes(); }
+					catch (ReflectionTypeLoadException e) { types = e.Types; }
+					foreach (Type t in types)
+						if (t != null && baseType.IsAssignableFrom(t) && (pass == 0 ? t.FullName == name : t.Name == name)) { result = t; break; }
+					if (result != null) break;
+				}
+			found[key] = result;
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// Prefab stand-ins: a root object named as the file with one component per line; each still-empty serialized
+	/// Component/GameObject field then gets a child object (named as the field) holding that component, as the
+	/// editor's saved wiring would. Prefab objects are assets: no messages run until they are instantiated.
+	/// </summary>
+	internal static class Prefabs
+	{
+		const int MaxDepth = 3;
+
+		internal static GameObject Load(string name, string[] lines)
+		{
+			GameObject root = new GameObject(name, true);
+			foreach (string raw in lines)
+			{
+				string line = raw.Trim();
+				if (line.Length == 0 || line.StartsWith("#")) continue;
+				Type type = TypeFinder.Find(line, typeof(Component));
+				if (type == null) { Debug.LogError("Prefab " + name + ": no component type " + line); continue; }
+				Lifecycle.AddComponent(root, type, false);
+			}
+			Wire(root, 0);
+			return root;
+		}
+
+		static void Wire(GameObject go, int depth)
+		{
+			foreach (Component c in go.components.ToArray())
+				foreach (FieldInfo f in Serialization.Fields(c.GetType()))
+				{
+					if (!Serialization.IsUserField(f) || !Serialization.IsSerialized(f)) continue;
+					Type ft = f.FieldType;
+					bool isGo = ft == typeof(GameObject);
+					if (!isGo && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract)) continue;
+					Object current = f.GetValue(c) as Object;
+					if (current != null || depth >= MaxDepth) continue;
+					GameObject child = new GameObject(f.Name, true);
+					child.transform.SetParent(go.transform);
+					f.SetValue(c, isGo ? (object)child : Lifecycle.AddComponent(child, ft, false));
+					Wire(child, depth + 1);
+				}
+		}
+	}
+
+	/// <summary>Which fields Unity would save: for the project's scripts, public or [SerializeField] fields; for the stand-ins' own types, their state.</summary>
+	internal static class Serialization
+	{
+		const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+		static readonly Assembly stubs = typeof(Object).Assembly;
+		static readonly Dictionary<Type, List<FieldInfo>> fields = new Dictionary<Type, List<FieldInfo>>();
+		static readonly JsonSerializerOptions json = new JsonSerializerOptions
+		{
+			IncludeFields = true,
+			AllowTrailingCommas = true,
+			ReadCommentHandling = JsonCommentHandling.Skip,
+			Converters = { new JsonStringEnumConverter() }
+		};
+
+		static bool IsCore(Type t)
+		{
+			return t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour)
+				|| t == typeof(Transform) || t == typeof(RectTransform) || t == typeof(GameObject) || t == typeof(ScriptableObject);
+		}
+
+		/// <summary>Instance fields of the type and its bases, the engine's own bookkeeping left out.</summary>
+		internal static List<FieldInfo> Fields(Type type)
+		{
+			List<FieldInfo> list;
+			if (fields.TryGetValue(type, out list)) return list;
+			list = new List<FieldInfo>();
+			for (Type t = type; t != null && !IsCore(t); t = t.BaseType)
+				list.AddRange(t.GetFields(Declared));
+			fields[type] = list;
+			return list;
+		}
+
+		internal static bool IsUserField(FieldInfo f) { return f.DeclaringType.Assembly != stubs; }
+
+		internal static bool IsSerialized(FieldInfo f)
+		{
+			Type ft = f.FieldType;
+			if (typeof(Delegate).IsAssignableFrom(ft) || f.IsInitOnly) return false;
+			if (!IsUserField(f))
+				return ft.IsValueType || ft == typeof(string) || ft.IsArray || typeof(Object).IsAssignableFrom(ft) || IsList(ft);
+			return (f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField), true);
+		}
+
+		static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
+
+		/// <summary>As the serializer leaves them: the scripts' serialized strings, arrays and lists are empty, not null.</summary>
+		internal static void FillDefaults(object obj)
+		{
+			foreach (FieldInfo f in Fields(obj.GetType()))
+			{
+				if (!IsUserField(f) || !IsSerialized(f) || f.GetValue(obj) != null) continue;
+				Type ft = f.FieldType;
+				if (ft == typeof(string)) f.SetValue(obj, "");
+				else if (ft.IsArray && ft.GetArrayRank() == 1) f.SetValue(obj, Array.CreateInstance(ft.GetElementType(), 0));
+				else if (IsList(ft)) f.SetValue(obj, Activator.CreateInstance(ft));
+			}
+		}
+
+		/// <summary>Copies the serialized fields; references to objects inside the copied hierarchy point to their copies.</summary>
+		internal static void CopyFields(object source, object target, Dictionary<object, object> map)
+		{
+			foreach (FieldInfo f in Fields(source.GetType()))
+				if (IsSerialized(f)) f.SetValue(target, Remap(f.GetValue(source), map));
+		}
+
+		static object Remap(object value, Dictionary<object, object> map)
+		{
+			if (value == null) return null;
+			object mapped;
+			if (value is Object) return map.TryGetValue(value, out mapped) ? mapped : value;
+			Array array = value as Array;
+			if (array != null)
+			{
+				Array copy = (Array)array.Clone();
+				if (array.Rank == 1 && !array.GetType().GetElementType().IsValueType)
+					for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
+				return copy;
+			}
+			if (IsList(value.GetType()))
+			{
+				IList list = (IList)Activator.CreateInstance(value.GetType());
+				foreach (object item in (IList)value) list.Add(Remap(item, map));
+				return list;
+			}
+			return value;
+		}
+
+		/// <summary>Fills the asset's serialized fields from a JSON object of field name to value.</summary>
+		internal static void FromJson(object target, string text)
+		{
+			using (JsonDocument doc = JsonDocument.Parse(text, new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip }))
+			{
+				List<FieldInfo> list = Fields(target.GetType());
+				foreach (JsonProperty p in doc.RootElement.EnumerateObject())
+				{
+					FieldInfo field = list.Find(f => f.Name == p.Name && IsSerialized(f));
+					if (field == null) { Debug.LogWarning("Asset " + target + ": no serialized field " + p.Name); continue; }
+					field.SetValue(target, JsonSerializer.Deserialize(p.Value.GetRawText(), field.FieldType, json));
+				}
+			}
+		}
+	}
+}
