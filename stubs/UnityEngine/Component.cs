@@ -57,7 +57,7 @@ namespace UnityEngine
 		public void StopAllCoroutines() { Coroutines.StopAll(this); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -68,21 +68,14 @@ namespace UnityEngine
 		internal Transform() { }
 
 		public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
-		public Transform root { get { Transform t = this; while (t.parentTransform != null) t = t.parentTransform; return t; } }
+		internal Transform root { get { Transform t = this; while (t.parentTransform != null) t = t.parentTransform; return t; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
 		public void SetAsLastSibling()
 		{
 			if (parentTransform == null) return;
 			parentTransform.children.Remove(this);
 			parentTransform.children.Add(this);
-		}
-		public void SetAsFirstSibling()
-		{
-			if (parentTransform == null) return;
-			parentTransform.children.Remove(this);
-			parentTransform.children.Insert(0, this);
 		}
 
 		public void SetParent(Transform parent) { SetParent(parent, true); }
@@ -117,7 +110,6 @@ namespace UnityEngine
 			return t;
 		}
 
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}
 
 	public sealed class RectTransform : Transform

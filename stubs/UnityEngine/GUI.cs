@@ -11,7 +11,6 @@ namespace UnityEngine
 	public sealed class GUISkin : Object
 	{
 		public GUIStyle button { get; set; } = new GUIStyle();
-		public GUIStyle label { get; set; } = new GUIStyle();
 	}
 
 	public sealed class GUILayoutOption

@@ -105,9 +105,8 @@ namespace UnityEngine
 	{
 		public AudioClip clip { get; set; }
 		public float pitch { get; set; } = 1f;
-		public bool isPlaying { get; private set; }
-		/// <summary>No sound: only remembers that it plays.</summary>
-		public void Play() { isPlaying = true; }
+		/// <summary>No sound.</summary>
+		public void Play() { }
 		public void PlayOneShot(AudioClip clip) { }
 	}
 

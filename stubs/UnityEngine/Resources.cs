@@ -207,10 +207,10 @@ namespace UnityEngine
 		internal static bool IsSerialized(FieldInfo f)
 		{
 			Type ft = f.FieldType;
-			if (typeof(Delegate).IsAssignableFrom(ft) || f.IsInitOnly) return false;
+			if (typeof(Delegate).IsAssignableFrom(ft) || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
 			if (!IsUserField(f))
 				return ft.IsValueType || ft == typeof(string) || ft.IsArray || typeof(Object).IsAssignableFrom(ft) || IsList(ft);
-			return (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false)) || f.IsDefined(typeof(SerializeField), true);
+			return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
 		}
 
 		static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
