@@ -1,0 +1,40 @@
+// Stand-in for the Unity engine (UnityEngine.Events.UnityEvent, UnityAction): not the engine, just enough for the project's code to run.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+	public delegate void UnityAction<T0>(T0 arg0);
+
+	/// <summary>Listeners added at run time; RemoveListener drops every listener equal to the given delegate (same method and target).</summary>
+	public class UnityEvent
+	{
+		private readonly List<UnityAction> calls = new List<UnityAction>();
+
+		public void AddListener(UnityAction call) { calls.Add(call); }
+		public void RemoveListener(UnityAction call) { calls.RemoveAll(c => c.Equals(call)); }
+		public void RemoveAllListeners() { calls.Clear(); }
+
+		/// <summary>Calls a snapshot of the listeners, so a listener may add or remove listeners.</summary>
+		public void Invoke()
+		{
+			foreach (UnityAction call in calls.ToArray())
+				call();
+		}
+	}
+
+	public class UnityEvent<T0>
+	{
+		private readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
+
+		public void AddListener(UnityAction<T0> call) { calls.Add(call); }
+		public void RemoveListener(UnityAction<T0> call) { calls.RemoveAll(c => c.Equals(call)); }
+		public void RemoveAllListeners() { calls.Clear(); }
+
+		public void Invoke(T0 arg0)
+		{
+			foreach (UnityAction<T0> call in calls.ToArray())
+				call(arg0);
+		}
+	}
+}
