@@ -1,0 +1,179 @@
+// Stand-in for the Facebook Unity SDK (global FB, FBResult and delegates, Facebook.HttpMethod): a plain
+// stand-in. The player is whoever the static settings FB.TestUserId / FB.TestAccessToken name (so two runs can
+// be two players), their friends are FB.TestFriendIds; every answer comes on a later frame
+// (UnityEngine.UnityHost.Post), and posts, invites and requests are printed and kept in FB.TestLog.
+using System.Collections.Generic;
+using System.Text;
+using Facebook;
+using UnityEngine;
+
+namespace Facebook
+{
+	public enum HttpMethod { GET, POST, DELETE }
+}
+
+public delegate void FacebookDelegate(FBResult result);
+public delegate void InitDelegate();
+public delegate void HideUnityDelegate(bool isGameShown);
+
+public class FBResult
+{
+	public FBResult(string text, string error = null)
+	{
+		Text = text;
+		Error = error;
+	}
+
+	public string Text { get; private set; }
+	public string Error { get; private set; }
+}
+
+public static class FB
+{
+	/// <summary>The Facebook user id that Login gives; null or empty = the player cancels the login.</summary>
+	public static string TestUserId = "1000000000000001";
+	/// <summary>The access token that Login gives.</summary>
+	public static string TestAccessToken = "test-facebook-access-token";
+	/// <summary>The user ids "/me/friends?installed=1" answers (each named "Player &lt;id&gt;").</summary>
+	public static string[] TestFriendIds = new string[0];
+	/// <summary>What was posted, invited or requested, one line each ("feed ...", "apprequest ...", "api POST ...").</summary>
+	public static readonly List<string> TestLog = new List<string>();
+
+	static int nextId;
+
+	public static bool IsInitialized { get; private set; }
+	public static bool IsLoggedIn { get; private set; }
+	public static string UserId { get; private set; }
+	public static string AccessToken { get; private set; }
+
+	public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null, string authResponse = null)
+	{
+		Debug.Log("[Facebook stand-in] Init");
+		Later(() =>
+		{
+			IsInitialized = true;
+			if (onInitComplete != null)
+				onInitComplete();
+		});
+	}
+
+	public static void Login(string scope = "", FacebookDelegate callback = null)
+	{
+		Debug.Log("[Facebook stand-in] Login " + scope);
+		Later(() =>
+		{
+			FBResult result;
+			if (string.IsNullOrEmpty(TestUserId))
+			{
+				result = new FBResult("{\"is_logged_in\":false}", "User cancelled login");
+			}
+			else
+			{
+				IsLoggedIn = true;
+				UserId = TestUserId;
+				AccessToken = TestAccessToken;
+				result = new FBResult("{\"is_logged_in\":true,\"user_id\":" + Quote(UserId) + ",\"access_token\":" + Quote(AccessToken) + "}");
+			}
+			if (callback != null)
+				callback(result);
+		});
+	}
+
+	public static void Logout()
+	{
+		Debug.Log("[Facebook stand-in] Logout");
+		IsLoggedIn = false;
+		UserId = null;
+		AccessToken = null;
+	}
+
+	/// <summary>
+	/// Graph API: "/me" and "/me/friends" (GET) answer from the settings; a POST ("/me/feed", "/me/photos", ...)
+	/// is recorded and answers a new id; anything else answers an error.
+	/// </summary>
+	public static void API(string query, HttpMethod method, FacebookDelegate callback = null, Dictionary<string, string> formData = null)
+	{
+		Debug.Log("[Facebook stand-in] API " + method + " " + query);
+		string path = query.Split('?')[0];
+		if (method == HttpMethod.POST)
+			TestLog.Add("api POST " + query + (formData != null && formData.ContainsKey("message") ? " " + formData["message"] : ""));
+		Later(() =>
+		{
+			FBResult result;
+			if (!IsLoggedIn)
+				result = new FBResult("{\"error\":{\"message\":\"not logged in\"}}", "not logged in");
+			else if (method == HttpMethod.POST)
+				result = new FBResult("{\"id\":" + Quote(NewId()) + "}");
+			else if (path == "/me/friends")
+				result = new FBResult(Friends());
+			else if (path == "/me")
+				result = new FBResult("{\"id\":" + Quote(UserId) + ",\"name\":" + Quote("Player " + UserId) + "}");
+			else
+				result = new FBResult("{\"error\":{\"message\":\"unknown path\"}}", "unknown path " + path);
+			if (callback != null)
+				callback(result);
+		});
+	}
+
+	public static void Feed(string toId = "", string link = "", string linkName = "", string linkCaption = "", string linkDescription = "",
+		string picture = "", string mediaSource = "", string actionName = "", string actionLink = "", string reference = "",
+		Dictionary<string, string[]> properties = null, FacebookDelegate callback = null)
+	{
+		string line = "feed " + linkName + " " + linkDescription + " " + link + " " + picture;
+		Debug.Log("[Facebook stand-in] " + line);
+		TestLog.Add(line);
+		Later(() =>
+		{
+			if (callback != null)
+				callback(IsLoggedIn ? new FBResult("{\"id\":" + Quote(NewId()) + "}") : new FBResult("{}", "not logged in"));
+		});
+	}
+
+	/// <summary>Invites and item requests: sent to `to`, or to every FB.TestFriendIds when `to` is null.</summary>
+	public static void AppRequest(string message, string[] to = null, List<object> filters = null, string[] excludeIds = null,
+		int? maxRecipients = null, string data = "", string title = "", FacebookDelegate callback = null)
+	{
+		string[] recipients = to ?? TestFriendIds ?? new string[0];
+		string line = "apprequest " + message + " to " + string.Join(",", recipients) + (string.IsNullOrEmpty(data) ? "" : " data " + data);
+		Debug.Log("[Facebook stand-in] " + line);
+		TestLog.Add(line);
+		Later(() =>
+		{
+			if (callback == null)
+				return;
+			if (!IsLoggedIn)
+			{
+				callback(new FBResult("{}", "not logged in"));
+				return;
+			}
+			var text = new StringBuilder("{\"request\":" + Quote(NewId()) + ",\"to\":[");
+			for (int i = 0; i < recipients.Length; i++)
+				text.Append(i == 0 ? "" : ",").Append(Quote(recipients[i]));
+			callback(new FBResult(text.Append("]}").ToString()));
+		});
+	}
+
+	static string Friends()
+	{
+		var text = new StringBuilder("{\"data\":[");
+		string[] ids = TestFriendIds ?? new string[0];
+		for (int i = 0; i < ids.Length; i++)
+			text.Append(i == 0 ? "" : ",").Append("{\"id\":" + Quote(ids[i]) + ",\"name\":" + Quote("Player " + ids[i]) + "}");
+		return text.Append("]}").ToString();
+	}
+
+	static string NewId()
+	{
+		return UserId + "_" + (++nextId);
+	}
+
+	static string Quote(string s)
+	{
+		return System.Text.Json.JsonSerializer.Serialize(s);
+	}
+
+	static void Later(System.Action action)
+	{
+		UnityHost.Post(action);
+	}
+}
