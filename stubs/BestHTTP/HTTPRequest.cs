@@ -34,6 +34,10 @@ namespace BestHTTP
 		CancellationTokenSource cancel;
 		bool callbackDone;
 
+		public HTTPRequest(Uri uri, OnRequestFinishedDelegate callback) : this(uri, HTTPMethods.Get, callback)
+		{
+		}
+
 		public HTTPRequest(Uri uri, HTTPMethods methodType, OnRequestFinishedDelegate callback)
 		{
 			Uri = uri;
