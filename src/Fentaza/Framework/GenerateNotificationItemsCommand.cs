@@ -67,7 +67,7 @@ namespace Fentaza.Framework
 				TTItemRequestModel itemRequestModel = itemRequestRepo.ItemRequests [i];
 				// Ended requests are kept alongside pending ones, so finished requests still show
 				// in the inbox.
-				if (itemRequestModel.Status.Equals (TTItemRequestStatus.Pending) || itemRequestModel.Status.Equals (TTItemRequestStatus.Ended)) {
+				if (itemRequestModel.Status.Equals (TTRequestStatus.PENDING) || itemRequestModel.Status.Equals (TTRequestStatus.ENDED)) {
 					TTNotificationItemModel notificationItemModel = new TTNotificationItemModel (itemRequestModel, playerProfile.ObjectID);
 					notificationRepo.AddItem(notificationItemModel);
 				}

@@ -53,7 +53,7 @@ namespace Fentaza.Framework
 
 			// Order: an address is asked for when the reward ships and none is stored, then a
 			// survey if one exists, and only then a direct claim.
-			if(rewardRepo.SelectedRewardTransactionItem.RewardDistribution.AddressType!=TTRewardAddressType.None 
+			if(rewardRepo.SelectedRewardTransactionItem.RewardDistribution.AddressType!=TTPhysicalAddressType.None 
 				&& rewardRepo.SelectedRewardTransactionItem.ShippingAddress == null)
 			{
 				// Tells the address and survey screens to work from the selected transaction

@@ -114,7 +114,7 @@ namespace Fentaza.Framework
         /// </summary>
         private void RedeemClick()
         {
-            if (rewardRepo.SelectedRewardItem.RewardDistribution.AddressType != TTAddressType.None)
+            if (rewardRepo.SelectedRewardItem.RewardDistribution.AddressType != TTPhysicalAddressType.None)
             {
                 // SurveyAction tells the later screen to redeem rather than claim when it submits.
                 rewardRepo.SurveyAction = TTSurveyAction.Redeem;

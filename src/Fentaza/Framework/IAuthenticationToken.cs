@@ -1,0 +1,7 @@
+namespace Fentaza.Framework
+{
+    public interface IAuthenticationToken
+    {
+        string membershipToken { get; set; }
+    }
+}

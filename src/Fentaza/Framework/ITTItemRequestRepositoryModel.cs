@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Fentaza.Framework
+{
+	public interface ITTItemRequestRepositoryModel
+	{
+		List<TTItemRequestModel> ItemRequests { get; }
+	}
+}

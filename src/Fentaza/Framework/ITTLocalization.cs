@@ -1,0 +1,7 @@
+namespace Fentaza.Framework
+{
+	public interface ITTLocalization
+	{
+		string GetString(TTLocalizationKey key);
+	}
+}

@@ -1,0 +1,8 @@
+namespace Fentaza.Framework
+{
+	public interface ITTNotificationRepositoryModel
+	{
+		void AddItem(TTNotificationItemModel item);
+		void clearItems();
+	}
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Fentaza.Framework
+{
+	public interface ITTPlayerFriends
+	{
+		List<TTPlayerModel> PlayerFriends { get; }
+	}
+}
