@@ -1,5 +1,5 @@
 using Fentaza.Framework;
-using Fentaza.Framework.FentazaSDK;
+using static Fentaza.Framework.FentazaSDK; // a class's nested Advertisement needs "using static"
 
 public static class Ads {
 

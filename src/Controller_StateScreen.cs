@@ -15,7 +15,8 @@ public class Controller_StateScreen {
         STATE_HOME,
         STATE_PLAY,
         STATE_ENDSCREEN,
-        OTHER
+        OTHER,
+        PowerUpScreen
     }
 
     public delegate void ScreenName(CurrentState screenName);

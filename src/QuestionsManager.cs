@@ -371,7 +371,7 @@ public class QuestionsManager : MonoBehaviour
     {
         if (timeout == "timeout")
         {
-            Pop_Questions.instance.TextQuestions.text = announcement;
+            TextQuestions.text = announcement; // was written into Pop_Questions' text, so a time-out never showed it here
         }
         else if (randomQ.additionalText != string.Empty)
         {

@@ -266,6 +266,8 @@ public class UpdatePlayerIO : MonoBehaviour
         if (!ClickedLoadUpdate)
         {
             newQuestions = new List<Questions>();
+            questions.Clear(); // kept the previous load's questions, so a manual update added them to the old pool twice
+            if (!FirstTime) alreadyPopAllNewQuestions = false; // was reset after the loop, so the pack just applied went to the old pool
 
             //Load each version update
             for (int i = 0; i < myVersion; i++)
@@ -319,7 +321,6 @@ public class UpdatePlayerIO : MonoBehaviour
             {
                 Controller_DownloadData.instance.DoProgressBar();
                 ClickedLoadUpdate = true;
-                alreadyPopAllNewQuestions = false;
                 questions.Clear();
                 UpdatedInfo(maxDataDownloaded);
                 QuestionsManager.instance.ResetTempAllQuestions();
