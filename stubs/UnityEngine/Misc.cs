@@ -98,7 +98,11 @@ namespace UnityEngine
 
 	public sealed class AudioClip : Object { }
 	public sealed class Sprite : Object { }
-	public sealed class Texture2D : Object { }
+	public sealed class Texture2D : Object
+	{
+		internal Texture2D() { }
+		public Texture2D(int width, int height) { }
+	}
 	public sealed class Font : Object { }
 
 	public sealed class AudioSource : Behaviour
@@ -108,6 +112,7 @@ namespace UnityEngine
 		/// <summary>No sound.</summary>
 		public void Play() { }
 		public void PlayOneShot(AudioClip clip) { }
+		public void Stop() { }
 	}
 
 	public class TextAsset : Object
