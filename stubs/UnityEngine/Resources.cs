@@ -110,11 +110,11 @@ namespace UnityEngine
 			string key = name + "|" + baseType.FullName;
 			Type result;
 			if (found.TryGetValue(key, out result)) return result;
-			List<Assembly> assemblies = new List<Assembly>(AppDomain.CurrentDomain.GetAssemblies());
-			assemblies.Sort((a, b) => string.CompareOrdinal(a.FullName, b.FullName));
+			List<Assembly> assemblies = Assemblies();
 			for (int pass = 0; pass < 2 && result == null; pass++)
 				foreach (Assembly a in assemblies)
 				{
+					if (IsFramework(a.GetName().Name)) continue;
 					Type[] types;
 					try { types = a.GetTypes(); }
 					catch (ReflectionTypeLoadException e) { types = e.Types; }
@@ -124,6 +124,29 @@ namespace UnityEngine
 				}
 			found[key] = result;
 			return result;
+		}
+
+		static bool IsFramework(string name)
+		{
+			return name == null || name.StartsWith("System") || name.StartsWith("Microsoft") || name == "netstandard" || name == "mscorlib";
+		}
+
+		/// <summary>The loaded assemblies and the ones beside the program (the project's code may not be loaded yet), by name.</summary>
+		static List<Assembly> Assemblies()
+		{
+			Dictionary<string, Assembly> all = new Dictionary<string, Assembly>();
+			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+				if (!a.IsDynamic) all[a.GetName().Name] = a;
+			foreach (string file in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+			{
+				string name = Path.GetFileNameWithoutExtension(file);
+				if (all.ContainsKey(name) || IsFramework(name)) continue;
+				try { all[name] = Assembly.Load(AssemblyName.GetAssemblyName(file)); }
+				catch (Exception) { }
+			}
+			List<Assembly> list = new List<Assembly>(all.Values);
+			list.Sort((x, y) => string.CompareOrdinal(x.FullName, y.FullName));
+			return list;
 		}
 	}
 
