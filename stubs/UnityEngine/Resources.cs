@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Text.Json;
-using System.Text.Json.Serialization;
 
 namespace UnityEngine
 {
@@ -199,13 +198,6 @@ namespace UnityEngine
 		const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		static readonly Assembly stubs = typeof(Object).Assembly;
 		static readonly Dictionary<Type, List<FieldInfo>> fields = new Dictionary<Type, List<FieldInfo>>();
-		static readonly JsonSerializerOptions json = new JsonSerializerOptions
-		{
-			IncludeFields = true,
-			AllowTrailingCommas = true,
-			ReadCommentHandling = JsonCommentHandling.Skip,
-			Converters = { new JsonStringEnumConverter() }
-		};
 
 		static bool IsCore(Type t)
 		{
@@ -284,15 +276,41 @@ namespace UnityEngine
 		internal static void FromJson(object target, string text)
 		{
 			using (JsonDocument doc = JsonDocument.Parse(text, new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip }))
+				Fill(target, doc.RootElement);
+		}
+
+		static void Fill(object target, JsonElement obj)
+		{
+			List<FieldInfo> list = Fields(target.GetType());
+			foreach (JsonProperty p in obj.EnumerateObject())
 			{
-				List<FieldInfo> list = Fields(target.GetType());
-				foreach (JsonProperty p in doc.RootElement.EnumerateObject())
-				{
-					FieldInfo field = list.Find(f => f.Name == p.Name && IsSerialized(f));
-					if (field == null) { Debug.LogWarning("Asset " + target + ": no serialized field " + p.Name); continue; }
-					field.SetValue(target, JsonSerializer.Deserialize(p.Value.GetRawText(), field.FieldType, json));
-				}
+				FieldInfo field = list.Find(f => f.Name == p.Name && IsSerialized(f));
+				if (field == null) { Debug.LogWarning(target.GetType().Name + ": no serialized field " + p.Name); continue; }
+				field.SetValue(target, Read(p.Value, field.FieldType));
 			}
+		}
+
+		/// <summary>A JSON value as the field's type: numbers, strings, bools, enums (name or number), arrays, lists, serializable classes and structs.</summary>
+		static object Read(JsonElement e, Type type)
+		{
+			if (e.ValueKind == JsonValueKind.Null || typeof(Object).IsAssignableFrom(type)) return type.IsValueType ? Activator.CreateInstance(type) : null;
+			if (type == typeof(string)) return e.ValueKind == JsonValueKind.String ? e.GetString() : e.GetRawText();
+			if (type == typeof(bool)) return e.GetBoolean();
+			if (type.IsEnum) return e.ValueKind == JsonValueKind.String ? Enum.Parse(type, e.GetString(), true) : Enum.ToObject(type, e.GetInt64());
+			if (type.IsPrimitive) return Convert.ChangeType(e.GetDouble(), type, System.Globalization.CultureInfo.InvariantCulture);
+			if (type.IsArray || IsList(type))
+			{
+				Type item = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
+				IList list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(item));
+				foreach (JsonElement x in e.EnumerateArray()) list.Add(Read(x, item));
+				if (!type.IsArray) return list;
+				Array array = Array.CreateInstance(item, list.Count);
+				list.CopyTo(array, 0);
+				return array;
+			}
+			object value = Activator.CreateInstance(type, true);
+			Fill(value, e);
+			return value;
 		}
 	}
 }

@@ -41,8 +41,9 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			pendingLevel = null;
-			foreach (GameObject go in objects.ToArray())
-				if (!go.destroyed && go.transform.parentTransform == null) DestroyNow(go);
+			for (int pass = 0; pass < 3 && objects.Count > 0; pass++)
+				foreach (GameObject go in objects.ToArray())
+					if (!go.destroyed && go.transform.parentTransform == null) DestroyNow(go);
 			objects.Clear();
 			components.Clear();
 			pendingDestroy.Clear();
@@ -53,6 +54,7 @@ namespace UnityEngine
 			guiLabels.Clear();
 			frameCount = 0;
 			timeD = 0;
+			Random.Reseed();
 			Time.deltaTime = 0f;
 			Application.loadedLevelName = "";
 		}
