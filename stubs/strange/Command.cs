@@ -124,6 +124,13 @@ namespace strange.extensions.command.impl
 		public SignalCommandBinder(InjectionBinder injectionBinder)
 		{
 			this.injectionBinder = injectionBinder;
+			// Any instance of a bound signal type reaches the commands, however it was bound or created.
+			injectionBinder.resolved += instance =>
+			{
+				BaseSignal signal = instance as BaseSignal;
+				if (signal != null && signal.commandListener == null)
+					signal.commandListener = OnDispatch;
+			};
 		}
 
 		public ICommandBinding Bind<T>() { return Bind(typeof(T)); }
@@ -135,10 +142,9 @@ namespace strange.extensions.command.impl
 				throw new ArgumentException(signalType.FullName + " is not a Signal.");
 			if (injectionBinder.GetBinding(signalType) == null)
 				injectionBinder.Bind(signalType).ToSingleton();
-			BaseSignal signal = (BaseSignal)injectionBinder.GetInstance(signalType);
-			signal.commandListener = OnDispatch;
 			CommandBinding binding = new CommandBinding(signalType);
 			bindings[signalType] = binding;
+			injectionBinder.GetInstance(signalType);
 			return binding;
 		}
 

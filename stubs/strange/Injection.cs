@@ -172,7 +172,18 @@ namespace strange.extensions.injector.impl
 			return Resolve(binding);
 		}
 
+		/// <summary>Called with every instance handed out (the command binder hooks the signals it binds).</summary>
+		internal Action<object> resolved;
+
 		internal object Resolve(InjectionBinding binding)
+		{
+			object result = ResolveValue(binding);
+			if (resolved != null && result != null)
+				resolved(result);
+			return result;
+		}
+
+		object ResolveValue(InjectionBinding binding)
 		{
 			if (binding.hasValue)
 			{
