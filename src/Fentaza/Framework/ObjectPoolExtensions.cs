@@ -28,7 +28,7 @@ namespace Fentaza.Framework
 				obj = pool.Pop() as T;
 			}
 			if (obj == null) {
-				obj = Object.Instantiate(prefab);
+				obj = (T)Object.Instantiate(prefab);
 			}
 			spawnedFrom[obj] = prefab;
 			obj.gameObject.SetActive(true);
