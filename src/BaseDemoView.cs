@@ -1,4 +1,5 @@
 using UnityEngine;
+using Fentaza.Framework;
 
 /// <summary>
 /// The SDK demo's screens, one per area of FentazaSDK; DemoViewManager creates each once.

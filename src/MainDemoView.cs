@@ -1,4 +1,5 @@
 using UnityEngine;
+using Fentaza.Framework;
 
 public class MainDemoView : BaseDemoView
 {

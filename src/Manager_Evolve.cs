@@ -18,14 +18,13 @@ public class Manager_Evolve : MonoBehaviour
 
     public static void Play_SoundEvolve()
     {
-        if (instance.SoundEvolve.enabled)
-        {
-            instance.SoundEvolve.Play();
-        }
+        instance.SoundEvolve.enabled = true;
+        instance.SoundEvolve.Play();
     }
 
+    /// <summary>A disabled AudioSource stops playing.</summary>
     public static void Stop_SoundEvolve()
     {
-        instance.SoundEvolve.Stop();
+        instance.SoundEvolve.enabled = false;
     }
 }

@@ -18,6 +18,11 @@ public class Manager_PowerUp : MonoBehaviour
         }
     }
 
+    void Start()
+    {
+        Bar_PowerUp._instance.Clear_PowerUp_Obj();
+    }
+
     public static void Add_PowerUp()
     {
         Bar_PowerUp.Fill_PowerUp_Obj(instance.powerUpCount);
