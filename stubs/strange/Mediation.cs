@@ -55,11 +55,11 @@ namespace strange.extensions.mediation.impl
 		public bool registeredWithContext { get { return registeredContext != null; } }
 
 		/// <summary>The context this view was registered with (by itself or by a parent view).</summary>
-		internal IContext registeredContext;
+		[System.NonSerialized] internal IContext registeredContext;
 
 		/// <summary>Set once the context has injected and mediated this view; the mediators it added.</summary>
-		internal bool mediated;
-		internal readonly List<Mediator> mediators = new List<Mediator>();
+		[System.NonSerialized] internal bool mediated;
+		[System.NonSerialized] internal readonly List<Mediator> mediators = new List<Mediator>();
 
 		protected virtual void Awake()
 		{
