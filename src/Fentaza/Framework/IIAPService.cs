@@ -7,6 +7,7 @@ namespace Fentaza.Framework
 		event FentazaSDKDelegate.IAPinitCompleteHandler onInitComplete;
 		event FentazaSDKDelegate.IAPRestoreCompleteHandler onRestoreComplete;
 		event FentazaSDKDelegate.IAPFakePurchaseHandler onFakePurchase;
+		void Init();
 		void Purchase(string itemID);
 		void Restore();
 		string GetLocalizedPrice(string itemID);
