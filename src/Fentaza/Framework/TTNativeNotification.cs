@@ -24,7 +24,6 @@ namespace Fentaza.Framework
 		}
 
 		private readonly List<ScheduledNotification> _scheduled = new List<ScheduledNotification>();
-		private GameObject _host;
 
 		public event NativeNotificationHandler OnNotificationClicked;
 
@@ -32,14 +31,15 @@ namespace Fentaza.Framework
 			get { return _scheduled; }
 		}
 
+		/// <summary>
+		/// Nothing to attach: clicks come through Click, not through a native callback object.
+		/// </summary>
 		public void Init(GameObject host)
 		{
-			_host = host;
 		}
 
 		public void CleanUp()
 		{
-			_host = null;
 		}
 
 		public void CreateNotification(int id, string title, string text, Dictionary<string, string> data, bool enableLight, bool enableSound, bool enableVibrate, float delay)
