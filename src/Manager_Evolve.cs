@@ -18,13 +18,14 @@ public class Manager_Evolve : MonoBehaviour
 
     public static void Play_SoundEvolve()
     {
-        instance.SoundEvolve.enabled = true;
-        instance.SoundEvolve.Play();
+        if (instance.SoundEvolve.enabled)
+        {
+            instance.SoundEvolve.Play();
+        }
     }
 
-    /// <summary>A disabled AudioSource stops playing.</summary>
     public static void Stop_SoundEvolve()
     {
-        instance.SoundEvolve.enabled = false;
+        instance.SoundEvolve.Stop();
     }
 }

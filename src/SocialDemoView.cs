@@ -41,7 +41,7 @@ public class SocialDemoView : BaseDemoView
 		}
 		if (GUILayout.Button("Post Image", TTUIUtility.buttonLayoutOption))
 		{
-			FentazaSDK.Social.PostImage(Resources.Load<Texture2D>("Demo Image"), message, isSuccess => Debug.Log("Post Image : " + isSuccess));
+			FentazaSDK.Social.PostImage(new Texture2D(2, 2), message, isSuccess => Debug.Log("Post Image : " + isSuccess));
 		}
 		if (GUILayout.Button("Post Image URL", TTUIUtility.buttonLayoutOption))
 		{
