@@ -97,11 +97,17 @@ namespace UnityEngine
 	}
 
 	public sealed class AudioClip : Object { }
-	public sealed class Sprite : Object { }
+	public sealed class Sprite : Object
+	{
+		/// <summary>A blank sprite over the texture: nothing is drawn.</summary>
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite(); }
+	}
 	public sealed class Texture2D : Object
 	{
 		internal Texture2D() { }
-		public Texture2D(int width, int height) { }
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public int width { get; }
+		public int height { get; }
 	}
 	public sealed class Font : Object { }
 
