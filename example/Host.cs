@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Example
+{
+	/// <summary>
+	/// The player's side of the host: runs frames, delivers presses and typing, and after each frame prints what the
+	/// screen would show anew: texts that changed (with their object's name), the buttons and toggles that can be
+	/// pressed when that set changes, and the labels the immediate-mode GUI drew when they change.
+	/// </summary>
+	public class Host
+	{
+		public const float FrameTime = 1f / 30f;
+
+		readonly TextWriter output;
+		Dictionary<Text, string> shownTexts = new Dictionary<Text, string>();
+		string shownButtons = "";
+		string shownGui = "";
+
+		public Host(TextWriter output = null)
+		{
+			this.output = output ?? Console.Out;
+		}
+
+		/// <summary>One frame, then what changed on screen is printed.</summary>
+		public void Step()
+		{
+			UnityHost.Step(FrameTime);
+			PrintChanges();
+		}
+
+		/// <summary>Lets that much game time pass, frame by frame.</summary>
+		public void Wait(float seconds)
+		{
+			int frames = Math.Max(1, (int)Math.Round(seconds / FrameTime));
+			for (int i = 0; i < frames; i++) Step();
+		}
+
+		/// <summary>
+		/// Presses the shown Button or Toggle with that object name (or "parent/child" path; the newest wins), else the
+		/// GUI button with that label; then runs one frame. False (and a message) when nothing like it is shown.
+		/// </summary>
+		public bool Press(string name)
+		{
+			Selectable target = Find<Selectable>(name, s => (s is Button || s is Toggle) && Clickable(s));
+			if (target is Button)
+			{
+				Deliver(((Button)target).onClick.Invoke);
+				Step();
+				return true;
+			}
+			if (target is Toggle)
+			{
+				Toggle toggle = (Toggle)target;
+				Deliver(() => toggle.isOn = !toggle.isOn);
+				output.WriteLine("[" + toggle.name + "] " + (toggle.isOn ? "on" : "off"));
+				Step();
+				return true;
+			}
+			if (UnityHost.GuiLabels.Contains(name))
+			{
+				UnityHost.PressGui(name);
+				Step();
+				return true;
+			}
+			output.WriteLine("(nothing shown to press: " + name + ")");
+			return false;
+		}
+
+		/// <summary>As the event system does: an exception in a listener is logged and the frame goes on.</summary>
+		static void Deliver(Action action)
+		{
+			try { action(); }
+			catch (Exception e) { Debug.LogException(e); }
+		}
+
+		/// <summary>Types the text into the shown InputField with that object name or path (the newest wins), then runs one frame.</summary>
+		public bool Type(string name, string text)
+		{
+			InputField field = Find<InputField>(name, f => f.isActiveAndEnabled);
+			if (field == null)
+			{
+				TTInputField wrapper = Find<TTInputField>(name, f => f.isActiveAndEnabled);
+				if (wrapper != null) field = wrapper.inputField;
+			}
+			if (field == null)
+			{
+				output.WriteLine("(no input field shown: " + name + ")");
+				return false;
+			}
+			field.text = text;
+			Step();
+			return true;
+		}
+
+		/// <summary>The newest active component of that type on an object with that name or path, passing the check.</summary>
+		static T Find<T>(string name, Func<T, bool> check) where T : Component
+		{
+			T[] all = UnityEngine.Object.FindObjectsOfType<T>();
+			for (int i = all.Length - 1; i >= 0; i--)
+				if (Matches(all[i].transform, name) && check(all[i])) return all[i];
+			return null;
+		}
+
+		static bool Matches(Transform t, string name)
+		{
+			string[] parts = name.Split('/');
+			for (int i = parts.Length - 1; i >= 0; i--, t = t.parent)
+				if (t == null || t.name != parts[i]) return false;
+			return true;
+		}
+
+		/// <summary>Interactable, and no CanvasGroup above it blocks input (an open modal makes its view's group non-interactable).</summary>
+		static bool Clickable(Selectable s)
+		{
+			if (!s.isActiveAndEnabled || !s.interactable) return false;
+			for (Transform t = s.transform; t != null; t = t.parent)
+			{
+				CanvasGroup group = t.GetComponent<CanvasGroup>();
+				if (group != null && !group.interactable) return false;
+			}
+			return true;
+		}
+
+		void PrintChanges()
+		{
+			Dictionary<Text, string> visible = new Dictionary<Text, string>();
+			foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
+			{
+				if (!text.isActiveAndEnabled) continue;
+				visible[text] = text.text;
+				string last;
+				if (shownTexts.TryGetValue(text, out last) ? last == text.text : text.text.Length == 0) continue;
+				output.WriteLine(text.name + ": " + text.text.Replace("\n", "\\n"));
+			}
+			shownTexts = visible;
+
+			List<string> names = new List<string>();
+			foreach (Selectable s in UnityEngine.Object.FindObjectsOfType<Selectable>())
+				if ((s is Button || s is Toggle) && Clickable(s) && !names.Contains(s.name)) names.Add(s.name);
+			string buttons = string.Join(", ", names);
+			if (buttons != shownButtons)
+			{
+				shownButtons = buttons;
+				output.WriteLine("[buttons] " + buttons);
+			}
+
+			string gui = string.Join(" | ", UnityHost.GuiLabels);
+			if (gui != shownGui)
+			{
+				shownGui = gui;
+				output.WriteLine("[gui] " + gui);
+			}
+		}
+	}
+}
