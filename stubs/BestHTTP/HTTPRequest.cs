@@ -70,7 +70,7 @@ namespace BestHTTP
 			HttpRequestMessage message = BuildMessage();
 			HttpMessageHandler handler = Handler;
 			CancellationToken token = cancel.Token;
-			Task.Run(async () =>
+			Task task = Task.Run(async () =>
 			{
 				HTTPResponse response = null;
 				Exception error = null;
@@ -89,6 +89,7 @@ namespace BestHTTP
 				}
 				UnityEngine.UnityHost.Post(() => Finish(response, error));
 			});
+			if (handler != null) task.Wait(); // in-process server: the answer is queued before Send returns, so it arrives on the next frame whatever the host's pace
 			return this;
 		}
 
