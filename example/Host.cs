@@ -64,6 +64,7 @@ namespace Example
 			{
 				UnityHost.PressGui(name);
 				Step();
+				Step(); // the GUI draws what the press changed on the next pass
 				return true;
 			}
 			output.WriteLine("(nothing shown to press: " + name + ")");
