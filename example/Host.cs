@@ -142,6 +142,12 @@ namespace Example
 			List<string> names = new List<string>();
 			foreach (Selectable s in UnityEngine.Object.FindObjectsOfType<Selectable>())
 				if ((s is Button || s is Toggle) && Clickable(s) && !names.Contains(s.name)) names.Add(s.name);
+			foreach (InputField f in UnityEngine.Object.FindObjectsOfType<InputField>())
+			{
+				// A TTInputField's own object is the name its view knows it by.
+				Transform named = f.transform.parent != null && f.transform.parent.GetComponent<TTInputField>() != null ? f.transform.parent : f.transform;
+				if (f.isActiveAndEnabled && !names.Contains("type " + named.name)) names.Add("type " + named.name);
+			}
 			string buttons = string.Join(", ", names);
 			if (buttons != shownButtons)
 			{

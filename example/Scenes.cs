@@ -15,7 +15,7 @@ namespace Example
 	/// </summary>
 	public static class Scenes
 	{
-		public static readonly string[] Names = { "game", "demo", "test-ads", "test-analytics", "reward-test", "json-test", "http-test" };
+		public static readonly string[] Names = { "game", "demo", "test-ads", "test-analytics", "reward-test", "json-test", "http-test", "question-upload" };
 
 		/// <summary>The backend stand-in every HTTP request of this run goes to (tests seed and read it).</summary>
 		public static Backend.GameServer Server { get; private set; }
@@ -75,6 +75,9 @@ namespace Example
 				case "http-test":
 					Server.RegisterPlayer(HttpTestEmail, HttpTestPassword, "Tester");
 					Root("BestHTTPASyncSequenceTest", roots).AddComponent<BestHTTPASyncSequenceTest>();
+					break;
+				case "question-upload":
+					Root("UpdateQuestions", roots).AddComponent<UpdateQuestions>();
 					break;
 				default:
 					throw new ArgumentException("unknown scene '" + scene + "' (scenes: " + string.Join(", ", Names) + ")");
