@@ -45,9 +45,10 @@ namespace Example
 			if (Server != null) Server.SetFacebookToken(FB.TestAccessToken, userId);
 		}
 
-		/// <summary>Builds and activates the scene; returns its first root object (the context root where there is one).</summary>
+		/// <summary>Builds and activates the scene (after Setup, run once if nobody did); returns its first root object (the context root where there is one).</summary>
 		public static GameObject Build(string scene)
 		{
+			if (Server == null) Setup();
 			List<GameObject> roots = new List<GameObject>();
 			switch (scene)
 			{
