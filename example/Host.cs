@@ -8,8 +8,9 @@ namespace Example
 {
 	/// <summary>
 	/// The player's side of the host: runs frames, delivers presses and typing, and after each frame prints what the
-	/// screen would show anew: texts that changed (with their object's name), the buttons and toggles that can be
-	/// pressed when that set changes, and the labels the immediate-mode GUI drew when they change.
+	/// screen would show anew: objects shown or hidden (the topmost of each change), texts that changed (with their
+	/// object's name), the buttons, toggles and input fields that can be used when that set changes, and the labels
+	/// the immediate-mode GUI drew when they change.
 	/// </summary>
 	public class Host
 	{
@@ -19,6 +20,7 @@ namespace Example
 		Dictionary<Text, string> shownTexts = new Dictionary<Text, string>();
 		string shownButtons = "";
 		string shownGui = "";
+		HashSet<GameObject> shownObjects;
 
 		public Host(TextWriter output = null)
 		{
@@ -128,6 +130,20 @@ namespace Example
 
 		void PrintChanges()
 		{
+			// Objects that appeared or went away, each named once at the top of what changed.
+			HashSet<GameObject> active = new HashSet<GameObject>(UnityEngine.Object.FindObjectsOfType<GameObject>());
+			if (shownObjects != null)
+			{
+				List<string> shown = new List<string>(), hidden = new List<string>();
+				foreach (GameObject go in active)
+					if (!shownObjects.Contains(go) && (go.transform.parent == null || shownObjects.Contains(go.transform.parent.gameObject))) shown.Add(go.name);
+				foreach (GameObject go in shownObjects)
+					if (!active.Contains(go) && (go.transform.parent == null || active.Contains(go.transform.parent.gameObject))) hidden.Add(go.name);
+				if (hidden.Count > 0) output.WriteLine("[hidden] " + string.Join(", ", hidden));
+				if (shown.Count > 0) output.WriteLine("[shown] " + string.Join(", ", shown));
+			}
+			shownObjects = active;
+
 			Dictionary<Text, string> visible = new Dictionary<Text, string>();
 			foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
 			{
