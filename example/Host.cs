@@ -83,10 +83,10 @@ namespace Example
 		/// <summary>Types the text into the shown InputField with that object name or path (the newest wins), then runs one frame.</summary>
 		public bool Type(string name, string text)
 		{
-			InputField field = Find<InputField>(name, f => f.isActiveAndEnabled);
+			InputField field = Find<InputField>(name, Clickable);
 			if (field == null)
 			{
-				TTInputField wrapper = Find<TTInputField>(name, f => f.isActiveAndEnabled);
+				TTInputField wrapper = Find<TTInputField>(name, f => f.inputField != null && Clickable(f.inputField));
 				if (wrapper != null) field = wrapper.inputField;
 			}
 			if (field == null)
@@ -162,7 +162,7 @@ namespace Example
 			{
 				// A TTInputField's own object is the name its view knows it by.
 				Transform named = f.transform.parent != null && f.transform.parent.GetComponent<TTInputField>() != null ? f.transform.parent : f.transform;
-				if (f.isActiveAndEnabled && !names.Contains("type " + named.name)) names.Add("type " + named.name);
+				if (Clickable(f) && !names.Contains("type " + named.name)) names.Add("type " + named.name);
 			}
 			string buttons = string.Join(", ", names);
 			if (buttons != shownButtons)
