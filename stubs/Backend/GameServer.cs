@@ -34,7 +34,9 @@ namespace Backend
 		class Score { public string Id, Board, Player; public int Value; public DateTime At; }
 		class Match { public string Id, Attacker, Defender, Board, Status = "created", Winner; public int? AttackerScore, DefenderScore; public HashSet<string> ArchivedBy = new HashSet<string>(); }
 		class Reward { public string Id, Name, Category, Type; public int Price, Stock; public DateTime From; }
-		class Transaction { public string Id, Player, Reward, Code, Status = "pending"; public int Before, After; public DateTime At; }
+		class Transaction { public string Id, Player, Reward, Code, Status = "pending"; public int Before, After; public DateTime At; public JsonArray Answers; public JsonObject Address; }
+		class Address { public string Id, Player; public JsonObject Fields; }
+		class ItemRequest { public string Id, Sender, Giver, Item, Status; public DateTime At; }
 
 		readonly Dictionary<string, Player> players = new Dictionary<string, Player>();
 		readonly Dictionary<string, string> fbLinks = new Dictionary<string, string>();      // Facebook user id -> player id
@@ -49,6 +51,8 @@ namespace Backend
 		readonly Dictionary<string, string> earned = new Dictionary<string, string>();       // player id + "/" + achievement -> transaction id
 		readonly List<Reward> rewards = new List<Reward>();
 		readonly List<Transaction> transactions = new List<Transaction>();
+		readonly List<Address> addresses = new List<Address>();
+		readonly List<ItemRequest> itemRequests = new List<ItemRequest>();
 		readonly Random random = new Random();
 		readonly object gate = new object();
 		int lastId;
@@ -112,6 +116,15 @@ namespace Backend
 				R("POST", "/api/player/achievements/{id}/request", Auth.Bearer, TriggerAchievement),
 				R("GET", "/api/player/rewards", Auth.App, RewardList),
 				R("GET", "/api/player/rewardsTransactions", Auth.Bearer, TransactionList),
+				R("POST", "/api/player/rewards/{id}/redeem", Auth.Bearer, RedeemRoute),
+				R("POST", "/api/player/rewardsTransactions/{id}/claim", Auth.Bearer, ClaimTransaction),
+				R("GET", "/api/player/addresses", Auth.Bearer, ListAddresses),
+				R("POST", "/api/player/addresses", Auth.Bearer, CreateAddress),
+				R("PUT", "/api/player/addresses/{id}", Auth.Bearer, UpdateAddress),
+				R("DELETE", "/api/player/addresses/{id}", Auth.Bearer, DeleteAddress),
+				R("GET", "/api/player/itemRequests", Auth.Bearer, ListItemRequests),
+				R("POST", "/api/player/itemRequests", Auth.Bearer, CreateItemRequests),
+				R("POST", "/api/player/itemRequests/{id}/fulfill", Auth.Bearer, FulfillItemRequest),
 				R("GET", "/api/time", Auth.None, ServerTime),
 			};
 		}
@@ -172,14 +185,9 @@ namespace Backend
 		public string RedeemReward(string email, string rewardId)
 		{
 			lock (gate) {
-				Player p = Need(email);
-				Reward r = rewards.FirstOrDefault(x => x.Id == rewardId);
-				if (r == null) throw new InvalidOperationException("unknown reward: " + rewardId);
-				if (p.Credits < r.Price) throw new InvalidOperationException("not enough credits");
-				if (transactions.Count(t => t.Reward == r.Id) >= r.Stock) throw new InvalidOperationException("reward sold out");
-				Transaction tx = new Transaction { Id = NewId("t"), Player = p.Id, Reward = r.Id, Code = random.Next(10000000, 99999999).ToString(), Before = p.Credits, After = p.Credits - r.Price, At = Now() };
-				p.Credits = tx.After;
-				transactions.Add(tx);
+				string refusal;
+				Transaction tx = Redeem(Need(email), rewardId, out refusal);
+				if (tx == null) throw new InvalidOperationException(refusal);
 				return tx.Id;
 			}
 		}
@@ -595,24 +603,83 @@ namespace Backend
 		Answer TransactionList(Call c)
 		{
 			JsonArray a = new JsonArray();
-			foreach (Transaction t in transactions.Where(x => x.Player == c.Me.Id).OrderByDescending(x => x.At)) {
-				Reward r = rewards.First(x => x.Id == t.Reward);
-				JsonObject o = RewardParts(r, c.Header("Language") ?? "english");
-				o["_id"] = t.Id;
-				o["player"] = PlayerJson(c.Me);
-				o["player"]["email"] = c.Me.Email;
-				o["app"] = new JsonObject { ["_id"] = AppId ?? "app", ["status"] = "active", ["creditConversion"] = 1, ["company"] = "", ["facebookAppId"] = "" };
-				o["campaign"] = new JsonObject { ["_id"] = "c" + r.Id, ["status"] = "active", ["isFeatured"] = r.Category.Equals("featured", StringComparison.OrdinalIgnoreCase) };
-				o["status"] = t.Status;
-				o["playerCreditBefore"] = t.Before;
-				o["playerCreditAfter"] = t.After;
-				o["created"] = new JsonObject { ["at"] = Iso(t.At), ["ref"] = t.Id, ["user"] = t.Player };
-				o["modified"] = new JsonObject { ["at"] = Iso(t.At), ["ref"] = t.Id, ["user"] = t.Player };
-				o["code"] = t.Code;
-				o["localPrice"] = t.Before - t.After;
-				a.Add(o);
-			}
+			foreach (Transaction t in transactions.Where(x => x.Player == c.Me.Id).OrderByDescending(x => x.At))
+				a.Add(TransactionJson(t, c));
 			return Json(HttpStatusCode.OK, a);
+		}
+
+		JsonObject TransactionJson(Transaction t, Call c)
+		{
+			Reward r = rewards.First(x => x.Id == t.Reward);
+			JsonObject o = RewardParts(r, c.Header("Language") ?? "english");
+			o["_id"] = t.Id;
+			o["player"] = PlayerJson(c.Me);
+			o["player"]["email"] = c.Me.Email;
+			o["app"] = new JsonObject { ["_id"] = AppId ?? "app", ["status"] = "active", ["creditConversion"] = 1, ["company"] = "", ["facebookAppId"] = "" };
+			o["campaign"] = new JsonObject { ["_id"] = "c" + r.Id, ["status"] = "active", ["isFeatured"] = r.Category.Equals("featured", StringComparison.OrdinalIgnoreCase) };
+			o["status"] = t.Status;
+			o["playerCreditBefore"] = t.Before;
+			o["playerCreditAfter"] = t.After;
+			o["created"] = new JsonObject { ["at"] = Iso(t.At), ["ref"] = t.Id, ["user"] = t.Player };
+			o["modified"] = new JsonObject { ["at"] = Iso(t.At), ["ref"] = t.Id, ["user"] = t.Player };
+			o["code"] = t.Code;
+			o["localPrice"] = t.Before - t.After;
+			if (t.Address != null) o["shippingAddress"] = t.Address.DeepClone();
+			return o;
+		}
+
+		/// <summary>Takes the reward's price from the player's credits and records a pending transaction; null (with the reason) when it cannot.</summary>
+		Transaction Redeem(Player p, string rewardId, out string refusal)
+		{
+			Reward r = rewards.FirstOrDefault(x => x.Id == rewardId);
+			refusal = r == null ? "unknown reward: " + rewardId : p.Credits < r.Price ? "not enough credits" : transactions.Count(t => t.Reward == r.Id) >= r.Stock ? "reward sold out" : null;
+			if (refusal != null) return null;
+			Transaction tx = new Transaction { Id = NewId("t"), Player = p.Id, Reward = r.Id, Code = random.Next(10000000, 99999999).ToString(), Before = p.Credits, After = p.Credits - r.Price, At = Now() };
+			p.Credits = tx.After;
+			transactions.Add(tx);
+			return tx;
+		}
+
+		/// <summary>Redeems for the caller; the body may carry the survey answers and the chosen address id ("shippingAddress"). Answers the new transaction.</summary>
+		Answer RedeemRoute(Call c)
+		{
+			string refusal;
+			if (!rewards.Any(r => r.Id == c.Args[0])) return Error(HttpStatusCode.NotFound, "unknown reward");
+			JsonObject j = c.Json();
+			Address a = null;
+			string addressId = Str(j, "shippingAddress");
+			if (!string.IsNullOrEmpty(addressId) && (a = addresses.FirstOrDefault(x => x.Id == addressId && x.Player == c.Me.Id)) == null) return Error(HttpStatusCode.NotFound, "unknown address");
+			Transaction tx = Redeem(c.Me, c.Args[0], out refusal);
+			if (tx == null) return Error(HttpStatusCode.Conflict, refusal);
+			tx.Answers = Answers(j);
+			if (a != null) tx.Address = AddressJson(a);
+			return Json(HttpStatusCode.Created, TransactionJson(tx, c));
+		}
+
+		/// <summary>Marks the caller's pending transaction claimed, keeping the survey answers and address the body brings.</summary>
+		Answer ClaimTransaction(Call c)
+		{
+			Transaction tx = transactions.FirstOrDefault(t => t.Id == c.Args[0]);
+			if (tx == null) return Error(HttpStatusCode.NotFound, "unknown transaction");
+			if (tx.Player != c.Me.Id) return Error(HttpStatusCode.Forbidden, "not the caller's transaction");
+			if (tx.Status != "pending") return Error(HttpStatusCode.Conflict, "transaction is " + tx.Status);
+			JsonObject j = c.Json();
+			string addressId = Str(j, "shippingAddress");
+			if (!string.IsNullOrEmpty(addressId)) {
+				Address a = addresses.FirstOrDefault(x => x.Id == addressId && x.Player == c.Me.Id);
+				if (a == null) return Error(HttpStatusCode.NotFound, "unknown address");
+				tx.Address = AddressJson(a);
+			}
+			JsonArray answers = Answers(j);
+			if (answers.Count > 0) tx.Answers = answers;
+			tx.Status = "claimed";
+			return Json(HttpStatusCode.OK, TransactionJson(tx, c));
+		}
+
+		static JsonArray Answers(JsonObject j)
+		{
+			JsonArray a = j == null ? null : j["surveyAnswers"] as JsonArray;
+			return a == null ? new JsonArray() : (JsonArray)a.DeepClone();
 		}
 
 		JsonObject RewardParts(Reward r, string language)
@@ -626,6 +693,116 @@ namespace Backend
 				["rewardDistributionInfo"] = new JsonObject { ["_id"] = r.Id + "-distinfo", ["language"] = language, ["instructions"] = "Show the code to claim " + r.Name },
 				["rewardCode"] = new JsonObject { ["_id"] = r.Id + "-code", ["useCount"] = used, ["total"] = r.Stock, ["type"] = "single" },
 			};
+		}
+
+		#endregion
+
+		#region Addresses
+
+		static readonly string[] AddressKeys = { "address1", "address2", "city", "state", "country", "postcode", "phone" };
+
+		Answer ListAddresses(Call c)
+		{
+			JsonArray a = new JsonArray();
+			foreach (Address x in addresses.Where(x => x.Player == c.Me.Id)) a.Add(AddressJson(x));
+			return Json(HttpStatusCode.OK, a);
+		}
+
+		Answer CreateAddress(Call c)
+		{
+			JsonObject fields = AddressFields(c.Json());
+			if (fields == null) return Error(HttpStatusCode.BadRequest, "address1, city and country needed");
+			Address x = new Address { Id = NewId("ad"), Player = c.Me.Id, Fields = fields };
+			addresses.Add(x);
+			return Json(HttpStatusCode.Created, AddressJson(x));
+		}
+
+		Answer UpdateAddress(Call c)
+		{
+			Address x = addresses.FirstOrDefault(a => a.Id == c.Args[0] && a.Player == c.Me.Id);
+			if (x == null) return Error(HttpStatusCode.NotFound, "unknown address");
+			JsonObject fields = AddressFields(c.Json());
+			if (fields == null) return Error(HttpStatusCode.BadRequest, "address1, city and country needed");
+			x.Fields = fields;
+			return Json(HttpStatusCode.OK, AddressJson(x));
+		}
+
+		Answer DeleteAddress(Call c)
+		{
+			Address x = addresses.FirstOrDefault(a => a.Id == c.Args[0] && a.Player == c.Me.Id);
+			if (x == null) return Error(HttpStatusCode.NotFound, "unknown address");
+			addresses.Remove(x);
+			return new Answer { Status = HttpStatusCode.NoContent };
+		}
+
+		/// <summary>The address fields of the body as strings (missing = ""); null when a required one is empty.</summary>
+		static JsonObject AddressFields(JsonObject j)
+		{
+			JsonObject o = new JsonObject();
+			foreach (string key in AddressKeys) o[key] = Str(j, key) ?? "";
+			return (string)o["address1"] == "" || (string)o["city"] == "" || (string)o["country"] == "" ? null : o;
+		}
+
+		static JsonObject AddressJson(Address x)
+		{
+			JsonObject o = (JsonObject)x.Fields.DeepClone();
+			o["_id"] = x.Id;
+			return o;
+		}
+
+		#endregion
+
+		#region Item requests (gifting)
+
+		/// <summary>The requests the caller sent or must answer, newest first.</summary>
+		Answer ListItemRequests(Call c)
+		{
+			JsonArray a = new JsonArray();
+			foreach (ItemRequest r in itemRequests.Where(x => x.Sender == c.Me.Id || x.Giver == c.Me.Id).OrderByDescending(x => x.At))
+				a.Add(ItemRequestJson(r));
+			return Json(HttpStatusCode.OK, a);
+		}
+
+		/// <summary>
+		/// Records an ask ("type":"ask": the caller asks each recipient for the item, pending until answered) or a gift
+		/// ("give": each recipient gets it from the caller, ended at once) for the players linked to the Facebook ids in "to".
+		/// </summary>
+		Answer CreateItemRequests(Call c)
+		{
+			JsonObject j = c.Json();
+			string type = Str(j, "type"), item = Str(j, "item");
+			JsonArray to = j == null ? null : j["to"] as JsonArray;
+			if ((type != "ask" && type != "give") || string.IsNullOrEmpty(item) || to == null) return Error(HttpStatusCode.BadRequest, "type (ask or give), item and to needed");
+			JsonArray made = new JsonArray();
+			string id;
+			foreach (JsonNode fb in to) {
+				if (!(fb is JsonValue) || fb.GetValueKind() != JsonValueKind.String || !fbLinks.TryGetValue((string)fb, out id) || id == c.Me.Id) continue;
+				ItemRequest r = type == "ask"
+					? new ItemRequest { Id = NewId("ir"), Sender = c.Me.Id, Giver = id, Item = item, Status = "pending", At = Now() }
+					: new ItemRequest { Id = NewId("ir"), Sender = id, Giver = c.Me.Id, Item = item, Status = "ended", At = Now() };
+				itemRequests.Add(r);
+				made.Add(ItemRequestJson(r));
+			}
+			return Json(HttpStatusCode.Created, made);
+		}
+
+		/// <summary>The asked player answers a pending request: "accept" true ends it (the item is given), false denies it.</summary>
+		Answer FulfillItemRequest(Call c)
+		{
+			ItemRequest r = itemRequests.FirstOrDefault(x => x.Id == c.Args[0]);
+			if (r == null) return Error(HttpStatusCode.NotFound, "unknown request");
+			if (r.Giver != c.Me.Id) return Error(HttpStatusCode.Forbidden, "only the asked player answers a request");
+			if (r.Status != "pending") return Error(HttpStatusCode.Conflict, "request is " + r.Status);
+			JsonNode accept = c.Json() == null ? null : c.Json()["accept"];
+			if (!(accept is JsonValue) || (accept.GetValueKind() != JsonValueKind.True && accept.GetValueKind() != JsonValueKind.False)) return Error(HttpStatusCode.BadRequest, "accept must be true or false");
+			r.Status = accept.GetValueKind() == JsonValueKind.True ? "ended" : "denied";
+			return Json(HttpStatusCode.OK, ItemRequestJson(r));
+		}
+
+		JsonObject ItemRequestJson(ItemRequest r)
+		{
+			return new JsonObject { ["_id"] = r.Id, ["sender"] = PlayerJson(players[r.Sender]), ["giver"] = PlayerJson(players[r.Giver]),
+				["item"] = new JsonObject { ["_id"] = r.Item, ["name"] = r.Item }, ["status"] = r.Status, ["created"] = Iso(r.At) };
 		}
 
 		#endregion

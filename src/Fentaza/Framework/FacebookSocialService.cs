@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using LitJson;
 using UnityEngine;
 using Facebook;
 
@@ -38,6 +40,38 @@ namespace Fentaza.Framework
         public void Logout()
         {
             FB.Logout();
+        }
+
+        public void AppRequest(string message, string[] to, string data, Action<string[]> onComplete)
+        {
+            FB.AppRequest(message, to, null, null, null, data, "", result => {
+                string[] recipients = null;
+                if (result != null && string.IsNullOrEmpty(result.Error)) {
+                    JsonData json = JsonMapper.ToObject(result.Text);
+                    if (json.Keys.Contains("to")) {
+                        recipients = new string[json["to"].Count];
+                        for (int i = 0; i < recipients.Length; i++) recipients[i] = (string)json["to"][i];
+                    }
+                }
+                if (onComplete != null) onComplete(recipients);
+            });
+        }
+
+        public void Feed(string message, string picture, Action<bool> onComplete)
+        {
+            FB.Feed(linkDescription: message, picture: picture ?? "", callback: result => {
+                if (onComplete != null) onComplete(result != null && string.IsNullOrEmpty(result.Error));
+            });
+        }
+
+        public void PostPhoto(string message, string imageURL, Action<bool> onComplete)
+        {
+            Dictionary<string, string> form = new Dictionary<string, string>();
+            form.Add("message", message ?? "");
+            if (!string.IsNullOrEmpty(imageURL)) form.Add("url", imageURL);
+            FB.API("/me/photos", HttpMethod.POST, result => {
+                if (onComplete != null) onComplete(result != null && string.IsNullOrEmpty(result.Error));
+            }, form);
         }
 
         private void OnLoginComplete(FBResult result)

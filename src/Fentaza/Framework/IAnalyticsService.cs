@@ -12,5 +12,7 @@ namespace Fentaza.Framework
         void ClearAllSessionEvent();
         void SendUserGender(GenderEnum gender);
         void SendUserBirthYear(int birthYear);
+        void ResumeGameSession();
+        void PauseGameSession();
     }
 }

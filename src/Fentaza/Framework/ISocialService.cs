@@ -10,5 +10,11 @@ namespace Fentaza.Framework
         void Init(Action onInitCompleted);
         void Login();
         void Logout();
+        /// <summary>Sends an app request (invite or item request) to the given ids, or lets the player pick friends when null; onComplete gets the recipients, or null on failure.</summary>
+        void AppRequest(string message, string[] to, string data, Action<string[]> onComplete);
+        /// <summary>Posts a story with the message (and picture URL, may be empty) to the player's feed.</summary>
+        void Feed(string message, string picture, Action<bool> onComplete);
+        /// <summary>Posts a photo with the message; imageURL may be null.</summary>
+        void PostPhoto(string message, string imageURL, Action<bool> onComplete);
     }
 }
