@@ -60,7 +60,7 @@ public class UpdateQuestions : MonoBehaviour {
 
         // The loop runs once per element of "questions", yet line 851 reads that field as a number
         // string, so it must be an array here and a string there.
-        for (int i = 0, count = data["questions"].Count; i < count; ++i)
+        for (int i = 0, count = data["word"].Count; i < count; ++i) // was data["questions"].Count, the size field as an array: it threw, nothing was written
         {
             
             DatabaseObject word = new DatabaseObject();
