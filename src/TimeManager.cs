@@ -187,7 +187,7 @@ public class TimeManager : MonoBehaviour
             }
             else
             {
-                if (timeToWait != second)
+                if (timeToWait > second) // was !=: with the clock moved back (second > timeToWait) the loop below never ended and the app froze
                 {
                     // Counts down one second at a time so every regen boundary crossed while away
                     // grants its life, just as the live coroutine would.
@@ -200,7 +200,7 @@ public class TimeManager : MonoBehaviour
                             setHeart(1);
                         }
 
-                    } while (timeToWait != second);
+                    } while (timeToWait > second);
                 }
             }
 
