@@ -5,6 +5,7 @@ namespace Fentaza.Framework
 	/// </summary>
 	public class TTItemRequestModel
 	{
+		public string ObjectID { get; set; }
 		public TTPlayerModel Sender { get; set; }
 		public TTPlayerModel Giver { get; set; }
 		public TTItemModel Item { get; set; }
