@@ -92,12 +92,24 @@ namespace Fentaza.Framework
             injectionBinder.Bind<SocialPostScreenshotCompletedSignal>().ToSingleton();
             injectionBinder.Bind<SocialPostImageCompletedSignal>().ToSingleton();
 
-            // issue 8: no command yet for GetUTCTimeSignal, StartSessionSignal, EndSessionSignal,
-            // GiveItemsSignal, AskForItemsSignal, SendInviteSignal, SocialPostSignal,
-            // SocialPostScreenshotSignal, SocialPostImageSignal, SocialPostImageTextureSignal,
-            // ForceAppCrashSignal, ShowFeedbackFormSignal, GetAddressListSignal, CreateAddressSignal,
-            // UpdateAddressSignal, DeleteAddressSignal, RequestNotificationSignal,
-            // FulfillNotificationRequestSignal; bound for injection until their commands exist.
+            commandBinder.Bind<GetUTCTimeSignal>().To<GetServerTimeCommand>();
+            commandBinder.Bind<StartSessionSignal>().To<StartGameSessionCommand>();
+            commandBinder.Bind<EndSessionSignal>().To<EndGameSessionCommand>();
+            commandBinder.Bind<GiveItemsSignal>().To<GiftItemsCommand>();
+            commandBinder.Bind<AskForItemsSignal>().To<GiftItemsCommand>();
+            commandBinder.Bind<SendInviteSignal>().To<SendInviteCommand>();
+            commandBinder.Bind<SocialPostSignal>().To<SocialPostCommand>();
+            commandBinder.Bind<SocialPostScreenshotSignal>().To<SocialPostScreenshotCommand>();
+            commandBinder.Bind<SocialPostImageSignal>().To<SocialPostImageCommand>();
+            commandBinder.Bind<SocialPostImageTextureSignal>().To<SocialPostImageTextureCommand>();
+            commandBinder.Bind<ForceAppCrashSignal>().To<ForceAppCrashCommand>();
+            commandBinder.Bind<ShowFeedbackFormSignal>().To<ShowFeedbackFormCommand>();
+            commandBinder.Bind<GetAddressListSignal>().To<GetAddressListCommand>();
+            commandBinder.Bind<CreateAddressSignal>().To<CreateAddressCommand>();
+            commandBinder.Bind<UpdateAddressSignal>().To<UpdateAddressCommand>();
+            commandBinder.Bind<DeleteAddressSignal>().To<DeleteAddressCommand>();
+            commandBinder.Bind<RequestNotificationSignal>().To<RequestMatchNotificationCommand>().To<RequestRewardTransactionListCommand>().To<RequestItemRequestListCommand>().To<GenerateNotificationItemsCommand>().InSequence();
+            commandBinder.Bind<FulfillNotificationRequestSignal>().To<FulfillItemRequestCommand>().To<GenerateNotificationItemsCommand>().InSequence();
             injectionBinder.Bind<GetUTCTimeSignal>().ToSingleton();
             injectionBinder.Bind<StartSessionSignal>().ToSingleton();
             injectionBinder.Bind<EndSessionSignal>().ToSingleton();
@@ -155,9 +167,7 @@ namespace Fentaza.Framework
             commandBinder.Bind<CheckUserMailSignal>().To<CheckUserMailCommand>();
             commandBinder.Bind<UserRegisteredSignal>().To<ShowLoginFentazaModalCommand>();
             commandBinder.Bind<UserNotFoundSignal>().To<ShowSignUpFentazaModalCommand>();
-            // issue 8: LoginSignal has no password-login command of its own; RegisterSocialCommand
-            // (email and password to auth/login/fb) stands in for it.
-            commandBinder.Bind<LoginSignal>().To<StartLoginCommand>().To<RegisterSocialCommand>().To<ObtainMembershipCommand>().InSequence();
+            commandBinder.Bind<LoginSignal>().To<StartLoginCommand>().To<LoginPlatformCommand>().To<RequestPlayerProfileCommand>().To<ShowLoginSuccessModalCommand>().InSequence();
             commandBinder.Bind<LoginFailSignal>().To<LoginFailCommand>();
             commandBinder.Bind<LoginCompleteOKSignal>().To<LoginCompletedCommand>();
             commandBinder.Bind<SignUpSignal>().To<StartSignUpCommand>().To<RegisterSocialCommand>().To<ObtainMembershipCommand>().InSequence();
@@ -204,8 +214,8 @@ namespace Fentaza.Framework
         {
             commandBinder.Bind<GetRewardListSignal>().To<RequestRewardListCommand>();
             commandBinder.Bind<GetRewardTransactionListSignal>().To<RequestRewardTransactionListCommand>();
-            // issue 8: RedeemRewardSignal, ClaimRewardSignal have only mock commands; bound for
-            // injection until their commands exist.
+            commandBinder.Bind<RedeemRewardSignal>().To<PostRedeemRewardCommand>();
+            commandBinder.Bind<ClaimRewardSignal>().To<PostClaimRewardCommand>();
             injectionBinder.Bind<RedeemRewardSignal>().ToSingleton();
             injectionBinder.Bind<ClaimRewardSignal>().ToSingleton();
         }
