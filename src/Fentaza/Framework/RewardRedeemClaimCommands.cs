@@ -37,7 +37,8 @@ namespace Fentaza.Framework
             if (statusCode == HttpStatusCode.Created)
             {
                 TTRewardTransactionModel transaction = new TTRewardTransactionModel(JsonMapper.ToObject(responseText));
-                rewardRepo.RewardTransactionList.Insert(0, transaction);
+                // The history list is null until it has been loaded once.
+                if (rewardRepo.RewardTransactionList != null) rewardRepo.RewardTransactionList.Insert(0, transaction);
                 rewardRepo.SelectedRewardTransactionItem = transaction;
                 playerProfile.Credits = transaction.PlayerCreditAfter;
                 if (callback != null) callback(true);
@@ -93,7 +94,7 @@ namespace Fentaza.Framework
             if (statusCode == HttpStatusCode.OK)
             {
                 TTRewardTransactionModel claimed = new TTRewardTransactionModel(JsonMapper.ToObject(responseText));
-                int index = rewardRepo.RewardTransactionList.FindIndex(t => t.ObjectId == claimed.ObjectId);
+                int index = rewardRepo.RewardTransactionList == null ? -1 : rewardRepo.RewardTransactionList.FindIndex(t => t.ObjectId == claimed.ObjectId);
                 if (index >= 0) rewardRepo.RewardTransactionList[index] = claimed;
                 rewardRepo.SelectedRewardTransactionItem = claimed;
                 if (callback != null) callback(true);
