@@ -37,39 +37,45 @@ namespace Example
 				line = line.Trim();
 				if (line.Length == 0 || line.StartsWith("#")) continue;
 				Console.WriteLine("> " + line);
-				string[] words = line.Split(new[] { ' ' }, 2);
-				string rest = words.Length > 1 ? words[1].Trim() : "";
-				switch (words[0])
-				{
-					case "press": host.Press(rest); break;
-					case "type":
-						string[] field = rest.Split(new[] { ' ' }, 2);
-						host.Type(field[0], field.Length > 1 ? field[1] : "");
-						break;
-					case "wait": host.Wait(float.Parse(rest, CultureInfo.InvariantCulture)); break;
-					case "fbuser":
-						string[] ids = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-						Scenes.SetFacebookUser(ids[0], ids[1..]);
-						break;
-					case "pause":
-						UnityHost.SendMessageToAll("OnApplicationFocus", false);
-						UnityHost.SendMessageToAll("OnApplicationPause", true);
-						host.Step();
-						break;
-					case "resume":
-						UnityHost.SendMessageToAll("OnApplicationPause", false);
-						UnityHost.SendMessageToAll("OnApplicationFocus", true);
-						host.Step();
-						break;
-					case "call":
-						Call(rest);
-						host.Step();
-						break;
-					default: Console.WriteLine("(unknown command: " + words[0] + ")"); break;
-				}
+				try { Run(host, line); }
+				catch (Exception e) { Console.WriteLine("(" + line + ": " + e.Message + ")"); }
 			}
 			UnityHost.SendMessageToAll("OnApplicationQuit");
 			return 0;
+		}
+
+		static void Run(Host host, string line)
+		{
+			string[] words = line.Split(new[] { ' ' }, 2);
+			string rest = words.Length > 1 ? words[1].Trim() : "";
+			switch (words[0])
+			{
+				case "press": host.Press(rest); break;
+				case "type":
+					string[] field = rest.Split(new[] { ' ' }, 2);
+					host.Type(field[0], field.Length > 1 ? field[1] : "");
+					break;
+				case "wait": host.Wait(float.Parse(rest, CultureInfo.InvariantCulture)); break;
+				case "fbuser":
+					string[] ids = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					Scenes.SetFacebookUser(ids[0], ids[1..]);
+					break;
+				case "pause":
+					UnityHost.SendMessageToAll("OnApplicationFocus", false);
+					UnityHost.SendMessageToAll("OnApplicationPause", true);
+					host.Step();
+					break;
+				case "resume":
+					UnityHost.SendMessageToAll("OnApplicationPause", false);
+					UnityHost.SendMessageToAll("OnApplicationFocus", true);
+					host.Step();
+					break;
+				case "call":
+					Call(rest);
+					host.Step();
+					break;
+				default: Console.WriteLine("(unknown command: " + words[0] + ")"); break;
+			}
 		}
 
 		/// <summary>
