@@ -14,11 +14,14 @@ namespace Example
 	///   wait &lt;seconds&gt;        let game time pass
 	///   fbuser &lt;id&gt; [friends] the Facebook player from now on (and their friends' ids)
 	///   pause | resume        the app goes to the background / comes back
+	///   restart               the app quits and starts again (same data folder and server)
 	///   call &lt;what&gt; [arg]     a start no screen of the scene reaches (see Call)
 	/// At the end of input the app quits (OnApplicationQuit).
 	/// </summary>
 	public static class Program
 	{
+		static string scene;
+
 		public static int Main(string[] args)
 		{
 			if (args.Length < 1 || Array.IndexOf(Scenes.Names, args[0]) < 0)
@@ -27,7 +30,8 @@ namespace Example
 				return 2;
 			}
 			Scenes.Setup(args.Length > 1 ? args[1] : null);
-			Scenes.Build(args[0]);
+			scene = args[0];
+			Scenes.Build(scene);
 			Host host = new Host();
 			host.Step();
 
@@ -72,6 +76,13 @@ namespace Example
 					break;
 				case "call":
 					Call(rest);
+					host.Step();
+					break;
+				case "restart":
+					// The app quits and starts again: same data folder, same server.
+					UnityHost.SendMessageToAll("OnApplicationQuit");
+					UnityHost.Reset();
+					Scenes.Build(scene);
 					host.Step();
 					break;
 				default: Console.WriteLine("(unknown command: " + words[0] + ")"); break;
