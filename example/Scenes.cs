@@ -25,7 +25,8 @@ namespace Example
 
 		/// <summary>
 		/// A fresh engine and stand-ins: every object destroyed, time at 0, a new empty server, the default
-		/// Facebook player; dataPath (if given) is where PlayerPrefs and saves live.
+		/// Facebook player; dataPath (if given) is where PlayerPrefs and saves live. To restart the app with the same
+		/// data and server instead: UnityHost.SendMessageToAll("OnApplicationQuit"), UnityHost.Reset(), Build again.
 		/// </summary>
 		public static void Setup(string dataPath = null)
 		{
