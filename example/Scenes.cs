@@ -11,7 +11,8 @@ namespace Example
 	/// <summary>
 	/// The scenes, built as the editor would have saved them (the project has no scene files): root objects with
 	/// their components and inspector fields wired, then activated, so Awake sees the wiring. Also the stand-ins'
-	/// setup: the backend server behind BestHTTP, the Facebook player and the Player.IO question packs.
+	/// setup: the backend server behind BestHTTP, the Facebook player, the store's products and the Player.IO
+	/// question packs.
 	/// </summary>
 	public static class Scenes
 	{
@@ -35,6 +36,9 @@ namespace Example
 			Server = new Backend.GameServer();
 			BestHTTP.HTTPRequest.Handler = Server;
 			SetFacebookUser("1000000000000001");
+			// The store's product list (the plugin's inventory, set up in the editor): the demo's item.
+			Unibiller.Inventory.Clear();
+			Unibiller.Inventory.Add(new PurchasableItem("extra_chance", "Rp 10.000", 10000m, "IDR"));
 		}
 
 		/// <summary>The Facebook stand-in's player from now on (login gives this id and its token); friends are optional.</summary>
