@@ -33,7 +33,7 @@ namespace Backend
 		class Board { public string Id; public int Sort = 1; }
 		class Score { public string Id, Board, Player; public int Value; public DateTime At; }
 		class Match { public string Id, Attacker, Defender, Board, Status = "created", Winner; public int? AttackerScore, DefenderScore; public HashSet<string> ArchivedBy = new HashSet<string>(); }
-		class Reward { public string Id, Name, Category, Type; public int Price, Stock; public DateTime From; }
+		class Reward { public string Id, Name, Category, Type; public int Price, Stock; public DateTime From; public bool Shipped; public string[] Survey; }
 		class Transaction { public string Id, Player, Reward, Code, Status = "pending"; public int Before, After; public DateTime At; public JsonArray Answers; public JsonObject Address; }
 		class Address { public string Id, Player; public JsonObject Fields; }
 		class ItemRequest { public string Id, Sender, Giver, Item, Status; public DateTime At; }
@@ -171,11 +171,14 @@ namespace Backend
 			lock (gate) { string code; return resetCodes.TryGetValue(Lower(email), out code) ? code : null; }
 		}
 
-		/// <summary>Adds an item to the reward catalogue and returns its id. Category and type are the strings the client parses into its enums.</summary>
-		public string AddReward(string name, int price, string category = "featured", int stock = 100, string type = "0")
+		/// <summary>
+		/// Adds an item to the reward catalogue and returns its id. Category and type are the strings the client parses into its enums;
+		/// a shipped reward needs a delivery address before it is claimed, and survey questions (free text) are answered on the way.
+		/// </summary>
+		public string AddReward(string name, int price, string category = "featured", int stock = 100, string type = "0", bool shipped = false, params string[] survey)
 		{
 			lock (gate) {
-				Reward r = new Reward { Id = NewId("r"), Name = name, Price = price, Category = category, Stock = stock, Type = type, From = Now() };
+				Reward r = new Reward { Id = NewId("r"), Name = name, Price = price, Category = category, Stock = stock, Type = type, From = Now(), Shipped = shipped, Survey = survey != null && survey.Length > 0 ? survey : null };
 				rewards.Add(r);
 				return r.Id;
 			}
@@ -625,6 +628,10 @@ namespace Backend
 			o["code"] = t.Code;
 			o["localPrice"] = t.Before - t.After;
 			if (t.Address != null) o["shippingAddress"] = t.Address.DeepClone();
+			// Once answered, the survey comes back as the record of questions and answers.
+			if (r.Survey != null && t.Answers != null && t.Answers.Count > 0)
+				o["survey"] = new JsonObject { ["_id"] = t.Id + "-survey", ["questionsCount"] = r.Survey.Length,
+					["questions"] = new JsonArray(r.Survey.Select(q => (JsonNode)q).ToArray()), ["answers"] = t.Answers.DeepClone() };
 			return o;
 		}
 
@@ -649,6 +656,8 @@ namespace Backend
 			Address a = null;
 			string addressId = Str(j, "shippingAddress");
 			if (!string.IsNullOrEmpty(addressId) && (a = addresses.FirstOrDefault(x => x.Id == addressId && x.Player == c.Me.Id)) == null) return Error(HttpStatusCode.NotFound, "unknown address");
+			Reward reward = rewards.First(r => r.Id == c.Args[0]);
+			if (reward.Survey != null && Answers(j).Count > 0 && Answers(j).Count != reward.Survey.Length) return Error(HttpStatusCode.BadRequest, "one answer per survey question");
 			Transaction tx = Redeem(c.Me, c.Args[0], out refusal);
 			if (tx == null) return Error(HttpStatusCode.Conflict, refusal);
 			tx.Answers = Answers(j);
@@ -664,13 +673,14 @@ namespace Backend
 			if (tx.Player != c.Me.Id) return Error(HttpStatusCode.Forbidden, "not the caller's transaction");
 			if (tx.Status != "pending") return Error(HttpStatusCode.Conflict, "transaction is " + tx.Status);
 			JsonObject j = c.Json();
+			Address a = null;
 			string addressId = Str(j, "shippingAddress");
-			if (!string.IsNullOrEmpty(addressId)) {
-				Address a = addresses.FirstOrDefault(x => x.Id == addressId && x.Player == c.Me.Id);
-				if (a == null) return Error(HttpStatusCode.NotFound, "unknown address");
-				tx.Address = AddressJson(a);
-			}
+			if (!string.IsNullOrEmpty(addressId) && (a = addresses.FirstOrDefault(x => x.Id == addressId && x.Player == c.Me.Id)) == null) return Error(HttpStatusCode.NotFound, "unknown address");
+			Reward reward = rewards.First(r => r.Id == tx.Reward);
+			if (reward.Shipped && tx.Address == null && a == null) return Error(HttpStatusCode.BadRequest, "a delivery address is needed");
 			JsonArray answers = Answers(j);
+			if (reward.Survey != null && answers.Count > 0 && answers.Count != reward.Survey.Length) return Error(HttpStatusCode.BadRequest, "one answer per survey question");
+			if (a != null) tx.Address = AddressJson(a);
 			if (answers.Count > 0) tx.Answers = answers;
 			tx.Status = "claimed";
 			return Json(HttpStatusCode.OK, TransactionJson(tx, c));
@@ -685,14 +695,21 @@ namespace Backend
 		JsonObject RewardParts(Reward r, string language)
 		{
 			int used = transactions.Count(t => t.Reward == r.Id);
-			return new JsonObject {
+			JsonObject o = new JsonObject {
 				["reward"] = new JsonObject { ["_id"] = r.Id, ["category"] = r.Category, ["status"] = "active", ["isGloballyFeatured"] = r.Category.Equals("featured", StringComparison.OrdinalIgnoreCase),
 					["limitPerPlayer"] = 1, ["price"] = r.Price, ["validFrom"] = Iso(r.From), ["validUntil"] = Iso(r.From.AddYears(1)) },
 				["rewardInfo"] = new JsonObject { ["_id"] = r.Id + "-info", ["name"] = r.Name, ["language"] = language, ["description"] = r.Name + " for " + r.Price + " credits", ["photoURL"] = new JsonArray() },
-				["rewardDistribution"] = new JsonObject { ["_id"] = r.Id + "-dist", ["type"] = r.Type, ["requireCallback"] = false, ["physicalAddressType"] = "0" },
+				["rewardDistribution"] = new JsonObject { ["_id"] = r.Id + "-dist", ["type"] = r.Type, ["requireCallback"] = false, ["physicalAddressType"] = r.Shipped ? "1" : "0" },
 				["rewardDistributionInfo"] = new JsonObject { ["_id"] = r.Id + "-distinfo", ["language"] = language, ["instructions"] = "Show the code to claim " + r.Name },
 				["rewardCode"] = new JsonObject { ["_id"] = r.Id + "-code", ["useCount"] = used, ["total"] = r.Stock, ["type"] = "single" },
 			};
+			if (r.Survey != null) {
+				JsonArray questions = new JsonArray();
+				foreach (string q in r.Survey) questions.Add(new JsonObject { ["type"] = "text", ["question"] = q });
+				o["survey"] = new JsonObject { ["_id"] = r.Id + "-survey", ["questionsCount"] = r.Survey.Length,
+					["surveyDetail"] = new JsonObject { ["_id"] = r.Id + "-surveydetail", ["questions"] = questions, ["language"] = language } };
+			}
+			return o;
 		}
 
 		#endregion
