@@ -651,12 +651,12 @@ namespace Backend
 		Answer RedeemRoute(Call c)
 		{
 			string refusal;
-			if (!rewards.Any(r => r.Id == c.Args[0])) return Error(HttpStatusCode.NotFound, "unknown reward");
+			Reward reward = rewards.FirstOrDefault(r => r.Id == c.Args[0]);
+			if (reward == null) return Error(HttpStatusCode.NotFound, "unknown reward");
 			JsonObject j = c.Json();
 			Address a = null;
 			string addressId = Str(j, "shippingAddress");
 			if (!string.IsNullOrEmpty(addressId) && (a = addresses.FirstOrDefault(x => x.Id == addressId && x.Player == c.Me.Id)) == null) return Error(HttpStatusCode.NotFound, "unknown address");
-			Reward reward = rewards.First(r => r.Id == c.Args[0]);
 			if (reward.Survey != null && Answers(j).Count > 0 && Answers(j).Count != reward.Survey.Length) return Error(HttpStatusCode.BadRequest, "one answer per survey question");
 			Transaction tx = Redeem(c.Me, c.Args[0], out refusal);
 			if (tx == null) return Error(HttpStatusCode.Conflict, refusal);
