@@ -58,9 +58,7 @@ public class UpdateQuestions : MonoBehaviour {
         chapter.Set("tag", int.Parse((string)data["tag"]));
         chapter.Set("additionalText", int.Parse((string)data["additionalText"]));
 
-        // The loop runs once per element of "questions", yet line 851 reads that field as a number
-        // string, so it must be an array here and a string there.
-        for (int i = 0, count = data["questions"].Count; i < count; ++i)
+        for (int i = 0, count = data["word"].Count; i < count; ++i)
         {
             
             DatabaseObject word = new DatabaseObject();

@@ -74,7 +74,6 @@ namespace Fentaza.Framework
 			bannerAd.Hide();
 			
 			interstitialAd.LoadAd(FentazaAdsSettings.adRequest);
-			interstitialAd.Destroy();
 		}
 
 
