@@ -156,21 +156,92 @@ namespace UnityEngine
 	/// </summary>
 	internal static class Prefabs
 	{
-		const int MaxDepth = 3;
+		const int MaxDepth = 8;
 
 		internal static GameObject Load(string name, string[] lines)
 		{
 			GameObject root = new GameObject(name, true);
+			List<string> childLines = new List<string>();
 			foreach (string raw in lines)
 			{
 				string line = raw.Trim();
 				if (line.Length == 0 || line.StartsWith("#")) continue;
+				if (line.Contains(":")) { childLines.Add(line); continue; }
 				Type type = TypeFinder.Find(line, typeof(Component));
 				if (type == null) { Debug.LogError("Prefab " + name + ": no component type " + line); continue; }
 				Lifecycle.AddComponent(root, type, false);
 			}
 			Wire(root, 0);
+			// "path: Type" adds a component to the child at path (made if missing);
+			// "path: Type.member = value" also sets a field or property of it (an empty path is the root);
+			// "path: inactive" leaves that child inactive.
+			foreach (string line in childLines)
+			{
+				int colon = line.IndexOf(':');
+				string path = line.Substring(0, colon).Trim(), rest = line.Substring(colon + 1).Trim();
+				if (rest == "inactive")
+				{
+					Transform off = root.transform.Find(path);
+					if (off != null) off.gameObject.activeSelfFlag = false;
+					else Debug.LogError("Prefab " + name + ": no child " + path);
+					continue;
+				}
+				string member = null, value = null;
+				int eq = rest.IndexOf('=');
+				if (eq >= 0)
+				{
+					value = rest.Substring(eq + 1).Trim();
+					rest = rest.Substring(0, eq).Trim();
+					int dot = rest.LastIndexOf('.');
+					member = rest.Substring(dot + 1);
+					rest = rest.Substring(0, dot);
+				}
+				Type type = TypeFinder.Find(rest, typeof(Component));
+				if (type == null) { Debug.LogError("Prefab " + name + ": no component type " + rest); continue; }
+				Transform at = root.transform;
+				int depth = 0;
+				if (path.Length > 0)
+					foreach (string part in path.Split('/'))
+					{
+						Transform next = at.Find(part);
+						if (next == null)
+						{
+							GameObject child = new GameObject(part, true);
+							child.transform.SetParent(at);
+							next = child.transform;
+						}
+						at = next;
+						depth++;
+					}
+				Component c = at.gameObject.GetComponent(type);
+				if (c == null)
+				{
+					c = Lifecycle.AddComponent(at.gameObject, type, false);
+					Wire(at.gameObject, depth);
+				}
+				if (member != null) SetMember(c, member, value, name);
+			}
 			return root;
+		}
+
+		static void SetMember(Component c, string member, string value, string prefab)
+		{
+			Type t = c.GetType();
+			FieldInfo f = t.GetField(member, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			PropertyInfo p = f == null ? t.GetProperty(member, BindingFlags.Instance | BindingFlags.Public) : null;
+			Type mt = f != null ? f.FieldType : p != null ? p.PropertyType : null;
+			if (mt == null) { Debug.LogError("Prefab " + prefab + ": no member " + member + " on " + t.Name); return; }
+			object v = mt == typeof(string) ? value : mt.IsEnum ? Enum.Parse(mt, value, true) : Convert.ChangeType(value, mt, System.Globalization.CultureInfo.InvariantCulture);
+			if (f != null) f.SetValue(c, v); else p.SetValue(c, v);
+		}
+
+		/// <summary>True when the object or one of its parents already holds that type (no endless nesting).</summary>
+		static bool OnPath(GameObject go, Type ft)
+		{
+			if (ft == typeof(GameObject) || ft.Assembly == typeof(Object).Assembly) return false;
+			for (Transform tr = go.transform; tr != null; tr = tr.parent)
+				if (tr.gameObject.GetComponent(ft) != null) return true;
+			return false;
 		}
 
 		static void Wire(GameObject go, int depth)
@@ -183,10 +254,13 @@ namespace UnityEngine
 					bool isGo = ft == typeof(GameObject);
 					if (!isGo && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract)) continue;
 					Object current = f.GetValue(c) as Object;
-					if (current != null || depth >= MaxDepth) continue;
-					GameObject child = new GameObject(f.Name, true);
-					child.transform.SetParent(go.transform);
-					f.SetValue(c, isGo ? (object)child : Lifecycle.AddComponent(child, ft, false));
+					if (current != null || depth >= MaxDepth || OnPath(go, ft)) continue;
+					// A child of that name made by an earlier line is used rather than a second one.
+					Transform named = go.transform.Find(f.Name);
+					GameObject child = named != null ? named.gameObject : new GameObject(f.Name, true);
+					if (named == null) child.transform.SetParent(go.transform);
+					Component held = isGo ? null : child.GetComponent(ft);
+					f.SetValue(c, isGo ? (object)child : held ?? Lifecycle.AddComponent(child, ft, false));
 					Wire(child, depth + 1);
 				}
 		}

@@ -8,13 +8,13 @@ namespace Fentaza.Framework
 	/// </summary>
 	public class UIContentCardManager : MonoBehaviour
 	{
-		public TTRewardCatalogueView catalogueView;
-		public TTRewardHistoryView historyView;
-		public TTRewardPlayerProfileView playerProfileView;
-		public TTRewardRedeemView redeemView;
-		public TTRewardSurveyView surveyView;
-		public TTRewardClaimView claimView;
-		public TTRewardAddressView addressView;
+		[System.NonSerialized] public TTRewardCatalogueView catalogueView;
+		[System.NonSerialized] public TTRewardHistoryView historyView;
+		[System.NonSerialized] public TTRewardPlayerProfileView playerProfileView;
+		[System.NonSerialized] public TTRewardRedeemView redeemView;
+		[System.NonSerialized] public TTRewardSurveyView surveyView;
+		[System.NonSerialized] public TTRewardClaimView claimView;
+		[System.NonSerialized] public TTRewardAddressView addressView;
 
 		public void LoadContentCard(RewardViewState state)
 		{
@@ -28,9 +28,26 @@ namespace Fentaza.Framework
 			SetShown(addressView, state == RewardViewState.Address);
 
 			Component shown = ViewOf(state);
+			if (shown == null) shown = LoadView(state);
 			if (shown != null) shown.gameObject.SetActive(true);
 		}
 
+		private Component LoadView(RewardViewState state)
+		{
+			string n = state == RewardViewState.PlayerProfile ? "Player Profile" : state.ToString();
+			GameObject go = (GameObject)Instantiate(Resources.Load("Views/Reward/TT Reward " + n, typeof(GameObject)));
+			go.transform.SetParent(transform);
+			switch (state) {
+			case RewardViewState.Catalogue: return catalogueView = go.GetComponent<TTRewardCatalogueView>();
+			case RewardViewState.History: return historyView = go.GetComponent<TTRewardHistoryView>();
+			case RewardViewState.PlayerProfile: return playerProfileView = go.GetComponent<TTRewardPlayerProfileView>();
+			case RewardViewState.Redeem: return redeemView = go.GetComponent<TTRewardRedeemView>();
+			case RewardViewState.Survey: return surveyView = go.GetComponent<TTRewardSurveyView>();
+			case RewardViewState.Claim: return claimView = go.GetComponent<TTRewardClaimView>();
+			case RewardViewState.Address: return addressView = go.GetComponent<TTRewardAddressView>();
+			}
+			return null;
+		}
 		private void SetShown(Component view, bool shown)
 		{
 			if (view != null && !shown) view.gameObject.SetActive(false);
