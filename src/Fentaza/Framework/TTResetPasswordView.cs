@@ -33,6 +33,7 @@ namespace Fentaza.Framework
         
         private void OnEnable()
         {
+            Start();
             // The fields are cleared on every enable, so reopening the form never shows old codes
             // or passwords.
             emailInputField.text = string.Empty;
