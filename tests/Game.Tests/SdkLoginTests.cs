@@ -1,0 +1,146 @@
+using System;
+using System.Net.Http;
+using System.Text.Json;
+using Example;
+using Fentaza.Framework;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>The SDK's tests: the demo scene with the Fentaza context root, a seeded backend and the Facebook stand-in's player.</summary>
+	public abstract class SdkTest : SceneTest
+	{
+		protected const string Email = "ann@mail.example", Password = "secret1";
+
+		/// <summary>Registers Ann, linked to the Facebook stand-in's player unless told otherwise; returns her player id.</summary>
+		protected string Register(bool link = true)
+		{
+			string id = Scenes.Server.RegisterPlayer(Email, Password, "Ann", 50);
+			if (link) Scenes.Server.LinkFacebook(Email, FB.TestUserId);
+			return id;
+		}
+
+		/// <summary>Ann comes back with the membership token an earlier Facebook login saved: the demo starts logged in.</summary>
+		protected void StartLoggedIn()
+		{
+			Register();
+			PlayerPrefs.SetString("membershipToken", Membership(FB.TestAccessToken));
+			Start("demo");
+			Assert.True(FentazaSDK.IsLogin);
+		}
+
+		/// <summary>A membership token for the player linked to that Facebook access token, asked of the backend as another device would.</summary>
+		protected static string Membership(string fbAccessToken)
+		{
+			return (string)Call(HttpMethod.Get, "/api/player/auth/obtainMembership/fb", "Membership x:" + fbAccessToken).GetProperty("membership_token").GetString();
+		}
+
+		/// <summary>A request to the backend stand-in from outside the SDK (another device, or a check of what it stored).</summary>
+		protected static JsonElement Call(HttpMethod method, string path, string authorization, string json = null)
+		{
+			using (HttpClient client = new HttpClient(Scenes.Server, false))
+			{
+				HttpRequestMessage request = new HttpRequestMessage(method, "https://api.example" + path);
+				request.Headers.TryAddWithoutValidation("Authorization", authorization);
+				if (json != null) request.Content = new StringContent(json, System.Text.Encoding.UTF8, "application/json");
+				HttpResponseMessage response = client.Send(request);
+				string body = response.Content.ReadAsStringAsync().Result;
+				Assert.True(response.IsSuccessStatusCode, method + " " + path + ": " + response.StatusCode + " " + body);
+				return JsonDocument.Parse(body).RootElement.Clone();
+			}
+		}
+
+		/// <summary>Runs frames until the condition holds (at most the given game time); returns whether it did.</summary>
+		protected bool Until(Func<bool> done, float seconds = 5f)
+		{
+			for (float t = 0; t < seconds && !done(); t += Host.FrameTime) Host.Step();
+			return done();
+		}
+
+		/// <summary>The text of the shown Text object with that name (the newest), or null.</summary>
+		protected static string Shown(string name)
+		{
+			Text[] all = UnityEngine.Object.FindObjectsOfType<Text>();
+			for (int i = all.Length - 1; i >= 0; i--)
+				if (all[i].name == name && all[i].isActiveAndEnabled) return all[i].text;
+			return null;
+		}
+
+		protected static bool IsShown(string name)
+		{
+			GameObject go = GameObject.Find(name);
+			return go != null && go.activeInHierarchy;
+		}
+
+		/// <summary>Presses a button the player sees (object name or GUI label); fails the test when none is shown.</summary>
+		protected void Press(string name)
+		{
+			Assert.True(Host.Press(name), "not shown: " + name + "\n" + Output);
+		}
+
+		protected void Type(string field, string text)
+		{
+			Assert.True(Host.Type(field, text), "no field: " + field + "\n" + Output);
+		}
+	}
+
+	public class SdkLoginTests : SdkTest
+	{
+		// F1: the start initialises the services and logs a saved membership token in again.
+		[Fact]
+		public void StartInitialisesAndLogsSavedTokenIn()
+		{
+			StartLoggedIn();
+			Assert.True(FentazaSDK.isInitComplete);
+		}
+
+		// A saved token the backend does not know is refused: the start completes, logged out.
+		[Fact]
+		public void UnknownSavedTokenIsRefused()
+		{
+			Register();
+			PlayerPrefs.SetString("membershipToken", "forged-token");
+			Start("demo");
+			Assert.True(FentazaSDK.isInitComplete);
+			Assert.False(FentazaSDK.IsLogin);
+		}
+
+		// F2: a player linked to the Facebook account logs in through the social login modal.
+		[Fact]
+		public void SocialLoginOfLinkedPlayer()
+		{
+			Register();
+			Start("demo");
+			Assert.False(FentazaSDK.IsLogin);
+			bool? answer = null;
+			FentazaSDK.Authentication.ShowLoginView(ok => answer = ok);
+			Host.Step();
+			Press("loginFacebookButton");
+			Assert.True(Until(() => IsShown("TT Login Success(Clone)")), Output.ToString());
+			Press("okButton");
+			Assert.True(Until(() => answer != null));
+			Assert.True(answer.Value && FentazaSDK.IsLogin);
+			Assert.Equal("Ann", Call(HttpMethod.Get, "/api/player/profile", "Bearer " + PlayerPrefs.GetString("membershipToken")).GetProperty("name").GetString());
+		}
+
+		// F6: unlink reports true, then false (nothing linked any more); logout clears the token.
+		[Fact]
+		public void UnlinkThenLogout()
+		{
+			StartLoggedIn();
+			bool? unlinked = null;
+			FentazaSDK.Authentication.UnlinkFacebook(ok => unlinked = ok);
+			Assert.True(Until(() => unlinked != null) && unlinked.Value);
+			unlinked = null;
+			FentazaSDK.Authentication.UnlinkFacebook(ok => unlinked = ok);
+			Assert.True(Until(() => unlinked != null));
+			Assert.False(unlinked.Value);
+			Press("SocialFeature");
+			Press("Logout");
+			Assert.False(FentazaSDK.IsLogin);
+			Assert.False(PlayerPrefs.HasKey("membershipToken"));
+		}
+	}
+}
