@@ -23,6 +23,7 @@ namespace Game.Tests
 		{
 			Directory.CreateDirectory(DataPath);
 			Scenes.Setup(DataPath);
+			FB.Logout(); // the Facebook stand-in's login is static: no test starts logged in to Facebook
 			Host = new Host(Output);
 		}
 
