@@ -31,6 +31,19 @@ namespace Game.Tests
 			Assert.True(FentazaSDK.IsLogin);
 		}
 
+		/// <summary>Ann logs in as a player does: the login view, Facebook, then OK on the success modal; returns the login callback's answer.</summary>
+		protected bool LoginWithFacebook()
+		{
+			bool? answer = null;
+			FentazaSDK.Authentication.ShowLoginView(ok => answer = ok);
+			Host.Step();
+			Press("loginFacebookButton");
+			Assert.True(Until(() => IsShown("TT Login Success(Clone)")), Output.ToString());
+			Press("okButton");
+			Assert.True(Until(() => answer != null));
+			return answer.Value;
+		}
+
 		/// <summary>A membership token for the player linked to that Facebook access token, asked of the backend as another device would.</summary>
 		protected static string Membership(string fbAccessToken)
 		{
@@ -114,14 +127,7 @@ namespace Game.Tests
 			Register();
 			Start("demo");
 			Assert.False(FentazaSDK.IsLogin);
-			bool? answer = null;
-			FentazaSDK.Authentication.ShowLoginView(ok => answer = ok);
-			Host.Step();
-			Press("loginFacebookButton");
-			Assert.True(Until(() => IsShown("TT Login Success(Clone)")), Output.ToString());
-			Press("okButton");
-			Assert.True(Until(() => answer != null));
-			Assert.True(answer.Value && FentazaSDK.IsLogin);
+			Assert.True(LoginWithFacebook() && FentazaSDK.IsLogin);
 			Assert.Equal("Ann", Call(HttpMethod.Get, "/api/player/profile", "Bearer " + PlayerPrefs.GetString("membershipToken")).GetProperty("name").GetString());
 		}
 

@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using Example;
+using Fentaza.Framework;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class SdkLeaderboardTests : SdkTest
+	{
+		const string Board = "weekly-quiz";
+
+		/// <summary>Another player (linked to a Facebook id) posts a score from their own device.</summary>
+		static void OtherScores(string email, string fbId, int score)
+		{
+			Scenes.Server.RegisterPlayer(email, "pw", email.Substring(0, email.IndexOf('@')));
+			Scenes.Server.LinkFacebook(email, fbId);
+			Call(HttpMethod.Post, "/api/player/leaderboards/" + Board + "/scores", "Bearer " + Membership(fbId), "{\"value\":" + score + "}");
+		}
+
+		List<TTScoreModel> Scores(bool social, TTLeaderboardTimeFrame frame)
+		{
+			List<TTScoreModel> got = null;
+			bool done = false;
+			if (social) FentazaSDK.Leaderboard.GetSocialScores(Board, frame, s => { got = s; done = true; });
+			else FentazaSDK.Leaderboard.GetGlobalScores(Board, frame, s => { got = s; done = true; });
+			Assert.True(Until(() => done));
+			Assert.NotNull(got);
+			return got;
+		}
+
+		static string Names(List<TTScoreModel> scores)
+		{
+			return string.Join(",", scores.Select(s => s.Player.Name + ":" + s.Score));
+		}
+
+		// F7 (the calls): info, a submitted score, global and social lists best first.
+		[Fact]
+		public void InfoSubmitAndScoreLists()
+		{
+			Scenes.SetFacebookUser(FB.TestUserId, "2000");
+			OtherScores("bob@mail.example", "2000", 300);
+			OtherScores("carl@mail.example", "3000", 900);
+			Register();
+			Start("demo");
+			LoginWithFacebook();
+
+			TTLeaderboardModel info = null;
+			FentazaSDK.Leaderboard.GetInfo(Board, m => info = m);
+			bool? submitted = null;
+			FentazaSDK.Leaderboard.SubmitScore(Board, 500, ok => submitted = ok);
+			Assert.True(Until(() => info != null && submitted != null));
+			Assert.Equal(Board, info.ObjectID);
+			Assert.True(submitted.Value);
+
+			Assert.Equal("carl:900,Ann:500,bob:300", Names(Scores(false, TTLeaderboardTimeFrame.AllTime)));
+			Assert.Equal("Ann:500,bob:300", Names(Scores(true, TTLeaderboardTimeFrame.AllTime)));
+		}
+
+		// Time frames: a score from last month counts all-time only; today's in every frame.
+		[Fact]
+		public void TimeFramesKeepOnlyTheirScores()
+		{
+			Scenes.Server.Now = () => DateTime.UtcNow.AddDays(-40);
+			OtherScores("bob@mail.example", "2000", 800);
+			Scenes.Server.Now = () => DateTime.UtcNow;
+			StartLoggedIn();
+			bool? submitted = null;
+			FentazaSDK.Leaderboard.SubmitScore(Board, 100, ok => submitted = ok);
+			Assert.True(Until(() => submitted == true));
+
+			Assert.Equal("bob:800,Ann:100", Names(Scores(false, TTLeaderboardTimeFrame.AllTime)));
+			foreach (TTLeaderboardTimeFrame frame in new[] { TTLeaderboardTimeFrame.Monthly, TTLeaderboardTimeFrame.Weekly, TTLeaderboardTimeFrame.Daily })
+				Assert.Equal("Ann:100", Names(Scores(false, frame)));
+		}
+	}
+}
