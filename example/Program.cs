@@ -14,11 +14,14 @@ namespace Example
 	///   wait &lt;seconds&gt;        let game time pass
 	///   fbuser &lt;id&gt; [friends] the Facebook player from now on (and their friends' ids)
 	///   pause | resume        the app goes to the background / comes back
+	///   restart               the app quits and starts again (same data folder and server)
 	///   call &lt;what&gt; [arg]     a start no screen of the scene reaches (see Call)
 	/// At the end of input the app quits (OnApplicationQuit).
 	/// </summary>
 	public static class Program
 	{
+		static string scene;
+
 		public static int Main(string[] args)
 		{
 			if (args.Length < 1 || Array.IndexOf(Scenes.Names, args[0]) < 0)
@@ -27,7 +30,8 @@ namespace Example
 				return 2;
 			}
 			Scenes.Setup(args.Length > 1 ? args[1] : null);
-			Scenes.Build(args[0]);
+			scene = args[0];
+			Scenes.Build(scene);
 			Host host = new Host();
 			host.Step();
 
@@ -37,39 +41,52 @@ namespace Example
 				line = line.Trim();
 				if (line.Length == 0 || line.StartsWith("#")) continue;
 				Console.WriteLine("> " + line);
-				string[] words = line.Split(new[] { ' ' }, 2);
-				string rest = words.Length > 1 ? words[1].Trim() : "";
-				switch (words[0])
-				{
-					case "press": host.Press(rest); break;
-					case "type":
-						string[] field = rest.Split(new[] { ' ' }, 2);
-						host.Type(field[0], field.Length > 1 ? field[1] : "");
-						break;
-					case "wait": host.Wait(float.Parse(rest, CultureInfo.InvariantCulture)); break;
-					case "fbuser":
-						string[] ids = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-						Scenes.SetFacebookUser(ids[0], ids[1..]);
-						break;
-					case "pause":
-						UnityHost.SendMessageToAll("OnApplicationFocus", false);
-						UnityHost.SendMessageToAll("OnApplicationPause", true);
-						host.Step();
-						break;
-					case "resume":
-						UnityHost.SendMessageToAll("OnApplicationPause", false);
-						UnityHost.SendMessageToAll("OnApplicationFocus", true);
-						host.Step();
-						break;
-					case "call":
-						Call(rest);
-						host.Step();
-						break;
-					default: Console.WriteLine("(unknown command: " + words[0] + ")"); break;
-				}
+				try { Run(host, line); }
+				catch (Exception e) { Console.WriteLine("(" + line + ": " + e.Message + ")"); }
 			}
 			UnityHost.SendMessageToAll("OnApplicationQuit");
 			return 0;
+		}
+
+		static void Run(Host host, string line)
+		{
+			string[] words = line.Split(new[] { ' ' }, 2);
+			string rest = words.Length > 1 ? words[1].Trim() : "";
+			switch (words[0])
+			{
+				case "press": host.Press(rest); break;
+				case "type":
+					string[] field = rest.Split(new[] { ' ' }, 2);
+					host.Type(field[0], field.Length > 1 ? field[1] : "");
+					break;
+				case "wait": host.Wait(float.Parse(rest, CultureInfo.InvariantCulture)); break;
+				case "fbuser":
+					string[] ids = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					Scenes.SetFacebookUser(ids[0], ids[1..]);
+					break;
+				case "pause":
+					UnityHost.SendMessageToAll("OnApplicationFocus", false);
+					UnityHost.SendMessageToAll("OnApplicationPause", true);
+					host.Step();
+					break;
+				case "resume":
+					UnityHost.SendMessageToAll("OnApplicationPause", false);
+					UnityHost.SendMessageToAll("OnApplicationFocus", true);
+					host.Step();
+					break;
+				case "call":
+					Call(rest);
+					host.Step();
+					break;
+				case "restart":
+					// The app quits and starts again: same data folder, same server.
+					UnityHost.SendMessageToAll("OnApplicationQuit");
+					UnityHost.Reset();
+					Scenes.Build(scene);
+					host.Step();
+					break;
+				default: Console.WriteLine("(unknown command: " + words[0] + ")"); break;
+			}
 		}
 
 		/// <summary>
