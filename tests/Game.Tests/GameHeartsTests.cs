@@ -39,11 +39,13 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void HeartsRefillPerRegenPeriodAwayAndLiveAndABackwardClockDoesNotFreeze()
+		public void HeartsRefillPerRegenPeriodAwayAndLiveAndABackwardClockDoesNotFreezeOrGiveHearts()
 		{
-			StartAfterAway(4, 300, -3600); // the clock went back an hour
-			Assert.Equal(4, Hearts);
+			StartAfterAway(0, 1500, -3600); // the clock went back an hour
 			Assert.Equal("4:59", Shown("textTimeToWait"));
+			Host.Press("Play"); // no heart, no game
+			Assert.Equal(0, Hearts);
+			Assert.False(Active("PlayScreen"));
 
 			UnityHost.Reset();
 			StartAfterAway(3, 600, 400); // two hearts missing, one period and a bit away

@@ -38,7 +38,7 @@ namespace Game.Tests
 			Host.Press("Play");
 			List<string> seen = new List<string>();
 			int correct = 0;
-			while (seen.Count == 0)
+			while (seen.Count == 0 && correct < 10)
 			{
 				if (correct > 0) Next();
 				if (System.Array.IndexOf(Pack1, Shown("TextQuestions")) >= 0) seen.Add(Shown("TextQuestions"));
@@ -51,17 +51,17 @@ namespace Game.Tests
 
 			Host.Press("Play");
 			int draws = 0;
-			while (NewPool.Count > 0)
+			while (NewPool.Count > 0 && draws < 10)
 			{
 				if (draws++ > 0) { Answer(true); Next(); }
 				string q = Shown("TextQuestions");
 				if (System.Array.IndexOf(Pack1, q) >= 0) { Assert.DoesNotContain(q, seen); seen.Add(q); }
 			}
-			Assert.True(draws < 10, "new questions are drawn about 80 % of the time");
 			Assert.Equal(3, seen.Count);
 			Assert.Equal(33, OldPool.Count);
 
-			Restart(); // the pack stays in the old pool
+			Restart(); // the pack stays in the old pool and is not offered again
+			Assert.False(Active("ButtonUpdate"));
 			Assert.Empty(NewPool);
 			Assert.Equal(33, OldPool.Count);
 		}

@@ -86,10 +86,11 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void G2_TimeOutAtFiveSecondsCountsAsWrong()
+		public void G2_TimeOutAtFiveSecondsCountsAsWrongAndAnEarlyPressIsIgnored()
 		{
 			Start("game");
 			Host.Press("Play");
+			Host.Press("True"); // too early: the question is still opening
 			Host.Wait(4.8f);
 			Assert.True(Active("True"));
 			Host.Wait(0.4f);
