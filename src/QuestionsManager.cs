@@ -231,6 +231,7 @@ public class QuestionsManager : MonoBehaviour
         tempRandomOld.Clear();
         tempRandomNew.Clear();
         TempNewQuestionsID.Clear();
+        RateIncraeseForNewQuestions(); // never called: after the new pool ran out (PointToOld 100) a pack applied later was never drawn
     }
     void RateIncraeseForNewQuestions()
     {
