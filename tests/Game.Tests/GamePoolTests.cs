@@ -66,11 +66,14 @@ namespace Game.Tests
 			Assert.Equal(33, OldPool.Count);
 		}
 
-		[Fact]
-		public void ASecondPackGoesToTheNewPoolWithoutDuplicatingTheFirst()
+		/// <summary>
+		/// Pack 1 applied in an earlier run (saved as UpdatePlayerIO saves it; alreadyPop: its new questions all
+		/// seen), pack 2 (two questions) newer on the server for the duration of the test.
+		/// </summary>
+		void WithPack2Over1(bool alreadyPop, System.Action test)
 		{
 			ES2.Save(1, "myVersion");
-			ES2.Save(true, "alreadyPopAllNewQuestions");
+			ES2.Save(alreadyPop, "alreadyPopAllNewQuestions");
 			ES2.Save("[{\"id\":101,\"questions\":\"" + Pack1[0] + "\",\"tag\":\"True\",\"additionalText\":\"\"},"
 				+ "{\"id\":102,\"questions\":\"" + Pack1[1] + "\",\"tag\":\"False\",\"additionalText\":\"\"},"
 				+ "{\"id\":103,\"questions\":\"" + Pack1[2] + "\",\"tag\":\"True\",\"additionalText\":\"\"}]", "update_v1");
@@ -78,14 +81,7 @@ namespace Game.Tests
 			for (int i = 0; i < 2; i++)
 				pack.Set("questions_" + i, new DatabaseObject().Set("id", 201 + i).Set("questions", "Soal baru " + i).Set("tag", "True").Set("additionalText", ""));
 			new BigDB().CreateObject("Questions", "Online_Questions_2", pack, null, null);
-			try
-			{
-				Start("game");
-				Assert.Equal(33, OldPool.Count);
-				Assert.True(Host.Press("ButtonUpdate"));
-				Assert.Equal("Mendapat : 2 soal baru\nJumlah soal : 35 soal", Shown("InfoUpdate"));
-				Assert.Equal(new[] { "Soal baru 0", "Soal baru 1" }, NewPool.ConvertAll(q => q.questions));
-			}
+			try { test(); }
 			finally
 			{
 				// BigDB lives for the process: take pack 2 away again for the other tests.
@@ -93,6 +89,42 @@ namespace Game.Tests
 					.GetField("tables", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 				tables["Questions"].Remove("Online_Questions_2");
 			}
+		}
+
+		[Fact]
+		public void ASecondPackGoesToTheNewPoolWithoutDuplicatingTheFirst()
+		{
+			WithPack2Over1(true, () =>
+			{
+				Start("game");
+				Assert.Equal(33, OldPool.Count);
+				Assert.True(Host.Press("ButtonUpdate"));
+				Assert.Equal("Mendapat : 2 soal baru\nJumlah soal : 35 soal", Shown("InfoUpdate"));
+				Assert.Equal(new[] { "Soal baru 0", "Soal baru 1" }, NewPool.ConvertAll(q => q.questions));
+			});
+		}
+
+		[Fact]
+		public void APackAppliedAfterTheNewPoolRanOutIsDrawnAsNew()
+		{
+			WithPack2Over1(false, () =>
+			{
+				Start("game");
+				Host.Press("Play");
+				for (int n = 0; NewPool.Count > 0 && n < 10; n++) { Answer(true); Next(); }
+				Assert.Equal(33, OldPool.Count);
+				for (int i = 0; i < 2; i++) { Answer(false); Next(); }
+				Host.Press("Decline");
+				Assert.True(Host.Press("ButtonUpdate"));
+				Host.Press("Play");
+				bool drawn = false;
+				for (int n = 0; !drawn && n < 5; n++)
+				{
+					if (n > 0) { Answer(true); Next(); }
+					drawn = Shown("TextQuestions").StartsWith("Soal baru");
+				}
+				Assert.True(drawn, "the new pack's questions are drawn about 80 % of the time");
+			});
 		}
 
 		[Fact]
