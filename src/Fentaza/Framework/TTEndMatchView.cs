@@ -32,6 +32,9 @@ namespace Fentaza.Framework
 				case "defender":
 					title.text = localization.GetString(TTLocalizationKey.YOU_WIN);
 					break;
+				default:
+					title.text = string.Empty;
+					break;
 			}
 
 			winnerCrownView.SetWinner (model.Winner);
