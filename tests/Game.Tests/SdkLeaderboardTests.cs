@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net.Http;
 using Example;
 using Fentaza.Framework;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -57,6 +58,45 @@ namespace Game.Tests
 
 			Assert.Equal("carl:900,Ann:500,bob:300", Names(Scores(false, TTLeaderboardTimeFrame.AllTime)));
 			Assert.Equal("Ann:500,bob:300", Names(Scores(true, TTLeaderboardTimeFrame.AllTime)));
+		}
+
+		/// <summary>The board as shown: the champion header, then the rows in screen order.</summary>
+		static string Listed()
+		{
+			string shown = Shown("playerName") + ":" + Shown("playerScore");
+			Transform content = GameObject.Find("Content").transform;
+			for (int i = 0; i < content.childCount; i++)
+			{
+				UILeaderboardItem row = content.GetChild(i).GetComponent<UILeaderboardItem>();
+				if (row.gameObject.activeSelf) shown += "," + row.nameText.text + ":" + row.scoreText.text;
+			}
+			return shown;
+		}
+
+		// F7 (the view): the global tab lists best first, the social tab Ann's friends; the weekly reset countdown shows.
+		[Fact]
+		public void ViewListsScoresPerScopeWithCountdown()
+		{
+			Scenes.SetFacebookUser(FB.TestUserId, "2000");
+			OtherScores("bob@mail.example", "2000", 300);
+			OtherScores("carl@mail.example", "3000", 900);
+			Register();
+			Start("demo");
+			LoginWithFacebook();
+			bool? submitted = null;
+			FentazaSDK.Leaderboard.SubmitScore(Board, 500, ok => submitted = ok);
+			Assert.True(Until(() => submitted == true));
+
+			FentazaSDK.Leaderboard.ShowView(Board);
+			Host.Step();
+			Assert.True(Until(() => !IsShown("loading")));
+			Assert.Equal("carl:900,Ann:500,bob:300", Listed());
+			Assert.Equal(Board, Shown("titleText"));
+			int days = 6 - ((int)DateTime.Now.DayOfWeek + 6) % 7; // weekly scores reset at Monday 00:00
+			Assert.StartsWith("Reset <color=grey>:</color> " + days + " <color=grey>days</color>", Shown("resetText"));
+			Press("Social");
+			Assert.True(Until(() => !IsShown("loading")));
+			Assert.Equal("Ann:500,bob:300", Listed());
 		}
 
 		// Time frames: a score from last month counts all-time only; today's in every frame.
