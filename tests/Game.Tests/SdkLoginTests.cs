@@ -148,5 +148,89 @@ namespace Game.Tests
 			Assert.False(FentazaSDK.IsLogin);
 			Assert.False(PlayerPrefs.HasKey("membershipToken"));
 		}
+
+		/// <summary>The demo's login view, then Facebook: Ann's Facebook account is linked to no player, so she is asked for her email.</summary>
+		void ToInsertEmail()
+		{
+			Start("demo");
+			FentazaSDK.Authentication.ShowLoginView();
+			Host.Step();
+			Press("loginFacebookButton");
+			Assert.True(Until(() => IsShown("TT Insert Email(Clone)")), Output.ToString());
+		}
+
+		void AcceptAlert(string message)
+		{
+			Assert.True(Until(() => IsShown("TT Alert(Clone)")), Output.ToString());
+			Assert.Equal(message, Shown("messageText"));
+			Press("OKbutton");
+		}
+
+		void LoggedInAfterSuccessModal()
+		{
+			Assert.True(Until(() => IsShown("TT Login Success(Clone)")), Output.ToString());
+			Press("okButton");
+			Assert.True(FentazaSDK.IsLogin);
+		}
+
+		// F3: a registered email leads to the login modal; a wrong password shows an alert, the right one logs in.
+		[Fact]
+		public void EmailLoginWithPassword()
+		{
+			Register(link: false);
+			ToInsertEmail();
+			Type("inputField", Email);
+			Press("nextButton");
+			Assert.True(Until(() => IsShown("TT Login Fentaza(Clone)")));
+			Assert.Equal("Ann", Shown("userName"));
+			Type("passwordInputField", "wrong-pass");
+			Press("loginButton");
+			AcceptAlert("Wrong password.");
+			Assert.False(FentazaSDK.IsLogin);
+			Type("passwordInputField", Password);
+			Press("loginButton");
+			LoggedInAfterSuccessModal();
+		}
+
+		// F4: an unknown email leads to sign-up; the player is registered and logged in (the Facebook account linked).
+		[Fact]
+		public void SignUpWithUnknownEmail()
+		{
+			ToInsertEmail();
+			Type("inputField", "new@mail.example");
+			Press("nextButton");
+			Assert.True(Until(() => IsShown("TT SignUp Fentaza(Clone)")));
+			Type("passwordInputField", "newpass1");
+			Type("retypePasswordInputField", "newpass1");
+			Press("signUpButton");
+			LoggedInAfterSuccessModal();
+			Assert.Equal("new@mail.example", Call(HttpMethod.Get, "/api/player/profile", "Bearer " + Membership(FB.TestAccessToken)).GetProperty("email").GetString());
+		}
+
+		// F5: no code for an unknown email (alert); a known one gets a code, and the reset with it logs the player in.
+		[Fact]
+		public void ForgotAndResetPassword()
+		{
+			Register(link: false);
+			ToInsertEmail();
+			Type("inputField", Email);
+			Press("nextButton");
+			Assert.True(Until(() => IsShown("TT Login Fentaza(Clone)")));
+			Press("forgotPasswordButton");
+			Type("inputField", "nobody@mail.example");
+			Press("sendCodeButton");
+			AcceptAlert("The reset code could not be sent.");
+			Type("inputField", Email);
+			Press("sendCodeButton");
+			AcceptAlert("The reset code was sent to your e-mail.");
+			Press("enterCodeButton");
+			Type("emailInputField", Email);
+			Type("resetCodeInputField", Scenes.Server.GetResetCode(Email));
+			Type("passwordInputField", "brandnew1");
+			Type("retypePasswordInputField", "brandnew1");
+			Press("submitButton");
+			LoggedInAfterSuccessModal();
+			Call(HttpMethod.Post, "/api/player/auth/login", "Basic " + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(Email + ":brandnew1")));
+		}
 	}
 }
