@@ -2,6 +2,7 @@ using System;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
+using Example;
 using Fentaza.Framework;
 using Xunit;
 
@@ -40,6 +41,32 @@ namespace Game.Tests
 			FentazaSDK.CloudSave.DonwloadSave("slot1", t => after = t);
 			Assert.True(Until(() => after != ""));
 			Assert.Null(after);
+		}
+
+		// F10: the catalogue lists the rewards; one Ann cannot afford cannot be redeemed; redeeming one takes its price,
+		// shows the code to claim, the claim marks it claimed, and the history lists it.
+		[Fact]
+		public void RewardRedeemClaimAndHistory()
+		{
+			Scenes.Server.AddReward("Pulsa 10k", 30);
+			Scenes.Server.AddReward("T-shirt", 80);
+			StartLoggedIn();
+			FentazaSDK.Reward.ShowView();
+			Assert.True(Until(() => IsShown("cardPrefab(Clone)")));
+			Assert.Equal("50 p", Shown("playerCredits"));
+			PressBeside("itemName", "T-shirt");
+			Assert.False(Host.Press("redeemButton"));
+			Press("backButton");
+			PressBeside("itemName", "Pulsa 10k");
+			Press("redeemButton");
+			Assert.True(Until(() => IsShown("TT Reward Claim(Clone)")));
+			Assert.Equal("Pending", Shown("status"));
+			Assert.Matches("^[0-9]+$", Shown("code"));
+			Press("claimButton");
+			Assert.True(Until(() => Shown("status") == "Claimed"));
+			Press("backButton");
+			Assert.True(Until(() => IsShown("TT Reward History(Clone)") && Shown("itemName") == "Pulsa 10k"));
+			Assert.Equal("20 p", Shown("playerCredits"));
 		}
 
 		/// <summary>A connection that always fails (no network): the HTTP replacement calls back with a null response.</summary>

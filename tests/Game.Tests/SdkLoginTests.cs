@@ -93,6 +93,22 @@ namespace Game.Tests
 			Assert.True(Host.Press(name), "not shown: " + name + "\n" + Output);
 		}
 
+		/// <summary>Taps the button beside the shown Text with that name and text (a list row or card); fails the test when none.</summary>
+		protected void PressBeside(string textName, string text, string button = "button")
+		{
+			Text[] all = UnityEngine.Object.FindObjectsOfType<Text>();
+			for (int i = all.Length - 1; i >= 0; i--)
+				if (all[i].name == textName && all[i].text == text && all[i].isActiveAndEnabled)
+				{
+					Button b = all[i].transform.parent.Find(button).GetComponent<Button>();
+					Assert.True(b.interactable && b.isActiveAndEnabled, button + " beside " + text + " cannot be pressed");
+					b.onClick.Invoke();
+					Host.Step();
+					return;
+				}
+			Assert.Fail("no " + textName + " '" + text + "' shown\n" + Output);
+		}
+
 		protected void Type(string field, string text)
 		{
 			Assert.True(Host.Type(field, text), "no field: " + field + "\n" + Output);

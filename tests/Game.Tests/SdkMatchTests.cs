@@ -43,15 +43,7 @@ namespace Game.Tests
 		/// <summary>Taps the board's row (or champion header) of that player.</summary>
 		void PressRow(string player)
 		{
-			if (Shown("playerName") == player) { Press("championHeader/button"); return; }
-			foreach (UILeaderboardItem row in Object.FindObjectsOfType<UILeaderboardItem>())
-				if (row.isActiveAndEnabled && row.nameText.text == player)
-				{
-					row.button.onClick.Invoke();
-					Host.Step();
-					return;
-				}
-			Assert.Fail("no row for " + player + "\n" + Output);
+			PressBeside(Shown("playerName") == player ? "playerName" : "nameText", player);
 		}
 
 		/// <summary>The friend's side, played on their own device: a challenge to Ann and/or their score in the open match.</summary>
