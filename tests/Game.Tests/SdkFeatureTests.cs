@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
@@ -67,6 +68,24 @@ namespace Game.Tests
 			Press("backButton");
 			Assert.True(Until(() => IsShown("TT Reward History(Clone)") && Shown("itemName") == "Pulsa 10k"));
 			Assert.Equal("20 p", Shown("playerCredits"));
+		}
+
+		// F11 (local notifications, the demo's buttons): one is scheduled, its tap reaches the game with its data; cancel removes it.
+		[Fact]
+		public void LocalNotificationScheduledClickedAndCancelled()
+		{
+			Start("demo");
+			TTNativeNotification device = (TTNativeNotification)FentazaSDK.Instance.nativeNotification;
+			Dictionary<string, string> tapped = null;
+			FentazaSDK.Notification.OnNativeNotificationClickedEvent += data => tapped = data;
+			Press("LocalNativeNotification");
+			Press("Create Notification in 10 s");
+			Assert.Equal("Demo", Assert.Single(device.ScheduledNotifications).Title);
+			device.Click(1); // the player taps it in the device's tray
+			Assert.Equal("demo", tapped["source"]);
+			Press("Create Notification in 10 s");
+			Press("Cancel Notification");
+			Assert.Empty(device.ScheduledNotifications);
 		}
 
 		/// <summary>A connection that always fails (no network): the HTTP replacement calls back with a null response.</summary>
