@@ -223,6 +223,7 @@ namespace Fentaza.Framework
         protected virtual void MapMediators()
         {
             mediationBinder.Bind<TTLeaderboardView>().To<TTLeaderboardMediator>();
+            mediationBinder.Bind<TTNotificationView>().To<TTNotificationMediator>();
             mediationBinder.Bind<TTRewardView>().To<TTRewardMediator>();
             mediationBinder.Bind<TTRewardCatalogueView>().To<TTRewardCatalogueMediator>();
             mediationBinder.Bind<TTRewardRedeemView>().To<TTRewardRedeemMediator>();

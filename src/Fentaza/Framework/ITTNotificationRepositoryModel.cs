@@ -1,8 +1,11 @@
+using System.Collections.Generic;
+
 namespace Fentaza.Framework
 {
 	public interface ITTNotificationRepositoryModel
 	{
 		void AddItem(TTNotificationItemModel item);
 		void clearItems();
+		List<TTNotificationItemModel> notificationItems { get; }
 	}
 }
