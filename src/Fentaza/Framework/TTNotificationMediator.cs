@@ -1,3 +1,4 @@
+using System.Collections;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 
@@ -45,6 +46,9 @@ namespace Fentaza.Framework
 
 		[Inject]
 		public ITTPlayerProfile playerProfile { get; set; }
+
+		[Inject]
+		public IRoutineRunner routineRunner { get; set; }
 
 		/// <summary>
 		/// OnEnable requests only after the first registration, so the first show does not request
@@ -138,7 +142,9 @@ namespace Fentaza.Framework
 
 		/// <summary>
 		/// Redeem claims the reward at once when it needs neither an address nor a survey; otherwise,
-		/// and for more info, the reward view opens on the transaction's claim card.
+		/// and for more info, the reward view opens on the transaction's claim card. A newly made
+		/// reward view registers with the context on its Start, so the claim card is asked for a frame
+		/// later.
 		/// </summary>
 		void OnRewardAction(TTRewardTransactionModel transaction, SubButtonAction action)
 		{
@@ -151,8 +157,14 @@ namespace Fentaza.Framework
 			else
 			{
 				showView.Dispatch(TTViewType.REWARD);
-				UIRewardEvents.GotoClaim();
+				routineRunner.StartCoroutine(GoToClaim());
 			}
+		}
+
+		IEnumerator GoToClaim()
+		{
+			yield return null;
+			UIRewardEvents.GotoClaim();
 		}
 	}
 }
