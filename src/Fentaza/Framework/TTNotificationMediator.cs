@@ -112,7 +112,7 @@ namespace Fentaza.Framework
 				OnMatchAction(itemModel.MatchModel, action);
 				break;
 			case TTNotificationItemCategory.REQUEST:
-				fulfillNotificationRequest.Dispatch(action == SubButtonAction.NOTIF_OK, itemModel.ItemRequestModel.ObjectID);
+				OnRequestAction(itemModel.ItemRequestModel, action);
 				break;
 			case TTNotificationItemCategory.REWARD:
 				OnRewardAction(itemModel.RewardTransactionModel, action);
@@ -137,6 +137,18 @@ namespace Fentaza.Framework
 			else
 			{
 				showMatchModal.Dispatch(TTMatchModal.PLAY_MATCH, matchModel);
+			}
+		}
+
+		/// <summary>
+		/// Ok gives the item, deny declines. Only the asked player answers, and only while the
+		/// request is pending: the player's own asks and ended requests are just shown.
+		/// </summary>
+		void OnRequestAction(TTItemRequestModel request, SubButtonAction action)
+		{
+			if (request.Status.Equals(TTRequestStatus.PENDING) && request.Giver.ObjectID.Equals(playerProfile.ObjectID))
+			{
+				fulfillNotificationRequest.Dispatch(action == SubButtonAction.NOTIF_OK, request.ObjectID);
 			}
 		}
 
