@@ -59,6 +59,9 @@ namespace Example
 			{
 				case "game": BuildGame(roots); break;
 				case "demo":
+					// The reward catalogue the operator has set up: a digital reward, and a shipped one with a survey.
+					Server.AddReward("Pulsa 10.000", 10);
+					Server.AddReward("Kaos Kuis", 10, shipped: true, survey: new[] { "Ukuran kaos?" });
 					Root("Fentaza", roots).AddComponent<FentazaContextView>();
 					Root("Demo View Manager", roots).AddComponent<DemoViewManager>();
 					break;
