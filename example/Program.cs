@@ -114,6 +114,9 @@ namespace Example
 					Console.WriteLine("scheme: " + message.scheme + ", path: " + message.path + ", args: " + string.Join(", ", pairs));
 					break;
 				case "Reward.ShowView": FentazaSDK.Reward.ShowView(); break;
+				case "Notification.Click": // the device reports a tap on a scheduled local notification
+					((TTNativeNotification)UnityEngine.Object.FindObjectOfType<FentazaSDK>().nativeNotification).Click(int.Parse(arg));
+					break;
 				case "Matchmaking.GetMatches":
 					FentazaSDK.Matchmaking.GetMatches(arg, matches => Console.WriteLine("Matches : " + (matches == null ? "failed" : matches.Count.ToString())));
 					break;
