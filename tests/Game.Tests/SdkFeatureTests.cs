@@ -5,6 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Example;
 using Fentaza.Framework;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -86,6 +87,37 @@ namespace Game.Tests
 			Press("Create Notification in 10 s");
 			Press("Cancel Notification");
 			Assert.Empty(device.ScheduledNotifications);
+		}
+
+		// F11 (the list): Bob's challenge, Bob's ask for a heart and Ann's unclaimed reward are listed; Ann gives the heart.
+		[Fact]
+		public void NotificationListShowsMatchRequestRewardAndActs()
+		{
+			string annId = Register();
+			Scenes.Server.RedeemReward(Email, Scenes.Server.AddReward("Pulsa 10k", 30));
+			Scenes.Server.RegisterPlayer("bob@mail.example", "pw", "bob");
+			Scenes.Server.LinkFacebook("bob@mail.example", "2000");
+			string bob = "Bearer " + Membership("2000");
+			Call(HttpMethod.Post, "/api/player/matches", bob, "{\"defender\":\"" + annId + "\",\"leaderboard\":\"demo-leaderboard\"}");
+			Call(HttpMethod.Post, "/api/player/itemRequests", bob, "{\"type\":\"ask\",\"item\":\"heart\",\"to\":[\"" + FB.TestUserId + "\"]}");
+			PlayerPrefs.SetString("membershipToken", Membership(FB.TestAccessToken));
+			Start("demo");
+
+			FentazaSDK.Notification.ShowView();
+			Assert.True(Until(() => Shown("description") != null && Listed().Split(',').Length == 3), Output.ToString());
+			Assert.Equal("Pulsa 10k,bob:demo-leaderboard,bob:heart", Listed());
+			PressBeside("description", "heart", "subButtonA");
+			Assert.True(Until(() => Call(HttpMethod.Get, "/api/player/itemRequests", bob)[0].GetProperty("status").GetString() == "ended"));
+		}
+
+		/// <summary>The notification items shown, sorted: title, or title:description for matches and requests.</summary>
+		static string Listed()
+		{
+			List<string> items = new List<string>();
+			foreach (UINotificationItem item in UnityEngine.Object.FindObjectsOfType<UINotificationItem>())
+				if (item.isActiveAndEnabled) items.Add(item.Model.NotifCategory == TTNotificationItemCategory.REWARD ? item.title.text : item.title.text + ":" + item.description.text);
+			items.Sort(string.CompareOrdinal);
+			return string.Join(",", items);
 		}
 
 		/// <summary>A connection that always fails (no network): the HTTP replacement calls back with a null response.</summary>

@@ -208,6 +208,22 @@ namespace Game.Tests
 			LoggedInAfterSuccessModal();
 		}
 
+		// A banned player's right password is refused with the banned alert (403), not logged in.
+		[Fact]
+		public void BannedPlayerIsRefused()
+		{
+			Register(link: false);
+			Scenes.Server.SetPlayerStatus(Email, "banned");
+			ToInsertEmail();
+			Type("inputField", Email);
+			Press("nextButton");
+			Assert.True(Until(() => IsShown("TT Login Fentaza(Clone)")));
+			Type("passwordInputField", Password);
+			Press("loginButton");
+			AcceptAlert("This account has been banned.");
+			Assert.False(FentazaSDK.IsLogin);
+		}
+
 		// F4: an unknown email leads to sign-up; the player is registered and logged in (the Facebook account linked).
 		[Fact]
 		public void SignUpWithUnknownEmail()
