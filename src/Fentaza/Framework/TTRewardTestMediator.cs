@@ -79,11 +79,12 @@ namespace Fentaza.Framework
             var survey = new SurveyAnswers();
             survey.AddAnswer("Jordan");
             survey.AddAnswer(new List<string>(){"red"});
-
+            redeemRewardSignal.Dispatch(survey, isSuccess => UnityEngine.Debug.Log("Redeem Reward : " + isSuccess));
         }
 
         private void ClaimReward()
         {
+            claimRewardSignal.Dispatch(new SurveyAnswers(), isSuccess => UnityEngine.Debug.Log("Claim Reward : " + isSuccess));
         }
 
         private void OnHideClicked()
