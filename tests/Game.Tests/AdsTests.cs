@@ -45,6 +45,10 @@ namespace Game.Tests
 			Assert.Equal(2, completedVideo);
 			Assert.Equal(1, closedVideo);
 
+			Press("Show GoogleMobileAds Interstitial");
+			Assert.Contains("[Google Mobile Ads stand-in] interstitial shown", Log);
+			Assert.Equal(2, closedInterstitial);
+
 			Press("Show GoogleMobileAds Banner", "Destroy Banner Ads");
 			AssertLogged("[Google Mobile Ads stand-in] banner shown", "[Google Mobile Ads stand-in] banner hidden");
 		}
@@ -53,11 +57,11 @@ namespace Game.Tests
 		public void AdsNotReadyAreSkippedAndCheckAdsAnswersPerProviderAndType()
 		{
 			Start("demo");
-			// The Google interstitial is destroyed right after its load at init: not shown, no close event.
-			Press("Advertisement", "Show GoogleMobileAds Interstitial");
+			// The Google interstitial is loaded once, at init: a second one is not ready, not shown, and closes nothing.
+			Press("Advertisement", "Show GoogleMobileAds Interstitial", "Show GoogleMobileAds Interstitial");
 			Assert.Contains("Interstitial is not ready yet.", Log);
-			Assert.DoesNotContain("[Google Mobile Ads stand-in] interstitial shown", Log);
-			Assert.Equal(0, closedInterstitial);
+			Assert.Equal(1, Count("[Google Mobile Ads stand-in] interstitial shown"));
+			Assert.Equal(1, closedInterstitial);
 
 			// Chartboost has a video only once one was cached (showing one caches the next).
 			Press("Check Chartboost Video", "Show Chartboost Video", "Check Chartboost Video");

@@ -12,7 +12,7 @@ namespace Game.Tests
 			Press("Get Reward List", "Get Reward Transaction List");
 			AssertLogged("=== [Reward List] ===", "Phone Credit 10k", "Quiz T-Shirt", "=== [Reward Transaction List] ===", "Phone Credit 10k", "Quiz T-Shirt");
 			Press("Redeem Reward", "Claim Reward");
-			AssertLogged("Redeem Reward : True", "Claim Reward : True");
+			AssertLogged("=== [Redeem Reward] === True", "=== [Claim Reward] === True");
 		}
 
 		[Fact] // T4
