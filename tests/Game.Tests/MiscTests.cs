@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Example;
 using Xunit;
 
 namespace Game.Tests
@@ -40,6 +41,34 @@ namespace Game.Tests
 				at = found + line.Length;
 			}
 		}
+
+		/// <summary>Runs frames until the condition holds (at most 5 s of game time); returns whether it did.</summary>
+		protected bool Until(Func<bool> done)
+		{
+			for (float t = 0; t < 5f; t += Host.FrameTime, Host.Step())
+				if (done()) return true;
+			return false;
+		}
+
+		/// <summary>
+		/// Ann, registered and linked to the Facebook stand-in's player (who has one friend, Bob, also a player), logs in
+		/// from the demo's social view: the login view, Facebook, then OK on the success modal.
+		/// </summary>
+		protected void LogInFromDemo()
+		{
+			Scenes.SetFacebookUser(FB.TestUserId, BobFacebookId);
+			Scenes.Server.RegisterPlayer("ann@mail.example", "secret1", "Ann");
+			Scenes.Server.LinkFacebook("ann@mail.example", FB.TestUserId);
+			Scenes.Server.RegisterPlayer("bob@mail.example", "secret2", "Bob");
+			Scenes.Server.LinkFacebook("bob@mail.example", BobFacebookId);
+			Press("SocialFeature", "Show Login View");
+			Assert.True(Until(() => Host.Press("loginFacebookButton")), Output.ToString());
+			Assert.True(Until(() => Host.Press("okButton")), Output.ToString());
+			Assert.True(Until(() => Log.Contains("Login : True")), Log);
+			Press("Back");
+		}
+
+		protected const string BobFacebookId = "1000000000000002";
 
 		protected int Count(string text)
 		{

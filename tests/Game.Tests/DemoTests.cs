@@ -1,0 +1,93 @@
+using System;
+using System.Net;
+using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
+using Example;
+using UnityEngine;
+using Xunit;
+using Crash = Fabric.Crashlytics.Crashlytics;
+
+namespace Game.Tests
+{
+	/// <summary>The SDK demo (F22) and its areas with no other home here: server time (F17), gifting (F18), social sharing (F19), crash reporting (F20).</summary>
+	public class DemoTests : MiscTest
+	{
+		public DemoTests()
+		{
+			FB.TestLog.Clear();
+			Crash.TestLog.Clear();
+		}
+
+		[Fact] // F17
+		public void DemoGetsTheServersUtcTime()
+		{
+			DateTime now = new DateTime(2026, 3, 4, 5, 6, 7, DateTimeKind.Utc);
+			Scenes.Server.Now = () => now;
+			Start("demo");
+			LogInFromDemo();
+			Press("ServerTime", "Get Server Time");
+			Assert.True(Until(() => Log.Contains("Server Time : ")), Log);
+			Assert.Contains("Server Time : " + now, Log);
+		}
+
+		/// <summary>A backend that answers every request with 500.</summary>
+		class BrokenServer : HttpMessageHandler
+		{
+			protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+			{
+				return Task.FromResult(new HttpResponseMessage(HttpStatusCode.InternalServerError) { RequestMessage = request, Content = new StringContent("{}") });
+			}
+		}
+
+		[Fact] // F17: logged out nothing is asked (no answer); a failing server answers no time
+		public void ServerTimeNeedsALoginAndAFailingServerGivesNoTime()
+		{
+			Start("demo");
+			Press("ServerTime", "Get Server Time");
+			Host.Wait(0.2f);
+			Assert.Contains("User Not Login, Cancelling", Log);
+			Assert.DoesNotContain("Server Time : ", Log);
+
+			Press("Back");
+			LogInFromDemo();
+			BestHTTP.HTTPRequest.Handler = new BrokenServer();
+			Press("ServerTime", "Get Server Time");
+			Assert.True(Until(() => Log.Contains("Server Time : ")), Log);
+			Assert.Contains("[Time] Fail Get Server Time : InternalServerError", Log);
+			Assert.Contains("Server Time : \n", Log.Replace("\r", ""));
+		}
+
+		[Fact] // F18
+		public void DemoAsksForAndGivesAnItemToTheFacebookFriends()
+		{
+			Start("demo");
+			LogInFromDemo();
+			Press("Gifting", "Ask Item heart", "Give Item heart");
+			Assert.True(Until(() => Count("[Gifting] 1 item request(s) recorded") == 2), Log);
+			Assert.Contains("apprequest Could you send me heart? to " + BobFacebookId + " data ask:heart", FB.TestLog);
+			Assert.Contains("apprequest Here is heart for you! to " + BobFacebookId + " data give:heart", FB.TestLog);
+		}
+
+		[Fact] // F19
+		public void DemoInvitesAndPostsThroughFacebookAndEachCompletionCallbackFires()
+		{
+			Start("demo");
+			LogInFromDemo();
+			Press("SocialFeature", "Invite Friends", "Post", "Post Screenshot", "Post Image", "Post Image URL");
+			Assert.True(Until(() => Log.Contains("Post Image URL : True")), Log);
+			AssertLogged("Invite Friends complete", "Post : True", "Post Screenshot : True", "Post Image : True", "Post Image URL : True");
+			Assert.Contains(FB.TestLog, l => l.StartsWith("apprequest Come and play with me! to " + BobFacebookId));
+			Assert.Contains(FB.TestLog, l => l.StartsWith("feed ") && l.Contains("Demo post"));
+			Assert.Equal(3, FB.TestLog.FindAll(l => l.StartsWith("api POST /me/photos") && l.Contains("Demo post")).Count);
+		}
+
+		[Fact] // F20
+		public void DemoForcesACrashAndShowsTheFeedbackFormThroughTheCrashReporter()
+		{
+			Start("demo");
+			Press("Crashlytics", "Force App Crash", "Show Feedback Form");
+			Assert.Equal(new[] { "crash", "feedback" }, Crash.TestLog);
+		}
+	}
+}
