@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -8,7 +9,7 @@ namespace Game.Tests
 		const string Amazon = "[Amazon Mobile Analytics stand-in] ", Unity = "[Unity Analytics stand-in] ";
 
 		[Fact] // F14
-		public void DemoEventsAndSessionEventsReachBothAnalyticsServices()
+		public void DemoEventsSessionEventsAndFocusReachTheAnalyticsServices()
 		{
 			Start("demo");
 			Press("Analytics", "Send Custom Event", "Send IAP Transaction Event", "Start Session Event", "End Session Event", "Send User Gender Female");
@@ -16,6 +17,16 @@ namespace Game.Tests
 			AssertLogged(Amazon + "RecordEvent _monetization.purchase {} demo_item x1 0.99 USD Android", Unity + "Transaction demo_item 0.99 USD");
 			AssertLogged(Amazon + "RecordEvent Demo Session-sessionEvent {startTime=", Unity + "CustomEvent Demo Session-sessionEvent {startTime=");
 			Assert.Contains(Unity + "SetUserGender F", Log);
+
+			// The game session pauses when the app loses focus and resumes when it comes back.
+			int paused = Count(Amazon + "PauseSession");
+			UnityHost.SendMessageToAll("OnApplicationFocus", false);
+			Host.Step();
+			Assert.Equal(paused + 1, Count(Amazon + "PauseSession"));
+			Assert.DoesNotContain(Amazon + "ResumeSession", Log);
+			UnityHost.SendMessageToAll("OnApplicationFocus", true);
+			Host.Step();
+			Assert.Contains(Amazon + "ResumeSession", Log);
 		}
 
 		[Fact] // F14: a session starts once, an end needs a start, clearing ends the open ones

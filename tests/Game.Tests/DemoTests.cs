@@ -19,6 +19,35 @@ namespace Game.Tests
 			Crash.TestLog.Clear();
 		}
 
+		[Fact] // F22: each of the 12 area views opens from the main view, calls its SDK area, and Back returns
+		public void DemoSwitchesToEachAreaViewWhichCallsItsSdkAreaAndBack()
+		{
+			string[,] views = {
+				{ "Achievement", "Trigger Achievement evolve_1", "[ Fentaza SDK ] Trigger Achievement" },
+				{ "Advertisement", "Check UnityAds Video", "UnityAds Video available : True" },
+				{ "CloudSave", "Upload Save", "User Not Login, Cancelling" },
+				{ "Gifting", "Ask Item heart", "User Not Login, Cancelling" },
+				{ "LeaderboardScore", "Show Leaderboard View", "[ Fentaza SDK ] Show Leaderboard View" },
+				{ "SocialFeature", "Invite Friends", "User Not Login, Cancelling" },
+				{ "ServerTime", "Get Server Time", "User Not Login, Cancelling" },
+				{ "LocalNativeNotification", "Show Notification View", "[ Fentaza SDK ] Show Notification View" },
+				{ "Analytics", "Send User Birth Year 2000", "[Unity Analytics stand-in] SetUserBirthYear 2000" },
+				{ "IAP", "Restore", "Restore Complete : True" },
+				{ "Crashlytics", "Show Feedback Form", "[Crashlytics stand-in] feedback form shown" },
+				{ "PushNotification", "Register Push Notification", "[GCM stand-in] Register" },
+			};
+			Start("demo");
+			for (int i = 0; i < views.GetLength(0); i++)
+			{
+				int before = Count(views[i, 2]);
+				Press(views[i, 0], views[i, 1]);
+				Assert.Contains("Demo view : " + views[i, 0], Log);
+				Assert.True(Count(views[i, 2]) > before, views[i, 0] + ": " + views[i, 2]);
+				Press("Back");
+				Assert.Equal(12, UnityHost.GuiLabels.Count);
+			}
+		}
+
 		[Fact] // F17
 		public void DemoGetsTheServersUtcTime()
 		{
