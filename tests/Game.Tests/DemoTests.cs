@@ -98,6 +98,18 @@ namespace Game.Tests
 			Assert.Contains("apprequest Here is heart for you! to " + BobFacebookId + " data give:heart", FB.TestLog);
 		}
 
+		[Fact] // F18: with no Facebook friends to send to, nothing is asked of the server
+		public void GiftingWithNoFriendsSendsNoRequest()
+		{
+			Start("demo");
+			LogInFromDemo();
+			Scenes.SetFacebookUser(FB.TestUserId);
+			Press("Gifting", "Ask Item heart");
+			Assert.True(Until(() => Log.Contains("[Gifting] App request not sent")), Log);
+			Host.Wait(0.2f);
+			Assert.DoesNotContain("item request(s) recorded", Log);
+		}
+
 		[Fact] // F19
 		public void DemoInvitesAndPostsThroughFacebookAndEachCompletionCallbackFires()
 		{
@@ -109,6 +121,18 @@ namespace Game.Tests
 			Assert.Contains(FB.TestLog, l => l.StartsWith("apprequest Come and play with me! to " + BobFacebookId));
 			Assert.Contains(FB.TestLog, l => l.StartsWith("feed ") && l.Contains("Demo post"));
 			Assert.Equal(3, FB.TestLog.FindAll(l => l.StartsWith("api POST /me/photos") && l.Contains("Demo post")).Count);
+		}
+
+		[Fact] // F19: when Facebook refuses (its session ended), posts report false and an unsent invite still completes
+		public void RefusedPostsReportFalseAndAnUnsentInviteStillCompletes()
+		{
+			Start("demo");
+			LogInFromDemo();
+			FB.Logout();
+			Press("SocialFeature", "Invite Friends", "Post", "Post Image URL");
+			Assert.True(Until(() => Log.Contains("Post Image URL : ")), Log);
+			AssertLogged("[Social] Invite not sent", "Invite Friends complete");
+			AssertLogged("Post : False", "Post Image URL : False");
 		}
 
 		[Fact] // F20

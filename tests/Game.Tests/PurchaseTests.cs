@@ -3,17 +3,13 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>F15: the SDK's purchases from the demo's IAP view, with the billing stand-in's store offering the demo's item.</summary>
+	/// <summary>F15: the SDK's purchases from the demo's IAP view, the store offering the demo's item.</summary>
 	public class PurchaseTests : MiscTest
 	{
-		public PurchaseTests()
-		{
-			Unibiller.Inventory.Add(new PurchasableItem("extra_chance", "Rp 10.000", 10000m, "IDR"));
-		}
-
 		public override void Dispose()
 		{
-			Unibiller.Inventory.Clear();
+			// The IAP view listens to the SDK's static purchase events while shown: leave it, so no later test hears it.
+			Host.Press("Back");
 			Unibiller.TestAnswerPaid = false;
 			base.Dispose();
 		}
@@ -22,8 +18,9 @@ namespace Game.Tests
 		public void DemoPurchaseFailsWhileTheBillingAnswersUnpaidRestoreAndPriceAnswer()
 		{
 			Start("demo");
-			Press("IAP", "Purchase extra_chance");
-			Assert.Contains("Purchase Failed : extra_chance", Log);
+			// The view is made once and reused; it listens only while shown, so the failure is reported once.
+			Press("IAP", "Back", "IAP", "Purchase extra_chance");
+			Assert.Equal(1, Count("Purchase Failed : extra_chance"));
 			Assert.DoesNotContain("Purchase Complete", Log);
 			Press("Restore", "Get Localized Price extra_chance");
 			AssertLogged("Restore Complete : True", "Price : Rp 10.000");
