@@ -54,10 +54,6 @@ namespace UnityEngine
 			foreach (Coroutine co in all.ToArray())
 				if (co.owner == owner && co.root == routine) Finish(co, false);
 		}
-		internal static void Stop(MonoBehaviour owner, Coroutine co)
-		{
-			if (co != null && co.owner == owner) Finish(co, false);
-		}
 		internal static void StopAll(MonoBehaviour owner)
 		{
 			foreach (Coroutine co in all.ToArray())

@@ -41,7 +41,6 @@ namespace UnityEngine
 		public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Button(text); }
 		public static void Label(string text, params GUILayoutOption[] options) { GUI.Label(text); }
 		public static void Space(float pixels) { }
-		public static GUILayoutOption Width(float width) { return new GUILayoutOption("width", width); }
 		public static GUILayoutOption Height(float height) { return new GUILayoutOption("height", height); }
 	}
 }

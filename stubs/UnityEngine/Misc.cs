@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (Debug, Time, Application, Random, Screen, Camera, Input, audio, assets, Canvas, AndroidJavaClass, WWW): not the engine, just enough for the project's code to run.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text;
 
 namespace UnityEngine
@@ -24,27 +23,20 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16
+		OSXEditor = 0, WindowsEditor = 7, Android = 11
 	}
 
 	public static class Application
 	{
 		static readonly List<string> levels = new List<string>();
-		static readonly List<string> openedURLs = new List<string>();
 
 		/// <summary>Runs as the Android player.</summary>
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static string persistentDataPath
-		{
-			get { Directory.CreateDirectory(UnityHost.DataPath); return UnityHost.DataPath; }
-		}
 		public static string loadedLevelName { get; internal set; } = "";
 
-		/// <summary>Every URL opened so far, oldest first (the host reads it; nothing is opened).</summary>
-		public static List<string> OpenedURLs { get { return openedURLs; } }
+		/// <summary>Nothing is opened: the URL is printed.</summary>
 		public static void OpenURL(string url)
 		{
-			openedURLs.Add(url);
 			Console.WriteLine("OpenURL: " + url);
 		}
 
@@ -126,7 +118,6 @@ namespace UnityEngine
 		readonly byte[] data;
 		internal TextAsset(byte[] data) { this.data = data; }
 		public string text { get { return new UTF8Encoding(false).GetString(data).TrimStart('\uFEFF'); } }
-		public byte[] bytes { get { return (byte[])data.Clone(); } }
 		public override string ToString() { return text; }
 	}
 
@@ -136,7 +127,6 @@ namespace UnityEngine
 	{
 		public float alpha { get; set; } = 1f;
 		public bool interactable { get; set; } = true;
-		public bool blocksRaycasts { get; set; } = true;
 	}
 
 	public enum TextAnchor

@@ -13,7 +13,6 @@ namespace UnityEngine.Events
 
 		public void AddListener(UnityAction call) { calls.Add(call); }
 		public void RemoveListener(UnityAction call) { calls.RemoveAll(c => c.Equals(call)); }
-		public void RemoveAllListeners() { calls.Clear(); }
 
 		/// <summary>Calls a snapshot of the listeners, so a listener may add or remove listeners.</summary>
 		public void Invoke()
@@ -29,7 +28,6 @@ namespace UnityEngine.Events
 
 		public void AddListener(UnityAction<T0> call) { calls.Add(call); }
 		public void RemoveListener(UnityAction<T0> call) { calls.RemoveAll(c => c.Equals(call)); }
-		public void RemoveAllListeners() { calls.Clear(); }
 
 		public void Invoke(T0 arg0)
 		{
