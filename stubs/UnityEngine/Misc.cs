@@ -34,9 +34,11 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static string loadedLevelName { get; internal set; } = "";
 
-		/// <summary>Nothing is opened: the URL is printed.</summary>
+		/// <summary>Every URL opened so far, oldest first (the host reads it; nothing is opened).</summary>
+		public static List<string> OpenedURLs { get; } = new List<string>();
 		public static void OpenURL(string url)
 		{
+			OpenedURLs.Add(url);
 			Console.WriteLine("OpenURL: " + url);
 		}
 

@@ -68,7 +68,7 @@ namespace Game.Tests
 			for (int i = 0; i < content.childCount; i++)
 			{
 				UILeaderboardItem row = content.GetChild(i).GetComponent<UILeaderboardItem>();
-				if (row.gameObject.activeSelf) shown += "," + row.nameText.text + ":" + row.scoreText.text;
+				if (row.gameObject.activeInHierarchy) shown += "," + row.nameText.text + ":" + row.scoreText.text;
 			}
 			return shown;
 		}
