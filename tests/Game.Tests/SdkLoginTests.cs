@@ -224,7 +224,7 @@ namespace Game.Tests
 			Assert.False(FentazaSDK.IsLogin);
 		}
 
-		// F4: an unknown email leads to sign-up; the player is registered and logged in (the Facebook account linked).
+		// F4: an unknown email leads to sign-up; retyped passwords must match; the player is registered and logged in (Facebook linked).
 		[Fact]
 		public void SignUpWithUnknownEmail()
 		{
@@ -233,6 +233,11 @@ namespace Game.Tests
 			Press("nextButton");
 			Assert.True(Until(() => IsShown("TT SignUp Fentaza(Clone)")));
 			Type("passwordInputField", "newpass1");
+			Type("retypePasswordInputField", "newpass2");
+			Press("signUpButton");
+			Assert.Equal("The passwords do not match.", Shown("errorText"));
+			Host.Wait(0.5f);
+			Assert.True(IsShown("TT SignUp Fentaza(Clone)"));
 			Type("retypePasswordInputField", "newpass1");
 			Press("signUpButton");
 			LoggedInAfterSuccessModal();
