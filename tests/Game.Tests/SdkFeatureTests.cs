@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
-using System.Threading;
-using System.Threading.Tasks;
 using Example;
 using Fentaza.Framework;
 using UnityEngine;
@@ -24,6 +22,26 @@ namespace Game.Tests
 			Press("Show Toast");
 			Assert.True(Until(() => IsShown("TT Toast(Clone)")), Output.ToString());
 			Assert.Equal("Achievement achievement-evolve-1 unlocked! +10 credits", Shown("messageText"));
+		}
+
+		// Logged out, a triggered achievement first invites to log in (toast); its tap opens the rewards, and after the
+		// login there the achievement is triggered and its message shown.
+		[Fact]
+		public void AchievementWhileLoggedOutWaitsForLogin()
+		{
+			Register();
+			Start("demo");
+			Press("Achievement");
+			Press("Trigger Achievement evolve_1");
+			Assert.True(Until(() => IsShown("TT Toast(Clone)")));
+			Assert.Equal("Please log in to redeem your reward.", Shown("messageText"));
+			Press("TT Toast(Clone)/button");
+			Assert.True(Until(() => IsShown("TT Reward(Clone)")), Output.ToString());
+			Press("loginButton");
+			Press("loginFacebookButton");
+			Assert.True(Until(() => IsShown("TT Login Success(Clone)")));
+			Press("okButton");
+			Assert.True(Until(() => Shown("messageText") == "Achievement achievement-evolve-1 unlocked! +10 credits"), Output.ToString());
 		}
 
 		// F12: the text saved comes back; deleting reports success, and the save is gone after.
@@ -118,15 +136,6 @@ namespace Game.Tests
 				if (item.isActiveAndEnabled) items.Add(item.Model.NotifCategory == TTNotificationItemCategory.REWARD ? item.title.text : item.title.text + ":" + item.description.text);
 			items.Sort(string.CompareOrdinal);
 			return string.Join(",", items);
-		}
-
-		/// <summary>A connection that always fails (no network): the HTTP replacement calls back with a null response.</summary>
-		class NoNetwork : HttpMessageHandler
-		{
-			protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-			{
-				throw new HttpRequestException("connection refused");
-			}
 		}
 
 		// A failed connection reaches each caller as its failure answer, not silence.

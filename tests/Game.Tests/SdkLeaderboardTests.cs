@@ -99,6 +99,23 @@ namespace Game.Tests
 			Assert.Equal("Ann:500,bob:300", Listed());
 		}
 
+		// A failed request offers a retry; with the network back, the retry lists the board.
+		[Fact]
+		public void FailedBoardOffersRetry()
+		{
+			OtherScores("bob@mail.example", "2000", 300);
+			StartLoggedIn();
+			BestHTTP.HTTPRequest.Handler = new NoNetwork();
+			FentazaSDK.Leaderboard.ShowView(Board);
+			Host.Step();
+			Assert.True(Until(() => !IsShown("loading")));
+			Assert.True(IsShown("retry"));
+			BestHTTP.HTTPRequest.Handler = Scenes.Server;
+			Press("retry");
+			Assert.True(Until(() => !IsShown("loading") && !IsShown("retry")));
+			Assert.Equal("bob:300", Listed());
+		}
+
 		// Time frames: a score from last month counts all-time only; today's in every frame.
 		[Fact]
 		public void TimeFramesKeepOnlyTheirScores()

@@ -1,6 +1,8 @@
 using System;
 using System.Net.Http;
 using System.Text.Json;
+using System.Threading;
+using System.Threading.Tasks;
 using Example;
 using Fentaza.Framework;
 using UnityEngine;
@@ -13,6 +15,15 @@ namespace Game.Tests
 	public abstract class SdkTest : SceneTest
 	{
 		protected const string Email = "ann@mail.example", Password = "secret1";
+
+		/// <summary>A connection that always fails (no network): the HTTP replacement calls back with a null response.</summary>
+		protected class NoNetwork : HttpMessageHandler
+		{
+			protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+			{
+				throw new HttpRequestException("connection refused");
+			}
+		}
 
 		/// <summary>Registers Ann, linked to the Facebook stand-in's player unless told otherwise; returns her player id.</summary>
 		protected string Register(bool link = true)
