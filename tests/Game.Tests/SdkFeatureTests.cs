@@ -64,7 +64,7 @@ namespace Game.Tests
 		}
 
 		// F10: the catalogue lists the rewards; one Ann cannot afford cannot be redeemed; redeeming one takes its price,
-		// shows the code to claim, the claim marks it claimed, and the history lists it.
+		// shows the code to claim, the claim marks it claimed, the history lists it, the profile shows her.
 		[Fact]
 		public void RewardRedeemClaimAndHistory()
 		{
@@ -87,6 +87,9 @@ namespace Game.Tests
 			Press("backButton");
 			Assert.True(Until(() => IsShown("TT Reward History(Clone)") && Shown("itemName") == "Pulsa 10k"));
 			Assert.Equal("20 p", Shown("playerCredits"));
+			Press("playerProfileButton/button");
+			Assert.True(Until(() => IsShown("TT Reward Player Profile(Clone)")), Output.ToString());
+			Assert.Equal(Email, Shown("playerEmail"));
 		}
 
 		// F11 (local notifications, the demo's buttons): one is scheduled, its tap reaches the game with its data; cancel removes it.
