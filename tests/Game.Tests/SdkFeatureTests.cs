@@ -92,6 +92,34 @@ namespace Game.Tests
 			Assert.Equal(Email, Shown("playerEmail"));
 		}
 
+		// F10 (address, survey): a shipped reward with a question asks for the address, then the answer; both reach the backend.
+		[Fact]
+		public void ShippedRewardTakesAddressAndSurveyAnswer()
+		{
+			Scenes.Server.AddReward("Mug", 30, "featured", 10, "1", true, "Favourite colour?");
+			StartLoggedIn();
+			FentazaSDK.Reward.ShowView();
+			Assert.True(Until(() => IsShown("cardPrefab(Clone)")));
+			PressBeside("itemName", "Mug");
+			Press("redeemButton");
+			Assert.True(Until(() => IsShown("TT Reward Address(Clone)")));
+			Host.Wait(0.5f); // the saved addresses load
+			Type("address1", "Jl. Merdeka 1");
+			Type("city", "Jakarta");
+			Type("state", "DKI");
+			Type("postcode", "10110");
+			Type("phone", "08123456789");
+			Press("submitButton");
+			Assert.True(Until(() => Shown("questionLabel") == "Favourite colour?"));
+			Type("inputField", "Blue");
+			Press("submitButton");
+			Assert.True(Until(() => IsShown("TT Reward Claim(Clone)")));
+			Assert.Equal("Jl. Merdeka 1, , Jakarta, DKI, 10110, ID", Shown("shippingAddress"));
+			string stored = Call(HttpMethod.Get, "/api/player/rewardsTransactions", "Bearer " + PlayerPrefs.GetString("membershipToken"))[0].ToString();
+			Assert.Contains("Blue", stored);
+			Assert.Contains("Jakarta", stored);
+		}
+
 		// F11 (local notifications, the demo's buttons): one is scheduled, its tap reaches the game with its data; cancel removes it.
 		[Fact]
 		public void LocalNotificationScheduledClickedAndCancelled()
