@@ -255,7 +255,7 @@ namespace Game.Tests
 			Assert.Equal("new@mail.example", Call(HttpMethod.Get, "/api/player/profile", "Bearer " + Membership(FB.TestAccessToken)).GetProperty("email").GetString());
 		}
 
-		// F5: no code for an unknown email (alert); a known one gets a code, and the reset with it logs the player in.
+		// F5: no code for an unknown email (alert); a known one gets a code; a wrong code is refused (alert), the right one resets and logs in.
 		[Fact]
 		public void ForgotAndResetPassword()
 		{
@@ -273,9 +273,12 @@ namespace Game.Tests
 			AcceptAlert("The reset code was sent to your e-mail.");
 			Press("enterCodeButton");
 			Type("emailInputField", Email);
-			Type("resetCodeInputField", Scenes.Server.GetResetCode(Email));
+			Type("resetCodeInputField", "000000");
 			Type("passwordInputField", "brandnew1");
 			Type("retypePasswordInputField", "brandnew1");
+			Press("submitButton");
+			AcceptAlert("The password could not be reset.");
+			Type("resetCodeInputField", Scenes.Server.GetResetCode(Email));
 			Press("submitButton");
 			LoggedInAfterSuccessModal();
 			Call(HttpMethod.Post, "/api/player/auth/login", "Basic " + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(Email + ":brandnew1")));
