@@ -99,6 +99,19 @@ namespace Game.Tests
 			Assert.Equal("Ann:500,bob:300", Listed());
 		}
 
+		// The countdown follows the server's clock once the board has asked for it (every 4 minutes).
+		[Fact]
+		public void CountdownFollowsServerClock()
+		{
+			Scenes.Server.Now = () => new DateTime(2026, 1, 31, 12, 0, 0, DateTimeKind.Utc); // a Saturday noon
+			StartLoggedIn();
+			FentazaSDK.Leaderboard.ShowView(Board);
+			string days = "Reset <color=grey>:</color> 1 <color=grey>days</color> ";
+			for (int s = 0; s < 250 && !Shown("resetText").StartsWith(days); s++) UnityHost.Step(1f);
+			// 36 hours to Monday 00:00, less the 5 s the countdown may have ticked since
+			Assert.Contains(Shown("resetText"), new[] { days + "12 <color=grey>hours</color> 0 <color=grey>minutes</color>", days + "11 <color=grey>hours</color> 59 <color=grey>minutes</color>" });
+		}
+
 		// A failed request offers a retry; with the network back, the retry lists the board.
 		[Fact]
 		public void FailedBoardOffersRetry()
