@@ -34,6 +34,9 @@ namespace Fentaza.Framework
 				case "defender":
 					title.text = localization.GetString(TTLocalizationKey.YOU_LOSE);
 					break;
+				default:
+					title.text = string.Empty;
+					break;
 			}
 
 			winnerCrownView.SetWinner (model.Winner);
