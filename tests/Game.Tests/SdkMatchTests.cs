@@ -105,6 +105,35 @@ namespace Game.Tests
 			Assert.Empty(Matches());
 		}
 
+		// Ann's challenges end in a win and a tie: archiving the tie after the win claims no win.
+		[Fact]
+		public void AttackerArchivesWinThenTie()
+		{
+			Friend("bob", "2000", 300);
+			Friend("carl", "3000", 200);
+			AnnLogsIn("2000", "3000");
+			foreach (string name in new[] { "bob", "carl" })
+			{
+				ShowSocialBoard();
+				PressRow(name);
+				Press("startButton");
+				closed = false;
+				AcceptAndScore(400);
+				Assert.True(Until(() => closed));
+			}
+			foreach (TTMatchModel m in Matches())
+				PlaySide(m.Defender.Name == "bob" ? "2000" : "3000", m.ObjectID, m.Defender.Name == "bob" ? 100 : 400);
+			ShowSocialBoard();
+			PressRow("bob");
+			Assert.True(Until(() => IsShown("TT Archive Match(Clone)")));
+			Assert.Equal("You win!", Shown("title"));
+			Press("closeButton");
+			Assert.True(Until(() => !IsShown("loading")));
+			PressRow("carl");
+			Assert.True(Until(() => IsShown("TT Archive Match(Clone)")));
+			Assert.Equal("", Shown("title"));
+		}
+
 		// Ann defends: her higher score wins, a tie names no one, a lower one loses (the end-of-match modal).
 		[Fact]
 		public void DefenderWinTieAndLoss()
