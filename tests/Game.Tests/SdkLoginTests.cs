@@ -58,7 +58,7 @@ namespace Game.Tests
 		/// <summary>A membership token for the player linked to that Facebook access token, asked of the backend as another device would.</summary>
 		protected static string Membership(string fbAccessToken)
 		{
-			return (string)Call(HttpMethod.Get, "/api/player/auth/obtainMembership/fb", "Membership x:" + fbAccessToken).GetProperty("membership_token").GetString();
+			return Call(HttpMethod.Get, "/api/player/auth/obtainMembership/fb", "Membership x:" + fbAccessToken).GetProperty("membership_token").GetString();
 		}
 
 		/// <summary>A request to the backend stand-in from outside the SDK (another device, or a check of what it stored).</summary>
