@@ -20,18 +20,11 @@ public class PostConstruct : Attribute
 {
 }
 
-/// <summary>Declares the interface a class implements, for the context's implicitBinder.ScanForAnnotatedClasses.</summary>
+/// <summary>Declares the interface a class implements; the project's context binds such classes itself, so nothing reads it.</summary>
 [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = false)]
 public class Implements : Attribute
 {
-	public Type DefaultInterface { get; private set; }
-	public InjectionBindingScope Scope { get; private set; }
-	public object Name { get; private set; }
-
 	public Implements(Type defaultInterface, InjectionBindingScope scope = InjectionBindingScope.SINGLE_CONTEXT, object name = null)
 	{
-		DefaultInterface = defaultInterface;
-		Scope = scope;
-		Name = name;
 	}
 }

@@ -3,12 +3,9 @@
 // mapBindings(), postBindings() (mediates the views that registered early or sit under the context view) and Launch().
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
-using strange.extensions.implicitBind.api;
-using strange.extensions.implicitBind.impl;
 using strange.extensions.injector.api;
 using strange.extensions.injector.impl;
 using strange.extensions.mediation.api;
@@ -58,8 +55,6 @@ namespace strange.extensions.context.impl
 		public GameObject contextView { get; set; }
 
 		bool started;
-
-		public Context() { }
 
 		public Context(MonoBehaviour view) : this(view, true) { }
 
@@ -111,17 +106,12 @@ namespace strange.extensions.context.impl
 		public IInjectionBinder injectionBinder { get; set; }
 		public ICommandBinder commandBinder { get; set; }
 		public IMediationBinder mediationBinder { get; set; }
-		public IImplicitBinder implicitBinder { get; set; }
 
 		/// <summary>Views that registered before the bindings were mapped; mediated in postBindings.</summary>
 		readonly List<View> viewCache = new List<View>();
 		bool bindingsMapped;
 
-		public MVCSContext() { }
-
 		public MVCSContext(MonoBehaviour view) : base(view) { }
-
-		public MVCSContext(MonoBehaviour view, bool autoStartup) : base(view, autoStartup) { }
 
 		protected override void instantiateCoreComponents()
 		{
@@ -129,7 +119,6 @@ namespace strange.extensions.context.impl
 			injectionBinder = injection;
 			commandBinder = new SignalCommandBinder(injection);
 			mediationBinder = new MediationBinder(injection, this);
-			implicitBinder = new ImplicitBinder(injection);
 		}
 
 		protected override void addCoreComponents()
@@ -177,62 +166,6 @@ namespace strange.extensions.context.impl
 				return;
 			viewCache.Remove(v);
 			((MediationBinder)mediationBinder).Unregister(v);
-		}
-	}
-}
-
-namespace strange.extensions.implicitBind.api
-{
-	public interface IImplicitBinder
-	{
-		/// <summary>Binds each [Implements] class in these namespaces (and below) to its interface, as a singleton,
-		/// unless that interface and name are bound already.</summary>
-		void ScanForAnnotatedClasses(params string[] usingNamespaces);
-	}
-}
-
-namespace strange.extensions.implicitBind.impl
-{
-	using strange.extensions.implicitBind.api;
-
-	public class ImplicitBinder : IImplicitBinder
-	{
-		readonly InjectionBinder injectionBinder;
-
-		public ImplicitBinder(InjectionBinder injectionBinder)
-		{
-			this.injectionBinder = injectionBinder;
-		}
-
-		public void ScanForAnnotatedClasses(params string[] usingNamespaces)
-		{
-			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				if (assembly.IsDynamic)
-					continue;
-				Type[] types;
-				try { types = assembly.GetTypes(); }
-				catch (ReflectionTypeLoadException e) { types = Array.FindAll(e.Types, t => t != null); }
-				foreach (Type type in types)
-				{
-					if (type.Namespace == null || !InNamespaces(type.Namespace, usingNamespaces))
-						continue;
-					foreach (Implements attr in type.GetCustomAttributes<Implements>(false))
-					{
-						Type key = attr.DefaultInterface ?? type;
-						if (injectionBinder.GetBinding(key, attr.Name) == null)
-							injectionBinder.BindWeak(key, type, attr.Name);
-					}
-				}
-			}
-		}
-
-		static bool InNamespaces(string ns, string[] roots)
-		{
-			foreach (string root in roots)
-				if (ns == root || ns.StartsWith(root + ".", StringComparison.Ordinal))
-					return true;
-			return false;
 		}
 	}
 }

@@ -34,7 +34,6 @@ namespace strange.extensions.injector.api
 		IInjectionBinding Bind<T>();
 		IInjectionBinding Bind(Type type);
 		T GetInstance<T>();
-		T GetInstance<T>(object name);
 		object GetInstance(Type type);
 		object GetInstance(Type type, object name);
 	}
@@ -94,9 +93,6 @@ namespace strange.extensions.injector.impl
 			return this;
 		}
 
-		/// <summary>Bound by the implicit binder: an explicit binding for the same key and name takes precedence.</summary>
-		internal bool weak;
-
 		internal void SetCreatedValue(object instance)
 		{
 			value = instance;
@@ -135,32 +131,15 @@ namespace strange.extensions.injector.impl
 			List<InjectionBinding> list;
 			if (!bindings.TryGetValue(type, out list))
 				return null;
-			InjectionBinding weakMatch = null;
 			for (int i = list.Count - 1; i >= 0; i--)
 			{
-				if (!Equals(list[i].name, name))
-					continue;
-				if (!list[i].weak)
+				if (Equals(list[i].name, name))
 					return list[i];
-				if (weakMatch == null)
-					weakMatch = list[i];
 			}
-			return weakMatch;
-		}
-
-		internal InjectionBinding BindWeak(Type type, Type concrete, object name)
-		{
-			InjectionBinding binding = (InjectionBinding)Bind(type);
-			binding.To(concrete).ToSingleton();
-			if (name != null)
-				binding.ToName(name);
-			binding.weak = true;
-			return binding;
+			return null;
 		}
 
 		public T GetInstance<T>() { return (T)GetInstance(typeof(T), null); }
-
-		public T GetInstance<T>(object name) { return (T)GetInstance(typeof(T), name); }
 
 		public object GetInstance(Type type) { return GetInstance(type, null); }
 

@@ -76,16 +76,14 @@ namespace strange.extensions.signal.impl
 	public class Signal<T, U> : BaseSignal
 	{
 		readonly List<Action<T, U>> listeners = new List<Action<T, U>>();
-		readonly List<Action<T, U>> once = new List<Action<T, U>>();
 
 		public void AddListener(Action<T, U> callback) { Add(listeners, callback); }
-		public void AddOnce(Action<T, U> callback) { Add(once, callback); }
 		public void RemoveListener(Action<T, U> callback) { listeners.Remove(callback); }
 		public override Type[] GetTypes() { return new[] { typeof(T), typeof(U) }; }
 
 		public void Dispatch(T type1, U type2)
 		{
-			foreach (Action<T, U> a in Take(listeners, once))
+			foreach (Action<T, U> a in listeners.ToArray())
 				a(type1, type2);
 			DispatchToCommands(new object[] { type1, type2 });
 		}
@@ -93,18 +91,10 @@ namespace strange.extensions.signal.impl
 
 	public class Signal<T, U, V> : BaseSignal
 	{
-		readonly List<Action<T, U, V>> listeners = new List<Action<T, U, V>>();
-		readonly List<Action<T, U, V>> once = new List<Action<T, U, V>>();
-
-		public void AddListener(Action<T, U, V> callback) { Add(listeners, callback); }
-		public void AddOnce(Action<T, U, V> callback) { Add(once, callback); }
-		public void RemoveListener(Action<T, U, V> callback) { listeners.Remove(callback); }
 		public override Type[] GetTypes() { return new[] { typeof(T), typeof(U), typeof(V) }; }
 
 		public void Dispatch(T type1, U type2, V type3)
 		{
-			foreach (Action<T, U, V> a in Take(listeners, once))
-				a(type1, type2, type3);
 			DispatchToCommands(new object[] { type1, type2, type3 });
 		}
 	}
@@ -112,16 +102,14 @@ namespace strange.extensions.signal.impl
 	public class Signal<T, U, V, W> : BaseSignal
 	{
 		readonly List<Action<T, U, V, W>> listeners = new List<Action<T, U, V, W>>();
-		readonly List<Action<T, U, V, W>> once = new List<Action<T, U, V, W>>();
 
 		public void AddListener(Action<T, U, V, W> callback) { Add(listeners, callback); }
-		public void AddOnce(Action<T, U, V, W> callback) { Add(once, callback); }
 		public void RemoveListener(Action<T, U, V, W> callback) { listeners.Remove(callback); }
 		public override Type[] GetTypes() { return new[] { typeof(T), typeof(U), typeof(V), typeof(W) }; }
 
 		public void Dispatch(T type1, U type2, V type3, W type4)
 		{
-			foreach (Action<T, U, V, W> a in Take(listeners, once))
+			foreach (Action<T, U, V, W> a in listeners.ToArray())
 				a(type1, type2, type3, type4);
 			DispatchToCommands(new object[] { type1, type2, type3, type4 });
 		}
