@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
+using Example;
 using Fentaza.Framework;
 using Xunit;
 
@@ -40,6 +42,50 @@ namespace Game.Tests
 			FentazaSDK.CloudSave.DonwloadSave("slot1", t => after = t);
 			Assert.True(Until(() => after != ""));
 			Assert.Null(after);
+		}
+
+		// F10: the catalogue lists the rewards; one Ann cannot afford cannot be redeemed; redeeming one takes its price,
+		// shows the code to claim, the claim marks it claimed, and the history lists it.
+		[Fact]
+		public void RewardRedeemClaimAndHistory()
+		{
+			Scenes.Server.AddReward("Pulsa 10k", 30);
+			Scenes.Server.AddReward("T-shirt", 80);
+			StartLoggedIn();
+			FentazaSDK.Reward.ShowView();
+			Assert.True(Until(() => IsShown("cardPrefab(Clone)")));
+			Assert.Equal("50 p", Shown("playerCredits"));
+			PressBeside("itemName", "T-shirt");
+			Assert.False(Host.Press("redeemButton"));
+			Press("backButton");
+			PressBeside("itemName", "Pulsa 10k");
+			Press("redeemButton");
+			Assert.True(Until(() => IsShown("TT Reward Claim(Clone)")));
+			Assert.Equal("Pending", Shown("status"));
+			Assert.Matches("^[0-9]+$", Shown("code"));
+			Press("claimButton");
+			Assert.True(Until(() => Shown("status") == "Claimed"));
+			Press("backButton");
+			Assert.True(Until(() => IsShown("TT Reward History(Clone)") && Shown("itemName") == "Pulsa 10k"));
+			Assert.Equal("20 p", Shown("playerCredits"));
+		}
+
+		// F11 (local notifications, the demo's buttons): one is scheduled, its tap reaches the game with its data; cancel removes it.
+		[Fact]
+		public void LocalNotificationScheduledClickedAndCancelled()
+		{
+			Start("demo");
+			TTNativeNotification device = (TTNativeNotification)FentazaSDK.Instance.nativeNotification;
+			Dictionary<string, string> tapped = null;
+			FentazaSDK.Notification.OnNativeNotificationClickedEvent += data => tapped = data;
+			Press("LocalNativeNotification");
+			Press("Create Notification in 10 s");
+			Assert.Equal("Demo", Assert.Single(device.ScheduledNotifications).Title);
+			device.Click(1); // the player taps it in the device's tray
+			Assert.Equal("demo", tapped["source"]);
+			Press("Create Notification in 10 s");
+			Press("Cancel Notification");
+			Assert.Empty(device.ScheduledNotifications);
 		}
 
 		/// <summary>A connection that always fails (no network): the HTTP replacement calls back with a null response.</summary>

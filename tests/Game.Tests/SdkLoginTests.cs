@@ -93,6 +93,22 @@ namespace Game.Tests
 			Assert.True(Host.Press(name), "not shown: " + name + "\n" + Output);
 		}
 
+		/// <summary>Taps the button beside the shown Text with that name and text (a list row or card); fails the test when none.</summary>
+		protected void PressBeside(string textName, string text, string button = "button")
+		{
+			Text[] all = UnityEngine.Object.FindObjectsOfType<Text>();
+			for (int i = all.Length - 1; i >= 0; i--)
+				if (all[i].name == textName && all[i].text == text && all[i].isActiveAndEnabled)
+				{
+					Button b = all[i].transform.parent.Find(button).GetComponent<Button>();
+					Assert.True(b.interactable && b.isActiveAndEnabled, button + " beside " + text + " cannot be pressed");
+					b.onClick.Invoke();
+					Host.Step();
+					return;
+				}
+			Assert.Fail("no " + textName + " '" + text + "' shown\n" + Output);
+		}
+
 		protected void Type(string field, string text)
 		{
 			Assert.True(Host.Type(field, text), "no field: " + field + "\n" + Output);
@@ -147,6 +163,90 @@ namespace Game.Tests
 			Press("Logout");
 			Assert.False(FentazaSDK.IsLogin);
 			Assert.False(PlayerPrefs.HasKey("membershipToken"));
+		}
+
+		/// <summary>The demo's login view, then Facebook: Ann's Facebook account is linked to no player, so she is asked for her email.</summary>
+		void ToInsertEmail()
+		{
+			Start("demo");
+			FentazaSDK.Authentication.ShowLoginView();
+			Host.Step();
+			Press("loginFacebookButton");
+			Assert.True(Until(() => IsShown("TT Insert Email(Clone)")), Output.ToString());
+		}
+
+		void AcceptAlert(string message)
+		{
+			Assert.True(Until(() => IsShown("TT Alert(Clone)")), Output.ToString());
+			Assert.Equal(message, Shown("messageText"));
+			Press("OKbutton");
+		}
+
+		void LoggedInAfterSuccessModal()
+		{
+			Assert.True(Until(() => IsShown("TT Login Success(Clone)")), Output.ToString());
+			Press("okButton");
+			Assert.True(FentazaSDK.IsLogin);
+		}
+
+		// F3: a registered email leads to the login modal; a wrong password shows an alert, the right one logs in.
+		[Fact]
+		public void EmailLoginWithPassword()
+		{
+			Register(link: false);
+			ToInsertEmail();
+			Type("inputField", Email);
+			Press("nextButton");
+			Assert.True(Until(() => IsShown("TT Login Fentaza(Clone)")));
+			Assert.Equal("Ann", Shown("userName"));
+			Type("passwordInputField", "wrong-pass");
+			Press("loginButton");
+			AcceptAlert("Wrong password.");
+			Assert.False(FentazaSDK.IsLogin);
+			Type("passwordInputField", Password);
+			Press("loginButton");
+			LoggedInAfterSuccessModal();
+		}
+
+		// F4: an unknown email leads to sign-up; the player is registered and logged in (the Facebook account linked).
+		[Fact]
+		public void SignUpWithUnknownEmail()
+		{
+			ToInsertEmail();
+			Type("inputField", "new@mail.example");
+			Press("nextButton");
+			Assert.True(Until(() => IsShown("TT SignUp Fentaza(Clone)")));
+			Type("passwordInputField", "newpass1");
+			Type("retypePasswordInputField", "newpass1");
+			Press("signUpButton");
+			LoggedInAfterSuccessModal();
+			Assert.Equal("new@mail.example", Call(HttpMethod.Get, "/api/player/profile", "Bearer " + Membership(FB.TestAccessToken)).GetProperty("email").GetString());
+		}
+
+		// F5: no code for an unknown email (alert); a known one gets a code, and the reset with it logs the player in.
+		[Fact]
+		public void ForgotAndResetPassword()
+		{
+			Register(link: false);
+			ToInsertEmail();
+			Type("inputField", Email);
+			Press("nextButton");
+			Assert.True(Until(() => IsShown("TT Login Fentaza(Clone)")));
+			Press("forgotPasswordButton");
+			Type("inputField", "nobody@mail.example");
+			Press("sendCodeButton");
+			AcceptAlert("The reset code could not be sent.");
+			Type("inputField", Email);
+			Press("sendCodeButton");
+			AcceptAlert("The reset code was sent to your e-mail.");
+			Press("enterCodeButton");
+			Type("emailInputField", Email);
+			Type("resetCodeInputField", Scenes.Server.GetResetCode(Email));
+			Type("passwordInputField", "brandnew1");
+			Type("retypePasswordInputField", "brandnew1");
+			Press("submitButton");
+			LoggedInAfterSuccessModal();
+			Call(HttpMethod.Post, "/api/player/auth/login", "Basic " + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(Email + ":brandnew1")));
 		}
 	}
 }
