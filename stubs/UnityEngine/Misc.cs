@@ -29,14 +29,17 @@ namespace UnityEngine
 	public static class Application
 	{
 		static readonly List<string> levels = new List<string>();
+		static readonly List<string> openedURLs = new List<string>();
 
 		/// <summary>Runs as the Android player.</summary>
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static string loadedLevelName { get; internal set; } = "";
 
-		/// <summary>Nothing is opened: the URL is printed.</summary>
+		/// <summary>Every URL opened so far, oldest first (the host reads it; nothing is opened).</summary>
+		public static List<string> OpenedURLs { get { return openedURLs; } }
 		public static void OpenURL(string url)
 		{
+			openedURLs.Add(url);
 			Console.WriteLine("OpenURL: " + url);
 		}
 
