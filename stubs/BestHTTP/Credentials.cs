@@ -2,7 +2,7 @@
 // Basic credentials become an Authorization header when the request is sent.
 namespace BestHTTP.Authentication
 {
-	public enum AuthenticationTypes { Unknown, Basic, Digest }
+	public enum AuthenticationTypes { Basic }
 
 	public class Credentials
 	{

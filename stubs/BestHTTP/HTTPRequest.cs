@@ -13,7 +13,7 @@ namespace BestHTTP
 {
 	public enum HTTPMethods { Get, Head, Post, Put, Delete, Patch }
 
-	public enum HTTPRequestStates { Initial, Queued, Processing, Finished, Error, Aborted, ConnectionTimedOut, TimedOut }
+	public enum HTTPRequestStates { Initial, Processing, Finished, Error, Aborted }
 
 	public delegate void OnRequestFinishedDelegate(HTTPRequest originalRequest, HTTPResponse response);
 

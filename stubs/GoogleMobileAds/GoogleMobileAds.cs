@@ -14,7 +14,7 @@ namespace GoogleMobileAds
 
 namespace GoogleMobileAds.Api
 {
-	public enum AdPosition { Top, Bottom, TopLeft, TopRight, BottomLeft, BottomRight, Center }
+	public enum AdPosition { Bottom }
 
 	public class AdSize
 	{

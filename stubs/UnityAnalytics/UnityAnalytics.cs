@@ -6,7 +6,7 @@ namespace UnityEngine.Cloud.Analytics
 {
 	public enum SexEnum { M, F, U }
 
-	public enum AnalyticsResult { Ok, NotInitialized, AnalyticsDisabled, TooManyItems, SizeLimitReached, TooManyRequests, InvalidData, UnsupportedPlatform }
+	public enum AnalyticsResult { Ok }
 
 	public static class UnityAnalytics
 	{
