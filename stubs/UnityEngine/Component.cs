@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		internal GameObject go;
 		internal bool awoken;
-		internal int createdOrder;
 
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }

@@ -10,7 +10,6 @@ namespace UnityEngine
 		internal Transform transformComponent;
 		internal bool activeSelfFlag = true;
 		internal bool dontDestroyOnLoad;
-		internal int createdOrder;
 		string tagName = "Untagged";
 
 		public GameObject(string name) : this(name, false) { }

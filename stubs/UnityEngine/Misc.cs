@@ -138,8 +138,7 @@ namespace UnityEngine
 
 	public class AndroidJavaObject : IDisposable
 	{
-		protected readonly string className;
-		public AndroidJavaObject(string className) { this.className = className; }
+		public AndroidJavaObject(string className) { }
 		/// <summary>The project's Java helpers: language "en", locale "US", a fixed device UUID; anything else default.</summary>
 		public T CallStatic<T>(string methodName, params object[] args)
 		{

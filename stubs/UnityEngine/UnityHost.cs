@@ -18,10 +18,9 @@ namespace UnityEngine
 		static readonly Queue<Action> posts = new Queue<Action>();
 		static readonly HashSet<string> presses = new HashSet<string>();
 		static readonly List<string> guiLabels = new List<string>();
-		static int createdCounter;
 		internal static string pendingLevel;
 
-		/// <summary>Folder for PlayerPrefs, Application.persistentDataPath and saves; setting it reloads PlayerPrefs.</summary>
+		/// <summary>Folder for PlayerPrefs and saves; setting it reloads PlayerPrefs.</summary>
 		public static string DataPath
 		{
 			get { return dataPath ?? (dataPath = Path.Combine(AppContext.BaseDirectory, "data")); }
@@ -145,12 +144,10 @@ namespace UnityEngine
 
 		internal static void Register(GameObject go)
 		{
-			go.createdOrder = ++createdCounter;
 			objects.Add(go);
 		}
 		internal static void Register(Component c)
 		{
-			c.createdOrder = ++createdCounter;
 			components.Add(c);
 		}
 
