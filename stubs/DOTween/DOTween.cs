@@ -16,7 +16,6 @@ namespace DG.Tweening
 		internal float elapsed;
 		internal bool started;
 		internal bool complete;
-		internal bool nested;
 		internal TweenCallback onComplete;
 
 		public float Duration(bool includeLoops = true)
@@ -51,7 +50,6 @@ namespace DG.Tweening
 		readonly DOSetter setter;
 		float startValue;
 		float endValue;
-		bool isFrom;
 
 		internal Tweener(DOGetter getter, DOSetter setter, float endValue, float duration)
 		{
@@ -64,7 +62,6 @@ namespace DG.Tweening
 		// From(): the end value becomes the start, set at once; the tween goes back to the current value.
 		internal void MakeFrom()
 		{
-			isFrom = true;
 			startValue = endValue;
 			endValue = getter();
 			started = true;
@@ -93,7 +90,6 @@ namespace DG.Tweening
 		internal void Insert(float at, Tween t)
 		{
 			DOTween.Detach(t);
-			t.nested = true;
 			items.Add(new KeyValuePair<float, Tween>(at, t));
 			lastStart = at;
 			if (at + t.duration > duration)

@@ -23,12 +23,7 @@ namespace GoogleMobileAds.Api
 
 		public AdSize(int width, int height)
 		{
-			Width = width;
-			Height = height;
 		}
-
-		public int Width { get; private set; }
-		public int Height { get; private set; }
 	}
 
 	public class AdRequest

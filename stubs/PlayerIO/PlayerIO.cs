@@ -45,12 +45,10 @@ namespace PlayerIOClient
 	{
 		internal Client(string gameId, string userId)
 		{
-			ConnectUserId = userId;
 			BigDB = new BigDB();
 			GameFS = new GameFS(gameId);
 		}
 
-		public string ConnectUserId { get; private set; }
 		public BigDB BigDB { get; private set; }
 		public GameFS GameFS { get; private set; }
 	}

@@ -27,12 +27,10 @@ namespace Amazon.Runtime
 	{
 		public AmazonServiceResult(TRequest request, TResponse response, Exception exception)
 		{
-			Request = request;
 			Response = response;
 			Exception = exception;
 		}
 
-		public TRequest Request { get; private set; }
 		public TResponse Response { get; private set; }
 		public Exception Exception { get; private set; }
 	}
