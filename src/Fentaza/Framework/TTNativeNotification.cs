@@ -16,11 +16,6 @@ namespace Fentaza.Framework
 			public string Title;
 			public string Text;
 			public Dictionary<string, string> Data;
-			public bool EnableLight;
-			public bool EnableSound;
-			public bool EnableVibrate;
-			/// <summary>Time.time at which it is due.</summary>
-			public float FireTime;
 		}
 
 		private readonly List<ScheduledNotification> _scheduled = new List<ScheduledNotification>();
@@ -46,9 +41,7 @@ namespace Fentaza.Framework
 		{
 			CancelScheduledNotification(id);
 			_scheduled.Add(new ScheduledNotification {
-				Id = id, Title = title, Text = text, Data = data,
-				EnableLight = enableLight, EnableSound = enableSound, EnableVibrate = enableVibrate,
-				FireTime = Time.time + delay
+				Id = id, Title = title, Text = text, Data = data
 			});
 			Debug.Log(string.Format("[Notification] Scheduled {0} \"{1}\" in {2}s", id, title, delay));
 		}
