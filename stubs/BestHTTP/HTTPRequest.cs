@@ -11,7 +11,7 @@ using BestHTTP.Authentication;
 
 namespace BestHTTP
 {
-	public enum HTTPMethods { Get, Head, Post, Put, Delete, Patch }
+	public enum HTTPMethods { Get, Post, Put, Delete }
 
 	public enum HTTPRequestStates { Initial, Processing, Finished, Error, Aborted }
 
@@ -134,11 +134,9 @@ namespace BestHTTP
 		{
 			switch (method)
 			{
-				case HTTPMethods.Head: return HttpMethod.Head;
 				case HTTPMethods.Post: return HttpMethod.Post;
 				case HTTPMethods.Put: return HttpMethod.Put;
 				case HTTPMethods.Delete: return HttpMethod.Delete;
-				case HTTPMethods.Patch: return HttpMethod.Patch;
 				default: return HttpMethod.Get;
 			}
 		}
