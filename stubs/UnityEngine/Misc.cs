@@ -82,7 +82,7 @@ namespace UnityEngine
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 	}
 
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 
 	public static class Input
 	{
