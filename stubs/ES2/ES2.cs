@@ -1,5 +1,5 @@
 // Stand-in for Easy Save 2 (global ES2 class): a small replacement. Each identifier ("name" or
-// "file.txt?tag=name") is a file under the data folder (UnityHost.DataPath, i.e. Application.persistentDataPath)
+// "file.txt?tag=name") is a file under the data folder (UnityHost.DataPath)
 // holding a JSON object of tag -> value, so saved values survive a restart.
 using System;
 using System.Collections.Generic;
