@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
-using System.Threading;
-using System.Threading.Tasks;
 using Example;
 using Fentaza.Framework;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -23,6 +22,26 @@ namespace Game.Tests
 			Press("Show Toast");
 			Assert.True(Until(() => IsShown("TT Toast(Clone)")), Output.ToString());
 			Assert.Equal("Achievement achievement-evolve-1 unlocked! +10 credits", Shown("messageText"));
+		}
+
+		// Logged out, a triggered achievement first invites to log in (toast); its tap opens the rewards, and after the
+		// login there the achievement is triggered and its message shown.
+		[Fact]
+		public void AchievementWhileLoggedOutWaitsForLogin()
+		{
+			Register();
+			Start("demo");
+			Press("Achievement");
+			Press("Trigger Achievement evolve_1");
+			Assert.True(Until(() => IsShown("TT Toast(Clone)")));
+			Assert.Equal("Please log in to redeem your reward.", Shown("messageText"));
+			Press("TT Toast(Clone)/button");
+			Assert.True(Until(() => IsShown("TT Reward(Clone)")), Output.ToString());
+			Press("loginButton");
+			Press("loginFacebookButton");
+			Assert.True(Until(() => IsShown("TT Login Success(Clone)")));
+			Press("okButton");
+			Assert.True(Until(() => Shown("messageText") == "Achievement achievement-evolve-1 unlocked! +10 credits"), Output.ToString());
 		}
 
 		// F12: the text saved comes back; deleting reports success, and the save is gone after.
@@ -45,7 +64,7 @@ namespace Game.Tests
 		}
 
 		// F10: the catalogue lists the rewards; one Ann cannot afford cannot be redeemed; redeeming one takes its price,
-		// shows the code to claim, the claim marks it claimed, and the history lists it.
+		// shows the code to claim, the claim marks it claimed, the history lists it, the profile shows her.
 		[Fact]
 		public void RewardRedeemClaimAndHistory()
 		{
@@ -68,6 +87,37 @@ namespace Game.Tests
 			Press("backButton");
 			Assert.True(Until(() => IsShown("TT Reward History(Clone)") && Shown("itemName") == "Pulsa 10k"));
 			Assert.Equal("20 p", Shown("playerCredits"));
+			Press("playerProfileButton/button");
+			Assert.True(Until(() => IsShown("TT Reward Player Profile(Clone)")), Output.ToString());
+			Assert.Equal(Email, Shown("playerEmail"));
+		}
+
+		// F10 (address, survey): a shipped reward with a question asks for the address, then the answer; both reach the backend.
+		[Fact]
+		public void ShippedRewardTakesAddressAndSurveyAnswer()
+		{
+			Scenes.Server.AddReward("Mug", 30, "featured", 10, "1", true, "Favourite colour?");
+			StartLoggedIn();
+			FentazaSDK.Reward.ShowView();
+			Assert.True(Until(() => IsShown("cardPrefab(Clone)")));
+			PressBeside("itemName", "Mug");
+			Press("redeemButton");
+			Assert.True(Until(() => IsShown("TT Reward Address(Clone)")));
+			Host.Wait(0.5f); // the saved addresses load
+			Type("address1", "Jl. Merdeka 1");
+			Type("city", "Jakarta");
+			Type("state", "DKI");
+			Type("postcode", "10110");
+			Type("phone", "08123456789");
+			Press("submitButton");
+			Assert.True(Until(() => Shown("questionLabel") == "Favourite colour?"));
+			Type("inputField", "Blue");
+			Press("submitButton");
+			Assert.True(Until(() => IsShown("TT Reward Claim(Clone)")));
+			Assert.Equal("Jl. Merdeka 1, , Jakarta, DKI, 10110, ID", Shown("shippingAddress"));
+			string stored = Call(HttpMethod.Get, "/api/player/rewardsTransactions", "Bearer " + PlayerPrefs.GetString("membershipToken"))[0].ToString();
+			Assert.Contains("Blue", stored);
+			Assert.Contains("Jakarta", stored);
 		}
 
 		// F11 (local notifications, the demo's buttons): one is scheduled, its tap reaches the game with its data; cancel removes it.
@@ -88,13 +138,35 @@ namespace Game.Tests
 			Assert.Empty(device.ScheduledNotifications);
 		}
 
-		/// <summary>A connection that always fails (no network): the HTTP replacement calls back with a null response.</summary>
-		class NoNetwork : HttpMessageHandler
+		// F11 (the list): Bob's challenge, Bob's ask for a heart and Ann's unclaimed reward are listed; Ann gives the heart.
+		[Fact]
+		public void NotificationListShowsMatchRequestRewardAndActs()
 		{
-			protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-			{
-				throw new HttpRequestException("connection refused");
-			}
+			string annId = Register();
+			Scenes.Server.RedeemReward(Email, Scenes.Server.AddReward("Pulsa 10k", 30));
+			Scenes.Server.RegisterPlayer("bob@mail.example", "pw", "bob");
+			Scenes.Server.LinkFacebook("bob@mail.example", "2000");
+			string bob = "Bearer " + Membership("2000");
+			Call(HttpMethod.Post, "/api/player/matches", bob, "{\"defender\":\"" + annId + "\",\"leaderboard\":\"demo-leaderboard\"}");
+			Call(HttpMethod.Post, "/api/player/itemRequests", bob, "{\"type\":\"ask\",\"item\":\"heart\",\"to\":[\"" + FB.TestUserId + "\"]}");
+			PlayerPrefs.SetString("membershipToken", Membership(FB.TestAccessToken));
+			Start("demo");
+
+			FentazaSDK.Notification.ShowView();
+			Assert.True(Until(() => Shown("description") != null && Listed().Split(',').Length == 3), Output.ToString());
+			Assert.Equal("Pulsa 10k,bob:demo-leaderboard,bob:heart", Listed());
+			PressBeside("description", "heart", "subButtonA");
+			Assert.True(Until(() => Call(HttpMethod.Get, "/api/player/itemRequests", bob)[0].GetProperty("status").GetString() == "ended"));
+		}
+
+		/// <summary>The notification items shown, sorted: title, or title:description for matches and requests.</summary>
+		static string Listed()
+		{
+			List<string> items = new List<string>();
+			foreach (UINotificationItem item in UnityEngine.Object.FindObjectsOfType<UINotificationItem>())
+				if (item.isActiveAndEnabled) items.Add(item.Model.NotifCategory == TTNotificationItemCategory.REWARD ? item.title.text : item.title.text + ":" + item.description.text);
+			items.Sort(string.CompareOrdinal);
+			return string.Join(",", items);
 		}
 
 		// A failed connection reaches each caller as its failure answer, not silence.

@@ -1,6 +1,8 @@
 using System;
 using System.Net.Http;
 using System.Text.Json;
+using System.Threading;
+using System.Threading.Tasks;
 using Example;
 using Fentaza.Framework;
 using UnityEngine;
@@ -13,6 +15,15 @@ namespace Game.Tests
 	public abstract class SdkTest : SceneTest
 	{
 		protected const string Email = "ann@mail.example", Password = "secret1";
+
+		/// <summary>A connection that always fails (no network): the HTTP replacement calls back with a null response.</summary>
+		protected class NoNetwork : HttpMessageHandler
+		{
+			protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+			{
+				throw new HttpRequestException("connection refused");
+			}
+		}
 
 		/// <summary>Registers Ann, linked to the Facebook stand-in's player unless told otherwise; returns her player id.</summary>
 		protected string Register(bool link = true)
@@ -208,7 +219,23 @@ namespace Game.Tests
 			LoggedInAfterSuccessModal();
 		}
 
-		// F4: an unknown email leads to sign-up; the player is registered and logged in (the Facebook account linked).
+		// A banned player's right password is refused with the banned alert (403), not logged in.
+		[Fact]
+		public void BannedPlayerIsRefused()
+		{
+			Register(link: false);
+			Scenes.Server.SetPlayerStatus(Email, "banned");
+			ToInsertEmail();
+			Type("inputField", Email);
+			Press("nextButton");
+			Assert.True(Until(() => IsShown("TT Login Fentaza(Clone)")));
+			Type("passwordInputField", Password);
+			Press("loginButton");
+			AcceptAlert("This account has been banned.");
+			Assert.False(FentazaSDK.IsLogin);
+		}
+
+		// F4: an unknown email leads to sign-up; retyped passwords must match; the player is registered and logged in (Facebook linked).
 		[Fact]
 		public void SignUpWithUnknownEmail()
 		{
@@ -217,13 +244,18 @@ namespace Game.Tests
 			Press("nextButton");
 			Assert.True(Until(() => IsShown("TT SignUp Fentaza(Clone)")));
 			Type("passwordInputField", "newpass1");
+			Type("retypePasswordInputField", "newpass2");
+			Press("signUpButton");
+			Assert.Equal("The passwords do not match.", Shown("errorText"));
+			Host.Wait(0.5f);
+			Assert.True(IsShown("TT SignUp Fentaza(Clone)"));
 			Type("retypePasswordInputField", "newpass1");
 			Press("signUpButton");
 			LoggedInAfterSuccessModal();
 			Assert.Equal("new@mail.example", Call(HttpMethod.Get, "/api/player/profile", "Bearer " + Membership(FB.TestAccessToken)).GetProperty("email").GetString());
 		}
 
-		// F5: no code for an unknown email (alert); a known one gets a code, and the reset with it logs the player in.
+		// F5: no code for an unknown email (alert); a known one gets a code; a wrong code is refused (alert), the right one resets and logs in.
 		[Fact]
 		public void ForgotAndResetPassword()
 		{
@@ -241,9 +273,12 @@ namespace Game.Tests
 			AcceptAlert("The reset code was sent to your e-mail.");
 			Press("enterCodeButton");
 			Type("emailInputField", Email);
-			Type("resetCodeInputField", Scenes.Server.GetResetCode(Email));
+			Type("resetCodeInputField", "000000");
 			Type("passwordInputField", "brandnew1");
 			Type("retypePasswordInputField", "brandnew1");
+			Press("submitButton");
+			AcceptAlert("The password could not be reset.");
+			Type("resetCodeInputField", Scenes.Server.GetResetCode(Email));
 			Press("submitButton");
 			LoggedInAfterSuccessModal();
 			Call(HttpMethod.Post, "/api/player/auth/login", "Basic " + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(Email + ":brandnew1")));
