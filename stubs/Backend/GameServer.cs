@@ -159,6 +159,12 @@ namespace Backend
 			lock (gate) fbTokens[accessToken] = fbUserId;
 		}
 
+		/// <summary>"active" or anything else (e.g. "banned"): a player who is not active is refused 403 at login.</summary>
+		public void SetPlayerStatus(string email, string status)
+		{
+			lock (gate) Need(email).Status = status;
+		}
+
 		/// <summary>The password-reset code last "mailed" to that email, or null.</summary>
 		public string GetResetCode(string email)
 		{
@@ -175,6 +181,17 @@ namespace Backend
 				Reward r = new Reward { Id = NewId("r"), Name = name, Price = price, Category = category, Stock = stock, Type = type, From = Now(), Shipped = shipped, Survey = survey != null && survey.Length > 0 ? survey : null };
 				rewards.Add(r);
 				return r.Id;
+			}
+		}
+
+		/// <summary>Redeems a reward for the player: takes its price from the credits and records a pending transaction, whose id is returned.</summary>
+		public string RedeemReward(string email, string rewardId)
+		{
+			lock (gate) {
+				string refusal;
+				Transaction tx = Redeem(Need(email), rewardId, out refusal);
+				if (tx == null) throw new InvalidOperationException(refusal);
+				return tx.Id;
 			}
 		}
 
