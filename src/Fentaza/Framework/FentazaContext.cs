@@ -65,8 +65,7 @@ namespace Fentaza.Framework
         }
 
         /// <summary>
-        /// Signals that are only listened to (or dispatched into nothing yet): one shared instance
-        /// each.
+        /// Signals that are only listened to: one shared instance each.
         /// </summary>
         void MapListenedSignals()
         {
@@ -91,43 +90,6 @@ namespace Fentaza.Framework
             injectionBinder.Bind<SocialPostCompletedSignal>().ToSingleton();
             injectionBinder.Bind<SocialPostScreenshotCompletedSignal>().ToSingleton();
             injectionBinder.Bind<SocialPostImageCompletedSignal>().ToSingleton();
-
-            commandBinder.Bind<GetUTCTimeSignal>().To<GetServerTimeCommand>();
-            commandBinder.Bind<StartSessionSignal>().To<StartGameSessionCommand>();
-            commandBinder.Bind<EndSessionSignal>().To<EndGameSessionCommand>();
-            commandBinder.Bind<GiveItemsSignal>().To<GiftItemsCommand>();
-            commandBinder.Bind<AskForItemsSignal>().To<GiftItemsCommand>();
-            commandBinder.Bind<SendInviteSignal>().To<SendInviteCommand>();
-            commandBinder.Bind<SocialPostSignal>().To<SocialPostCommand>();
-            commandBinder.Bind<SocialPostScreenshotSignal>().To<SocialPostScreenshotCommand>();
-            commandBinder.Bind<SocialPostImageSignal>().To<SocialPostImageCommand>();
-            commandBinder.Bind<SocialPostImageTextureSignal>().To<SocialPostImageTextureCommand>();
-            commandBinder.Bind<ForceAppCrashSignal>().To<ForceAppCrashCommand>();
-            commandBinder.Bind<ShowFeedbackFormSignal>().To<ShowFeedbackFormCommand>();
-            commandBinder.Bind<GetAddressListSignal>().To<GetAddressListCommand>();
-            commandBinder.Bind<CreateAddressSignal>().To<CreateAddressCommand>();
-            commandBinder.Bind<UpdateAddressSignal>().To<UpdateAddressCommand>();
-            commandBinder.Bind<DeleteAddressSignal>().To<DeleteAddressCommand>();
-            commandBinder.Bind<RequestNotificationSignal>().To<RequestMatchNotificationCommand>().To<RequestRewardTransactionListCommand>().To<RequestItemRequestListCommand>().To<GenerateNotificationItemsCommand>().InSequence();
-            commandBinder.Bind<FulfillNotificationRequestSignal>().To<FulfillItemRequestCommand>().To<GenerateNotificationItemsCommand>().InSequence();
-            injectionBinder.Bind<GetUTCTimeSignal>().ToSingleton();
-            injectionBinder.Bind<StartSessionSignal>().ToSingleton();
-            injectionBinder.Bind<EndSessionSignal>().ToSingleton();
-            injectionBinder.Bind<GiveItemsSignal>().ToSingleton();
-            injectionBinder.Bind<AskForItemsSignal>().ToSingleton();
-            injectionBinder.Bind<SendInviteSignal>().ToSingleton();
-            injectionBinder.Bind<SocialPostSignal>().ToSingleton();
-            injectionBinder.Bind<SocialPostScreenshotSignal>().ToSingleton();
-            injectionBinder.Bind<SocialPostImageSignal>().ToSingleton();
-            injectionBinder.Bind<SocialPostImageTextureSignal>().ToSingleton();
-            injectionBinder.Bind<ForceAppCrashSignal>().ToSingleton();
-            injectionBinder.Bind<ShowFeedbackFormSignal>().ToSingleton();
-            injectionBinder.Bind<GetAddressListSignal>().ToSingleton();
-            injectionBinder.Bind<CreateAddressSignal>().ToSingleton();
-            injectionBinder.Bind<UpdateAddressSignal>().ToSingleton();
-            injectionBinder.Bind<DeleteAddressSignal>().ToSingleton();
-            injectionBinder.Bind<RequestNotificationSignal>().ToSingleton();
-            injectionBinder.Bind<FulfillNotificationRequestSignal>().ToSingleton();
         }
 
         void MapCommands()
@@ -205,6 +167,26 @@ namespace Fentaza.Framework
             commandBinder.Bind<DeleteSaveSignal>().To<DeleteSaveCommand>();
             commandBinder.Bind<RegisterPushNotificationSignal>().To<RegisterDeviceToAmazonPushCommand>();
             commandBinder.Bind<UnregisterPushNotificationSignal>().To<UnregisterDeviceFromAmazonPushCommand>();
+
+            // Server time, sessions, gifting, social sharing, crash reporting, addresses, notifications
+            commandBinder.Bind<GetUTCTimeSignal>().To<GetServerTimeCommand>();
+            commandBinder.Bind<StartSessionSignal>().To<StartGameSessionCommand>();
+            commandBinder.Bind<EndSessionSignal>().To<EndGameSessionCommand>();
+            commandBinder.Bind<GiveItemsSignal>().To<GiftItemsCommand>();
+            commandBinder.Bind<AskForItemsSignal>().To<GiftItemsCommand>();
+            commandBinder.Bind<SendInviteSignal>().To<SendInviteCommand>();
+            commandBinder.Bind<SocialPostSignal>().To<SocialPostCommand>();
+            commandBinder.Bind<SocialPostScreenshotSignal>().To<SocialPostScreenshotCommand>();
+            commandBinder.Bind<SocialPostImageSignal>().To<SocialPostImageCommand>();
+            commandBinder.Bind<SocialPostImageTextureSignal>().To<SocialPostImageTextureCommand>();
+            commandBinder.Bind<ForceAppCrashSignal>().To<ForceAppCrashCommand>();
+            commandBinder.Bind<ShowFeedbackFormSignal>().To<ShowFeedbackFormCommand>();
+            commandBinder.Bind<GetAddressListSignal>().To<GetAddressListCommand>();
+            commandBinder.Bind<CreateAddressSignal>().To<CreateAddressCommand>();
+            commandBinder.Bind<UpdateAddressSignal>().To<UpdateAddressCommand>();
+            commandBinder.Bind<DeleteAddressSignal>().To<DeleteAddressCommand>();
+            commandBinder.Bind<RequestNotificationSignal>().To<RequestMatchNotificationCommand>().To<RequestRewardTransactionListCommand>().To<RequestItemRequestListCommand>().To<GenerateNotificationItemsCommand>().InSequence();
+            commandBinder.Bind<FulfillNotificationRequestSignal>().To<FulfillItemRequestCommand>().To<GenerateNotificationItemsCommand>().InSequence();
         }
 
         /// <summary>
@@ -216,8 +198,6 @@ namespace Fentaza.Framework
             commandBinder.Bind<GetRewardTransactionListSignal>().To<RequestRewardTransactionListCommand>();
             commandBinder.Bind<RedeemRewardSignal>().To<PostRedeemRewardCommand>();
             commandBinder.Bind<ClaimRewardSignal>().To<PostClaimRewardCommand>();
-            injectionBinder.Bind<RedeemRewardSignal>().ToSingleton();
-            injectionBinder.Bind<ClaimRewardSignal>().ToSingleton();
         }
 
         protected virtual void MapMediators()
