@@ -14,7 +14,7 @@ namespace GoogleMobileAds
 
 namespace GoogleMobileAds.Api
 {
-	public enum AdPosition { Top, Bottom, TopLeft, TopRight, BottomLeft, BottomRight, Center }
+	public enum AdPosition { Bottom }
 
 	public class AdSize
 	{
@@ -23,12 +23,7 @@ namespace GoogleMobileAds.Api
 
 		public AdSize(int width, int height)
 		{
-			Width = width;
-			Height = height;
 		}
-
-		public int Width { get; private set; }
-		public int Height { get; private set; }
 	}
 
 	public class AdRequest
