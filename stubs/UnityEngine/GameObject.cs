@@ -10,10 +10,8 @@ namespace UnityEngine
 		internal Transform transformComponent;
 		internal bool activeSelfFlag = true;
 		internal bool dontDestroyOnLoad;
-		internal int createdOrder;
 		string tagName = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
 		internal GameObject(string name, bool asset)
 		{
@@ -29,7 +27,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public string tag { get { return tagName; } set { tagName = value; } }
 		public bool CompareTag(string tag) { return tagName == tag; }
-		public bool activeSelf { get { return activeSelfFlag; } }
 		public bool activeInHierarchy
 		{
 			get

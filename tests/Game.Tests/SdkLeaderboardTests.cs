@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net.Http;
 using Example;
 using Fentaza.Framework;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -57,6 +58,75 @@ namespace Game.Tests
 
 			Assert.Equal("carl:900,Ann:500,bob:300", Names(Scores(false, TTLeaderboardTimeFrame.AllTime)));
 			Assert.Equal("Ann:500,bob:300", Names(Scores(true, TTLeaderboardTimeFrame.AllTime)));
+		}
+
+		/// <summary>The board as shown: the champion header, then the rows in screen order.</summary>
+		static string Listed()
+		{
+			string shown = Shown("playerName") + ":" + Shown("playerScore");
+			Transform content = GameObject.Find("Content").transform;
+			for (int i = 0; i < content.childCount; i++)
+			{
+				UILeaderboardItem row = content.GetChild(i).GetComponent<UILeaderboardItem>();
+				if (row.gameObject.activeInHierarchy) shown += "," + row.nameText.text + ":" + row.scoreText.text;
+			}
+			return shown;
+		}
+
+		// F7 (the view): the global tab lists best first, the social tab Ann's friends; the weekly reset countdown shows.
+		[Fact]
+		public void ViewListsScoresPerScopeWithCountdown()
+		{
+			Scenes.SetFacebookUser(FB.TestUserId, "2000");
+			OtherScores("bob@mail.example", "2000", 300);
+			OtherScores("carl@mail.example", "3000", 900);
+			Register();
+			Start("demo");
+			LoginWithFacebook();
+			bool? submitted = null;
+			FentazaSDK.Leaderboard.SubmitScore(Board, 500, ok => submitted = ok);
+			Assert.True(Until(() => submitted == true));
+
+			FentazaSDK.Leaderboard.ShowView(Board);
+			Host.Step();
+			Assert.True(Until(() => !IsShown("loading")));
+			Assert.Equal("carl:900,Ann:500,bob:300", Listed());
+			Assert.Equal(Board, Shown("titleText"));
+			int days = 6 - ((int)DateTime.Now.DayOfWeek + 6) % 7; // weekly scores reset at Monday 00:00
+			Assert.StartsWith("Reset <color=grey>:</color> " + days + " <color=grey>days</color>", Shown("resetText"));
+			Press("Social");
+			Assert.True(Until(() => !IsShown("loading")));
+			Assert.Equal("Ann:500,bob:300", Listed());
+		}
+
+		// The countdown follows the server's clock once the board has asked for it (every 4 minutes).
+		[Fact]
+		public void CountdownFollowsServerClock()
+		{
+			Scenes.Server.Now = () => new DateTime(2026, 1, 31, 12, 0, 0, DateTimeKind.Utc); // a Saturday noon
+			StartLoggedIn();
+			FentazaSDK.Leaderboard.ShowView(Board);
+			string days = "Reset <color=grey>:</color> 1 <color=grey>days</color> ";
+			for (int s = 0; s < 250 && !Shown("resetText").StartsWith(days); s++) UnityHost.Step(1f);
+			// 36 hours to Monday 00:00, less the 5 s the countdown may have ticked since
+			Assert.Contains(Shown("resetText"), new[] { days + "12 <color=grey>hours</color> 0 <color=grey>minutes</color>", days + "11 <color=grey>hours</color> 59 <color=grey>minutes</color>" });
+		}
+
+		// A failed request offers a retry; with the network back, the retry lists the board.
+		[Fact]
+		public void FailedBoardOffersRetry()
+		{
+			OtherScores("bob@mail.example", "2000", 300);
+			StartLoggedIn();
+			BestHTTP.HTTPRequest.Handler = new NoNetwork();
+			FentazaSDK.Leaderboard.ShowView(Board);
+			Host.Step();
+			Assert.True(Until(() => !IsShown("loading")));
+			Assert.True(IsShown("retry"));
+			BestHTTP.HTTPRequest.Handler = Scenes.Server;
+			Press("retry");
+			Assert.True(Until(() => !IsShown("loading") && !IsShown("retry")));
+			Assert.Equal("bob:300", Listed());
 		}
 
 		// Time frames: a score from last month counts all-time only; today's in every frame.

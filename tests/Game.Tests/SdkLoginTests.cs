@@ -1,6 +1,8 @@
 using System;
 using System.Net.Http;
 using System.Text.Json;
+using System.Threading;
+using System.Threading.Tasks;
 using Example;
 using Fentaza.Framework;
 using UnityEngine;
@@ -13,6 +15,15 @@ namespace Game.Tests
 	public abstract class SdkTest : SceneTest
 	{
 		protected const string Email = "ann@mail.example", Password = "secret1";
+
+		/// <summary>A connection that always fails (no network): the HTTP replacement calls back with a null response.</summary>
+		protected class NoNetwork : HttpMessageHandler
+		{
+			protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+			{
+				throw new HttpRequestException("connection refused");
+			}
+		}
 
 		/// <summary>Registers Ann, linked to the Facebook stand-in's player unless told otherwise; returns her player id.</summary>
 		protected string Register(bool link = true)
@@ -47,7 +58,7 @@ namespace Game.Tests
 		/// <summary>A membership token for the player linked to that Facebook access token, asked of the backend as another device would.</summary>
 		protected static string Membership(string fbAccessToken)
 		{
-			return (string)Call(HttpMethod.Get, "/api/player/auth/obtainMembership/fb", "Membership x:" + fbAccessToken).GetProperty("membership_token").GetString();
+			return Call(HttpMethod.Get, "/api/player/auth/obtainMembership/fb", "Membership x:" + fbAccessToken).GetProperty("membership_token").GetString();
 		}
 
 		/// <summary>A request to the backend stand-in from outside the SDK (another device, or a check of what it stored).</summary>
@@ -91,6 +102,22 @@ namespace Game.Tests
 		protected void Press(string name)
 		{
 			Assert.True(Host.Press(name), "not shown: " + name + "\n" + Output);
+		}
+
+		/// <summary>Taps the button beside the shown Text with that name and text (a list row or card); fails the test when none.</summary>
+		protected void PressBeside(string textName, string text, string button = "button")
+		{
+			Text[] all = UnityEngine.Object.FindObjectsOfType<Text>();
+			for (int i = all.Length - 1; i >= 0; i--)
+				if (all[i].name == textName && all[i].text == text && all[i].isActiveAndEnabled)
+				{
+					Button b = all[i].transform.parent.Find(button).GetComponent<Button>();
+					Assert.True(b.interactable && b.isActiveAndEnabled, button + " beside " + text + " cannot be pressed");
+					b.onClick.Invoke();
+					Host.Step();
+					return;
+				}
+			Assert.Fail("no " + textName + " '" + text + "' shown\n" + Output);
 		}
 
 		protected void Type(string field, string text)
@@ -147,6 +174,114 @@ namespace Game.Tests
 			Press("Logout");
 			Assert.False(FentazaSDK.IsLogin);
 			Assert.False(PlayerPrefs.HasKey("membershipToken"));
+		}
+
+		/// <summary>The demo's login view, then Facebook: Ann's Facebook account is linked to no player, so she is asked for her email.</summary>
+		void ToInsertEmail()
+		{
+			Start("demo");
+			FentazaSDK.Authentication.ShowLoginView();
+			Host.Step();
+			Press("loginFacebookButton");
+			Assert.True(Until(() => IsShown("TT Insert Email(Clone)")), Output.ToString());
+		}
+
+		void AcceptAlert(string message)
+		{
+			Assert.True(Until(() => IsShown("TT Alert(Clone)")), Output.ToString());
+			Assert.Equal(message, Shown("messageText"));
+			Press("OKbutton");
+		}
+
+		void LoggedInAfterSuccessModal()
+		{
+			Assert.True(Until(() => IsShown("TT Login Success(Clone)")), Output.ToString());
+			Press("okButton");
+			Assert.True(FentazaSDK.IsLogin);
+		}
+
+		// F3: a registered email leads to the login modal; a wrong password shows an alert, the right one logs in.
+		[Fact]
+		public void EmailLoginWithPassword()
+		{
+			Register(link: false);
+			ToInsertEmail();
+			Type("inputField", Email);
+			Press("nextButton");
+			Assert.True(Until(() => IsShown("TT Login Fentaza(Clone)")));
+			Assert.Equal("Ann", Shown("userName"));
+			Type("passwordInputField", "wrong-pass");
+			Press("loginButton");
+			AcceptAlert("Wrong password.");
+			Assert.False(FentazaSDK.IsLogin);
+			Type("passwordInputField", Password);
+			Press("loginButton");
+			LoggedInAfterSuccessModal();
+		}
+
+		// A banned player's right password is refused with the banned alert (403), not logged in.
+		[Fact]
+		public void BannedPlayerIsRefused()
+		{
+			Register(link: false);
+			Scenes.Server.SetPlayerStatus(Email, "banned");
+			ToInsertEmail();
+			Type("inputField", Email);
+			Press("nextButton");
+			Assert.True(Until(() => IsShown("TT Login Fentaza(Clone)")));
+			Type("passwordInputField", Password);
+			Press("loginButton");
+			AcceptAlert("This account has been banned.");
+			Assert.False(FentazaSDK.IsLogin);
+		}
+
+		// F4: an unknown email leads to sign-up; retyped passwords must match; the player is registered and logged in (Facebook linked).
+		[Fact]
+		public void SignUpWithUnknownEmail()
+		{
+			ToInsertEmail();
+			Type("inputField", "new@mail.example");
+			Press("nextButton");
+			Assert.True(Until(() => IsShown("TT SignUp Fentaza(Clone)")));
+			Type("passwordInputField", "newpass1");
+			Type("retypePasswordInputField", "newpass2");
+			Press("signUpButton");
+			Assert.Equal("The passwords do not match.", Shown("errorText"));
+			Host.Wait(0.5f);
+			Assert.True(IsShown("TT SignUp Fentaza(Clone)"));
+			Type("retypePasswordInputField", "newpass1");
+			Press("signUpButton");
+			LoggedInAfterSuccessModal();
+			Assert.Equal("new@mail.example", Call(HttpMethod.Get, "/api/player/profile", "Bearer " + Membership(FB.TestAccessToken)).GetProperty("email").GetString());
+		}
+
+		// F5: no code for an unknown email (alert); a known one gets a code; a wrong code is refused (alert), the right one resets and logs in.
+		[Fact]
+		public void ForgotAndResetPassword()
+		{
+			Register(link: false);
+			ToInsertEmail();
+			Type("inputField", Email);
+			Press("nextButton");
+			Assert.True(Until(() => IsShown("TT Login Fentaza(Clone)")));
+			Press("forgotPasswordButton");
+			Type("inputField", "nobody@mail.example");
+			Press("sendCodeButton");
+			AcceptAlert("The reset code could not be sent.");
+			Type("inputField", Email);
+			Press("sendCodeButton");
+			AcceptAlert("The reset code was sent to your e-mail.");
+			Press("enterCodeButton");
+			Type("emailInputField", Email);
+			Type("resetCodeInputField", "000000");
+			Type("passwordInputField", "brandnew1");
+			Type("retypePasswordInputField", "brandnew1");
+			Press("submitButton");
+			AcceptAlert("The password could not be reset.");
+			Type("resetCodeInputField", Scenes.Server.GetResetCode(Email));
+			Press("submitButton");
+			LoggedInAfterSuccessModal();
+			Call(HttpMethod.Post, "/api/player/auth/login", "Basic " + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(Email + ":brandnew1")));
 		}
 	}
 }
