@@ -44,7 +44,7 @@ namespace Game.Tests
 		/// <summary>Continue to the next question (once an evolution has played).</summary>
 		protected void Next()
 		{
-			while (Character.instance.evolve) Host.Wait(0.5f);
+			for (int i = 0; Character.instance.evolve && i < 10; i++) Host.Wait(0.5f);
 			Assert.True(Host.Press("Continue"));
 		}
 
