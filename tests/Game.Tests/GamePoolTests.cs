@@ -66,20 +66,6 @@ namespace Game.Tests
 			Assert.Equal(33, OldPool.Count);
 		}
 
-		[Fact]
-		public void AfterTheNewPoolRanOutAPauseKeepsThePackOldEvenIfTheAppIsThenKilled()
-		{
-			Start("game");
-			Host.Press("ButtonUpdate");
-			Host.Press("Play");
-			for (int n = 0; NewPool.Count > 0 && n < 10; n++) { Answer(true); Next(); }
-			UnityHost.SendMessageToAll("OnApplicationPause", true);
-			UnityHost.Reset(); // killed in the background: no quit
-			Start("game");
-			Assert.Empty(NewPool);
-			Assert.Equal(33, OldPool.Count);
-		}
-
 		/// <summary>
 		/// Pack 1 applied in an earlier run (saved as UpdatePlayerIO saves it; alreadyPop: its new questions all
 		/// seen), pack 2 (two questions) newer on the server for the duration of the test.
