@@ -346,11 +346,4 @@ public class UpdatePlayerIO : MonoBehaviour
         // event.
         ES2.Save(alreadyPopAllNewQuestions, "alreadyPopAllNewQuestions");
     }
-
-    // Saved on pause too, as QuestionsManager saves the seen ids: a mobile app killed in the background gets no quit,
-    // and the pack whose new questions were all seen came back as new.
-    void OnApplicationPause(bool pauseStatus)
-    {
-        if (pauseStatus) OnApplicationQuit();
-    }
 }
