@@ -5,6 +5,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Text.Json;
+using System.Text.RegularExpressions;
+using UnityEngine.Events;
 
 namespace UnityEngine
 {
@@ -162,6 +164,7 @@ namespace UnityEngine
 		{
 			GameObject root = new GameObject(name, true);
 			List<string> childLines = new List<string>();
+			List<KeyValuePair<object, string>> listeners = new List<KeyValuePair<object, string>>();
 			foreach (string raw in lines)
 			{
 				string line = raw.Trim();
@@ -174,7 +177,8 @@ namespace UnityEngine
 			Wire(root, 0);
 			// "path: Type" adds a component to the child at path (made if missing);
 			// "path: Type.member = value" also sets a field or property of it (an empty path is the root);
-			// "path: inactive" leaves that child inactive.
+			// "path: inactive" leaves that child inactive;
+			// "path: Type.event -> targetPath: Type.Method" or "...Method(argPath)" saves a listener (see AddListener).
 			foreach (string line in childLines)
 			{
 				int colon = line.IndexOf(':');
@@ -187,10 +191,10 @@ namespace UnityEngine
 					continue;
 				}
 				string member = null, value = null;
-				int eq = rest.IndexOf('=');
+				int arrow = rest.IndexOf("->"), eq = arrow >= 0 ? arrow : rest.IndexOf('=');
 				if (eq >= 0)
 				{
-					value = rest.Substring(eq + 1).Trim();
+					value = rest.Substring(eq + (arrow >= 0 ? 2 : 1)).Trim();
 					rest = rest.Substring(0, eq).Trim();
 					int dot = rest.LastIndexOf('.');
 					member = rest.Substring(dot + 1);
@@ -219,9 +223,44 @@ namespace UnityEngine
 					c = Lifecycle.AddComponent(at.gameObject, type, false);
 					Wire(at.gameObject, depth);
 				}
-				if (member != null) SetMember(c, member, value, name);
+				if (arrow >= 0) listeners.Add(new KeyValuePair<object, string>(GetMember(c, member), value));
+				else if (member != null) SetMember(c, member, value, name);
 			}
+			foreach (KeyValuePair<object, string> l in listeners) AddListener(root, l.Key as UnityEvent, l.Value, name);
 			return root;
+		}
+
+		static object GetMember(Component c, string member)
+		{
+			PropertyInfo p = c.GetType().GetProperty(member);
+			FieldInfo f = c.GetType().GetField(member);
+			return p != null ? p.GetValue(c) : f != null ? f.GetValue(c) : null;
+		}
+
+		/// <summary>A listener saved with the prefab, as the editor saves a button's onClick: the target is the component of that type
+		/// at targetPath, the argument the object at argPath (or its component of the method's parameter type); paths are from the root.</summary>
+		static void AddListener(GameObject root, UnityEvent ev, string call, string prefab)
+		{
+			Match m = Regex.Match(call, @"^([^:]*):\s*([\w.]+)\.(\w+)(?:\(([^)]*)\))?$");
+			Type type = m.Success ? TypeFinder.Find(m.Groups[2].Value, typeof(Component)) : null;
+			Transform at = m.Success ? At(root, m.Groups[1].Value) : null;
+			MethodInfo method = type != null ? type.GetMethod(m.Groups[3].Value) : null;
+			Component target = at != null && type != null ? at.GetComponent(type) : null;
+			if (ev == null || method == null || target == null) { Debug.LogError("Prefab " + prefab + ": no listener " + call); return; }
+			Object argument = null;
+			if (m.Groups[4].Success)
+			{
+				Type pt = method.GetParameters()[0].ParameterType;
+				Transform a = At(root, m.Groups[4].Value);
+				argument = a == null ? null : pt == typeof(GameObject) ? (Object)a.gameObject : a.GetComponent(pt);
+			}
+			ev.persistentCalls.Add(new PersistentCall(target, method, argument));
+		}
+
+		static Transform At(GameObject root, string path)
+		{
+			path = path.Trim();
+			return path.Length == 0 ? root.transform : root.transform.Find(path);
 		}
 
 		static void SetMember(Component c, string member, string value, string prefab)
@@ -298,7 +337,7 @@ namespace UnityEngine
 			Type ft = f.FieldType;
 			if (typeof(Delegate).IsAssignableFrom(ft) || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
 			if (!IsUserField(f))
-				return ft.IsValueType || ft == typeof(string) || ft.IsArray || typeof(Object).IsAssignableFrom(ft) || IsList(ft);
+				return ft.IsValueType || ft == typeof(string) || ft.IsArray || typeof(Object).IsAssignableFrom(ft) || IsList(ft) || typeof(UnityEvent).IsAssignableFrom(ft);
 			return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
 		}
 
@@ -329,6 +368,14 @@ namespace UnityEngine
 			if (value == null) return null;
 			object mapped;
 			if (value is Object) return map.TryGetValue(value, out mapped) ? mapped : value;
+			UnityEvent ev = value as UnityEvent;
+			if (ev != null)
+			{
+				UnityEvent copy = (UnityEvent)Activator.CreateInstance(value.GetType(), true);
+				foreach (PersistentCall p in ev.persistentCalls)
+					copy.persistentCalls.Add(new PersistentCall((Object)Remap(p.target, map), p.method, (Object)Remap(p.argument, map)));
+				return copy;
+			}
 			Array array = value as Array;
 			if (array != null)
 			{

@@ -73,13 +73,17 @@ namespace Game.Tests
 			return shown;
 		}
 
-		// F7 (the view): the global tab lists best first, the social tab Ann's friends; the weekly reset countdown shows.
+		// F7 (the view): the global tab lists best first, the social tab Ann's friends; the weekly reset countdown shows;
+		// the time-frame dropdown switches to all time (dave's score from last month).
 		[Fact]
 		public void ViewListsScoresPerScopeWithCountdown()
 		{
-			Scenes.SetFacebookUser(FB.TestUserId, "2000");
+			Scenes.SetFacebookUser(FB.TestUserId, "2000", "4000");
 			OtherScores("bob@mail.example", "2000", 300);
 			OtherScores("carl@mail.example", "3000", 900);
+			Scenes.Server.Now = () => DateTime.UtcNow.AddDays(-40);
+			OtherScores("dave@mail.example", "4000", 700);
+			Scenes.Server.Now = () => DateTime.UtcNow;
 			Register();
 			Start("demo");
 			LoginWithFacebook();
@@ -97,6 +101,10 @@ namespace Game.Tests
 			Press("Social");
 			Assert.True(Until(() => !IsShown("loading")));
 			Assert.Equal("Ann:500,bob:300", Listed());
+			Press("mainButton/button");
+			Press("AllTime/button");
+			Assert.True(Until(() => !IsShown("loading")));
+			Assert.Equal("dave:700,Ann:500,bob:300", Listed());
 		}
 
 		// The countdown follows the server's clock once the board has asked for it (every 4 minutes).
