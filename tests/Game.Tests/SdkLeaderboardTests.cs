@@ -107,7 +107,7 @@ namespace Game.Tests
 			Assert.Equal("dave:700,Ann:500,bob:300", Listed());
 		}
 
-		// The countdown follows the server's clock once the board has asked for it (every 4 minutes).
+		// The countdown follows the server's clock once the board has asked for it (every 4 minutes), weekly and monthly.
 		[Fact]
 		public void CountdownFollowsServerClock()
 		{
@@ -117,6 +117,11 @@ namespace Game.Tests
 			string days = "Reset <color=grey>:</color> 1 <color=grey>days</color> ";
 			for (int s = 0; s < 250 && !Shown("resetText").StartsWith(days); s++) UnityHost.Step(1f);
 			// 36 hours to Monday 00:00, less the 5 s the countdown may have ticked since
+			Assert.Contains(Shown("resetText"), new[] { days + "12 <color=grey>hours</color> 0 <color=grey>minutes</color>", days + "11 <color=grey>hours</color> 59 <color=grey>minutes</color>" });
+			// monthly: 12 hours to the end of January 31st
+			Press("mainButton/button");
+			Press("Monthly/button");
+			days = "Reset <color=grey>:</color> 0 <color=grey>days</color> ";
 			Assert.Contains(Shown("resetText"), new[] { days + "12 <color=grey>hours</color> 0 <color=grey>minutes</color>", days + "11 <color=grey>hours</color> 59 <color=grey>minutes</color>" });
 		}
 

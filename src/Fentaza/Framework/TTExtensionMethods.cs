@@ -79,9 +79,7 @@ namespace Fentaza.Framework
 		}
 		
 		public static System.DateTime EndOfMonth (this System.DateTime dateTime) {
-			// This is midnight at the start of the last day, so during that day the month
-			// countdown is negative.
-			System.DateTime endOfMonth = new System.DateTime(dateTime.Year, dateTime.Month, System.DateTime.DaysInMonth(dateTime.Year, dateTime.Month));
+			System.DateTime endOfMonth = new System.DateTime(dateTime.Year, dateTime.Month, System.DateTime.DaysInMonth(dateTime.Year, dateTime.Month)).AddDays(1);
 			return endOfMonth;
 		}
 
