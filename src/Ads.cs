@@ -1,5 +1,5 @@
 using Fentaza.Framework;
-using static Fentaza.Framework.FentazaSDK; // a class's nested Advertisement needs "using static"
+using static Fentaza.Framework.FentazaSDK;
 
 public static class Ads {
 

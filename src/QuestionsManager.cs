@@ -231,7 +231,7 @@ public class QuestionsManager : MonoBehaviour
         tempRandomOld.Clear();
         tempRandomNew.Clear();
         TempNewQuestionsID.Clear();
-        RateIncraeseForNewQuestions(); // never called: after the new pool ran out (PointToOld 100) a pack applied later was never drawn
+        RateIncraeseForNewQuestions();
     }
     void RateIncraeseForNewQuestions()
     {
@@ -372,7 +372,7 @@ public class QuestionsManager : MonoBehaviour
     {
         if (timeout == "timeout")
         {
-            TextQuestions.text = announcement; // was written into Pop_Questions' text, so a time-out never showed it here
+            TextQuestions.text = announcement;
         }
         else if (randomQ.additionalText != string.Empty)
         {

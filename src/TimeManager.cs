@@ -187,7 +187,7 @@ public class TimeManager : MonoBehaviour
             }
             else
             {
-                if (timeToWait > second) // was !=: with the clock moved back (second > timeToWait) the loop below never ended and the app froze
+                if (timeToWait > second)
                 {
                     // Counts down one second at a time so every regen boundary crossed while away
                     // grants its life, just as the live coroutine would.

@@ -31,7 +31,7 @@ public struct UniWebViewMessage {
             string otherPart = string.Empty;
             for (int i = 1; i < parts.Length; i++)
             {
-                otherPart += (i > 1 ? "://" : "") + parts[i]; // the "://" inside the rest (a URL argument) was dropped
+                otherPart += (i > 1 ? "://" : "") + parts[i];
             }
             // Only the text between the first and second "?" is read as arguments; anything after
             // a second "?" is dropped.

@@ -266,8 +266,8 @@ public class UpdatePlayerIO : MonoBehaviour
         if (!ClickedLoadUpdate)
         {
             newQuestions = new List<Questions>();
-            questions.Clear(); // kept the previous load's questions, so a manual update added them to the old pool twice
-            if (!FirstTime) alreadyPopAllNewQuestions = false; // was reset after the loop, so the pack just applied went to the old pool
+            questions.Clear();
+            if (!FirstTime) alreadyPopAllNewQuestions = false;
 
             //Load each version update
             for (int i = 0; i < myVersion; i++)

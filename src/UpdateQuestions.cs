@@ -27,12 +27,12 @@ public class UpdateQuestions : MonoBehaviour {
  null,                 //No authentication arguments
  delegate (Client client)
  {
-     this.client = client; // the parameter hid the field, which stayed null for CreateDBFromJson
+     this.client = client;
      //Read From Website
      string URL = client.GameFS.GetUrl("/Questions.txt");
      
      MonoBehaviour.print("============== :\n" + URL);
-     CreateDBFromJson("Questions", Resources.Load<TextAsset>("Update Questions/Questions").text); // was the resource path, parsed as JSON
+     CreateDBFromJson("Questions", Resources.Load<TextAsset>("Update Questions/Questions").text);
 
  },
  delegate (PlayerIOError error)
