@@ -131,7 +131,7 @@ namespace Example
 			Background_ClassRoom classRoom = Root("Background_ClassRoom", roots).AddComponent<Background_ClassRoom>();
 
 			// Prefabs the scripts instantiate (kept under an inactive holder, as assets are never in play).
-			GameObject prefabs = Root("Prefabs", roots);
+			GameObject prefabs = new GameObject("Prefabs");
 			prefabs.SetActive(false);
 			GameObject chancePrefab = Child("Chance", prefabs);
 			chancePrefab.AddComponent<Image>();
