@@ -1,8 +1,10 @@
 // Stand-in for the Facebook Unity SDK (global FB, FBResult and delegates, Facebook.HttpMethod): a plain
 // stand-in. The player is whoever the static settings FB.TestUserId / FB.TestAccessToken name (so two runs can
 // be two players), their friends are FB.TestFriendIds; every answer comes on a later frame
-// (UnityEngine.UnityHost.Post), and posts, invites and requests are printed and kept in FB.TestLog.
+// (UnityEngine.UnityHost.Post), and posts, invites and requests are printed and kept in FB.TestLog. As the SDK keeps its
+// token on the device, a login is kept in the data folder and restored by Init after a restart (UnityHost.Reset).
 using System.Collections.Generic;
+using System.IO;
 using System.Text;
 using Facebook;
 using UnityEngine;
@@ -46,12 +48,26 @@ public static class FB
 	public static string UserId { get; private set; }
 	public static string AccessToken { get; private set; }
 
+	static string SavedLogin { get { return Path.Combine(UnityHost.DataPath, "facebook-login.txt"); } }
+
+	static FB()
+	{
+		UnityHost.Resetting += () => { IsInitialized = IsLoggedIn = false; UserId = AccessToken = null; };
+	}
+
 	public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null, string authResponse = null)
 	{
 		Debug.Log("[Facebook stand-in] Init");
 		Later(() =>
 		{
 			IsInitialized = true;
+			if (File.Exists(SavedLogin))
+			{
+				string[] saved = File.ReadAllLines(SavedLogin);
+				IsLoggedIn = true;
+				UserId = saved[0];
+				AccessToken = saved[1];
+			}
 			if (onInitComplete != null)
 				onInitComplete();
 		});
@@ -72,6 +88,8 @@ public static class FB
 				IsLoggedIn = true;
 				UserId = TestUserId;
 				AccessToken = TestAccessToken;
+				Directory.CreateDirectory(UnityHost.DataPath);
+				File.WriteAllLines(SavedLogin, new[] { UserId, AccessToken });
 				result = new FBResult("{\"is_logged_in\":true,\"user_id\":" + Quote(UserId) + ",\"access_token\":" + Quote(AccessToken) + "}");
 			}
 			if (callback != null)
@@ -85,6 +103,7 @@ public static class FB
 		IsLoggedIn = false;
 		UserId = null;
 		AccessToken = null;
+		if (File.Exists(SavedLogin)) File.Delete(SavedLogin);
 	}
 
 	/// <summary>

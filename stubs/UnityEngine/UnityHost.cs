@@ -36,9 +36,13 @@ namespace UnityEngine
 		/// <summary>The button/label texts drawn in the last OnGUI pass.</summary>
 		public static List<string> GuiLabels { get { return guiLabels; } }
 
+		/// <summary>Raised by Reset: stand-ins drop what the app's process kept in memory (the Facebook session), as a restart would.</summary>
+		internal static event Action Resetting;
+
 		/// <summary>Destroys every object at once; Time back to 0; clears queued posts and GUI presses.</summary>
 		public static void Reset()
 		{
+			if (Resetting != null) Resetting();
 			pendingLevel = null;
 			for (int pass = 0; pass < 3 && objects.Count > 0; pass++)
 				foreach (GameObject go in objects.ToArray())

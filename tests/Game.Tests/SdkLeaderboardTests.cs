@@ -60,6 +60,22 @@ namespace Game.Tests
 			Assert.Equal("Ann:500,bob:300", Names(Scores(true, TTLeaderboardTimeFrame.AllTime)));
 		}
 
+		// F1 and F7: after a restart Ann is logged in again by her saved token and Facebook keeps her login, so social scores list her friends.
+		[Fact]
+		public void SocialScoresAfterRestart()
+		{
+			Scenes.SetFacebookUser(FB.TestUserId, "2000");
+			OtherScores("bob@mail.example", "2000", 300);
+			Register();
+			Start("demo");
+			LoginWithFacebook();
+			UnityHost.SendMessageToAll("OnApplicationQuit");
+			UnityHost.Reset();
+			Start("demo");
+			Assert.True(FentazaSDK.IsLogin);
+			Assert.Equal("bob:300", Names(Scores(true, TTLeaderboardTimeFrame.AllTime)));
+		}
+
 		/// <summary>The board as shown: the champion header, then the rows in screen order.</summary>
 		static string Listed()
 		{
