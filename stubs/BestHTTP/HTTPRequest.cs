@@ -89,7 +89,9 @@ namespace BestHTTP
 				}
 				UnityEngine.UnityHost.Post(() => Finish(response, error));
 			});
-			if (handler != null) task.Wait(); // in-process server: the answer is queued before Send returns, so it arrives on the next frame whatever the host's pace
+			// in-process server: the answer is queued before Send returns, so it arrives on the next frame whatever the host's pace;
+			// a handler that does not answer at once is not waited for (the caller's own time-out then applies)
+			if (handler != null) task.Wait(TimeSpan.FromSeconds(1));
 			return this;
 		}
 

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
 using Example;
 using Fentaza.Framework;
 using UnityEngine;
@@ -186,6 +188,28 @@ namespace Game.Tests
 			Assert.True(Until(() => scoresDone));
 			FentazaSDK.Leaderboard.GetInfo("board", m => infoDone = m == null);
 			Assert.True(Until(() => infoDone));
+		}
+
+		/// <summary>A server that takes the request and never answers.</summary>
+		class NoAnswer : HttpMessageHandler
+		{
+			protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+			{
+				return new TaskCompletionSource<HttpResponseMessage>().Task;
+			}
+		}
+
+		// A call the server never answers ends with its failure answer once the SDK's 10 s time-out passes.
+		[Fact]
+		public void UnansweredCallTimesOut()
+		{
+			StartLoggedIn();
+			BestHTTP.HTTPRequest.Handler = new NoAnswer();
+			bool? uploaded = null;
+			FentazaSDK.CloudSave.UploadSave("slot1", "x", ok => uploaded = ok);
+			Assert.False(Until(() => uploaded != null, 9.5f));
+			Assert.True(Until(() => uploaded != null, 1f));
+			Assert.False(uploaded.Value);
 		}
 	}
 }
