@@ -30,7 +30,7 @@ namespace Game.Tests
 			Assert.Equal("4:59", Shown("textTimeToWait"));
 
 			UnityHost.SendMessageToAll("OnApplicationPause", true);
-			Assert.Contains("[Notification] Scheduled 1 \"Nyawa sudah penuh!\" in 299s", Log.ToString());
+			Assert.Contains("[Notification] Scheduled 1 \"Nyawa sudah penuh!\" in 299s", Log);
 			PlayerPrefs.SetString("sysString", DateTime.Now.AddSeconds(-300).ToBinary().ToString()); // five minutes away
 			UnityHost.SendMessageToAll("OnApplicationPause", false);
 			Assert.Equal(5, Hearts);

@@ -13,10 +13,10 @@ namespace Game.Tests
 		/// <summary>What the console got while the action and one frame ran.</summary>
 		string Logged(Action action)
 		{
-			int mark = Log.ToString().Length;
+			int mark = Log.Length;
 			action();
 			Host.Step();
-			return Log.ToString().Substring(mark);
+			return Log.Substring(mark);
 		}
 
 		[Fact]

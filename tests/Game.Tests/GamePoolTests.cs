@@ -131,7 +131,7 @@ namespace Game.Tests
 		public void G9_UploadToolWritesTheQuestionsObjectToBigDB()
 		{
 			Start("question-upload");
-			Assert.Contains("Database Object creation complete : Online1-1", Log.ToString());
+			Assert.Contains("Database Object creation complete : Online1-1", Log);
 			DatabaseObject stored = null;
 			new BigDB().Load("Questions", "Online1-1", o => stored = o, null);
 			Host.Step();

@@ -6,20 +6,9 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>The quiz scene with the console (Debug.Log, the stand-ins' reports) kept in Log.</summary>
+	/// <summary>The quiz scene and what a player does in it.</summary>
 	public abstract class GameTest : SceneTest
 	{
-		protected readonly StringWriter Log = new StringWriter();
-		readonly TextWriter console = Console.Out;
-
-		protected GameTest() { Console.SetOut(Log); }
-
-		public override void Dispose()
-		{
-			Console.SetOut(console);
-			base.Dispose();
-		}
-
 		protected static readonly Color Black = new Color(0, 0, 0, 1);
 
 		protected static QuestionsManager QM { get { return QuestionsManager.instance; } }
@@ -119,7 +108,7 @@ namespace Game.Tests
 			}
 			Assert.True(Host.Press("WatchVideo"));
 			Host.Wait(0.2f);
-			Assert.Contains("[Unity Ads stand-in] video shown", Log.ToString());
+			Assert.Contains("[Unity Ads stand-in] video shown", Log);
 			Assert.False(Active("ChanceOffer"));
 			Assert.Equal(Color.white, icons[0].color);
 			Answer(false);
@@ -137,7 +126,7 @@ namespace Game.Tests
 			Assert.True(Host.Press("Cheat"));
 			Assert.Equal(1, Character.instance.levelEvolve);
 			Assert.Equal(1, ES2.Load<int>("levelEvolve"));
-			Assert.Contains("[ Fentaza SDK ] Trigger Achievement", Log.ToString());
+			Assert.Contains("[ Fentaza SDK ] Trigger Achievement", Log);
 			Assert.Equal("Please log in to redeem your reward.", Shown("messageText")); // the SDK's toast for a guest
 		}
 

@@ -76,13 +76,6 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>Runs frames until the condition holds (at most the given game time); returns whether it did.</summary>
-		protected bool Until(Func<bool> done, float seconds = 5f)
-		{
-			for (float t = 0; t < seconds && !done(); t += Host.FrameTime) Host.Step();
-			return done();
-		}
-
 		/// <summary>The text of the shown Text object with that name (the newest), or null.</summary>
 		protected static string Shown(string name)
 		{
@@ -96,12 +89,6 @@ namespace Game.Tests
 		{
 			GameObject go = GameObject.Find(name);
 			return go != null && go.activeInHierarchy;
-		}
-
-		/// <summary>Presses a button the player sees (object name or GUI label); fails the test when none is shown.</summary>
-		protected void Press(string name)
-		{
-			Assert.True(Host.Press(name), "not shown: " + name + "\n" + Output);
 		}
 
 		/// <summary>Taps the button beside the shown Text with that name and text (a list row or card); fails the test when none.</summary>
