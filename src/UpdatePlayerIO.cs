@@ -342,8 +342,14 @@ public class UpdatePlayerIO : MonoBehaviour
 
     void OnApplicationQuit()
     {
-        // Saved only on quit, so the flag does not persist if the process is killed without a quit
-        // event.
         ES2.Save(alreadyPopAllNewQuestions, "alreadyPopAllNewQuestions");
+    }
+
+    void OnApplicationPause(bool pauseStatus)
+    {
+        if (pauseStatus == true)
+        {
+            OnApplicationQuit();
+        }
     }
 }

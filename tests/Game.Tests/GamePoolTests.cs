@@ -60,6 +60,12 @@ namespace Game.Tests
 			Assert.Equal(3, seen.Count);
 			Assert.Equal(33, OldPool.Count);
 
+			UnityHost.SendMessageToAll("OnApplicationPause", true);
+			UnityHost.Reset(); // killed in the background: no quit
+			Start("game");
+			Assert.Empty(NewPool);
+			Assert.Equal(33, OldPool.Count);
+
 			Restart(); // the pack stays in the old pool and is not offered again
 			Assert.False(Active("ButtonUpdate"));
 			Assert.Empty(NewPool);
