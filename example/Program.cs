@@ -91,7 +91,7 @@ namespace Example
 
 		/// <summary>
 		/// Starts of jobs that no button of the scenes reaches: the game's ad calls and screen-state broadcast,
-		/// the web view message parser, and the SDK calls the demo has no button for.
+		/// the web view message parser, the quiz pack uploader, and the SDK calls the demo has no button for.
 		/// </summary>
 		static void Call(string what)
 		{
@@ -122,6 +122,9 @@ namespace Example
 					break;
 				case "Matchmaking.SubmitMatchScore":
 					FentazaSDK.Matchmaking.SubmitMatchScore(int.Parse(arg), () => Console.WriteLine("End match view closed"));
+					break;
+				case "UpdatePlayerIO.CreateDBFromJson": // the quiz pack uploader, into the table the game reads
+					UpdatePlayerIO.instance.CreateDBFromJson("Questions", arg);
 					break;
 				default: Console.WriteLine("(unknown call: " + words[0] + ")"); break;
 			}

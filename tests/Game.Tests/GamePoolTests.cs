@@ -88,13 +88,15 @@ namespace Game.Tests
 				pack.Set("questions_" + i, new DatabaseObject().Set("id", 201 + i).Set("questions", "Soal baru " + i).Set("tag", "True").Set("additionalText", ""));
 			new BigDB().CreateObject("Questions", "Online_Questions_2", pack, null, null);
 			try { test(); }
-			finally
-			{
-				// BigDB lives for the process: take pack 2 away again for the other tests.
-				var tables = (Dictionary<string, Dictionary<string, DatabaseObject>>)typeof(BigDB)
-					.GetField("tables", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-				tables["Questions"].Remove("Online_Questions_2");
-			}
+			finally { RemovePack2(); }
+		}
+
+		/// <summary>BigDB lives for the process: takes pack 2 away again for the other tests.</summary>
+		static void RemovePack2()
+		{
+			var tables = (Dictionary<string, Dictionary<string, DatabaseObject>>)typeof(BigDB)
+				.GetField("tables", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			tables["Questions"].Remove("Online_Questions_2");
 		}
 
 		[Fact]
@@ -131,6 +133,22 @@ namespace Game.Tests
 				}
 				Assert.True(drawn, "the new pack's questions are drawn about 80 % of the time");
 			});
+		}
+
+		[Fact]
+		public void G17_UploadedPackIsOfferedAsAnUpdateAndEntersTheNewPool()
+		{
+			Start("game");
+			try
+			{
+				UpdatePlayerIO.instance.CreateDBFromJson("Questions", "Update Questions/Questions_v2");
+				Host.Step();
+				Restart();
+				Assert.True(Host.Press("ButtonUpdate"));
+				Assert.Equal("Mendapat : 6 soal baru\nJumlah soal : 36 soal", Shown("InfoUpdate"));
+				Assert.Contains("Pulau Bali terletak di sebelah barat Pulau Jawa.", NewPool.ConvertAll(q => q.questions));
+			}
+			finally { RemovePack2(); }
 		}
 
 		[Fact]
