@@ -38,7 +38,7 @@ public static class FB
 	public static string TestAccessToken = "test-facebook-access-token";
 	/// <summary>The user ids "/me/friends?installed=1" answers (each named "Player &lt;id&gt;").</summary>
 	public static string[] TestFriendIds = new string[0];
-	/// <summary>What was posted, invited or requested, one line each ("feed ...", "apprequest ...", "api POST ...").</summary>
+	/// <summary>What was posted, invited or requested, one line each ("feed ...", "apprequest ...", "api POST ... [url ...] [image n bytes]").</summary>
 	public static readonly List<string> TestLog = new List<string>();
 
 	static int nextId;
@@ -108,14 +108,27 @@ public static class FB
 
 	/// <summary>
 	/// Graph API: "/me" and "/me/friends" (GET) answer from the settings; a POST ("/me/feed", "/me/photos", ...)
-	/// is recorded and answers a new id; anything else answers an error.
+	/// is recorded with its message, URL and image byte count and answers a new id; anything else answers an error.
 	/// </summary>
 	public static void API(string query, HttpMethod method, FacebookDelegate callback = null, Dictionary<string, string> formData = null)
 	{
-		Debug.Log("[Facebook stand-in] API " + method + " " + query);
+		API(query, method, callback, formData ?? new Dictionary<string, string>(), null);
+	}
+
+	/// <summary>As above; the form's "image" binary data is the post's image.</summary>
+	public static void API(string query, HttpMethod method, FacebookDelegate callback, WWWForm formData)
+	{
+		API(query, method, callback, formData.fields, formData.binaryData.ContainsKey("image") ? formData.binaryData["image"] : null);
+	}
+
+	static void API(string query, HttpMethod method, FacebookDelegate callback, Dictionary<string, string> formData, byte[] image)
+	{
+		string carried = method != HttpMethod.POST ? "" : (formData.ContainsKey("message") ? " " + formData["message"] : "")
+			+ (formData.ContainsKey("url") ? " url " + formData["url"] : "") + (image != null ? " image " + image.Length + " bytes" : "");
+		Debug.Log("[Facebook stand-in] API " + method + " " + query + carried);
 		string path = query.Split('?')[0];
 		if (method == HttpMethod.POST)
-			TestLog.Add("api POST " + query + (formData != null && formData.ContainsKey("message") ? " " + formData["message"] : ""));
+			TestLog.Add("api POST " + query + carried);
 		Later(() =>
 		{
 			FBResult result;

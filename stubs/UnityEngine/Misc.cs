@@ -1,6 +1,8 @@
-// Stand-in for the Unity engine (Debug, Time, Application, Random, Screen, Camera, Input, audio, assets, Canvas, AndroidJavaClass, WWW): not the engine, just enough for the project's code to run.
+// Stand-in for the Unity engine (Debug, Time, Application, Random, Screen, Camera, Input, audio, assets, Canvas, AndroidJavaClass, WWW, WWWForm): not the engine, just enough for the project's code to run.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
 using System.Text;
 
 namespace UnityEngine
@@ -102,6 +104,42 @@ namespace UnityEngine
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		public int width { get; }
 		public int height { get; }
+		/// <summary>Nothing is drawn: the pixels stay blank.</summary>
+		public void ReadPixels(Rect source, int destX, int destY) { }
+		public void Apply() { }
+		/// <summary>A PNG of the texture's size, its RGBA pixels blank.</summary>
+		public byte[] EncodeToPNG()
+		{
+			MemoryStream pixels = new MemoryStream();
+			using (ZLibStream zlib = new ZLibStream(pixels, CompressionLevel.Fastest, true))
+				zlib.Write(new byte[(width * 4 + 1) * height]);   // each row: filter type 0, then its pixels
+			MemoryStream png = new MemoryStream();
+			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
+			WriteChunk(png, "IHDR", new byte[] { (byte)(width >> 24), (byte)(width >> 16), (byte)(width >> 8), (byte)width,
+				(byte)(height >> 24), (byte)(height >> 16), (byte)(height >> 8), (byte)height, 8, 6, 0, 0, 0 });
+			WriteChunk(png, "IDAT", pixels.ToArray());
+			WriteChunk(png, "IEND", new byte[0]);
+			return png.ToArray();
+		}
+		static void WriteChunk(Stream png, string type, byte[] data)
+		{
+			byte[] typeAndData = new byte[4 + data.Length];
+			Encoding.ASCII.GetBytes(type, 0, 4, typeAndData, 0);
+			data.CopyTo(typeAndData, 4);
+			uint crc = 0xFFFFFFFF;
+			foreach (byte b in typeAndData)
+			{
+				crc ^= b;
+				for (int bit = 0; bit < 8; bit++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+			}
+			WriteUInt32(png, (uint)data.Length);
+			png.Write(typeAndData);
+			WriteUInt32(png, ~crc);
+		}
+		static void WriteUInt32(Stream png, uint value)
+		{
+			png.Write(new byte[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value });
+		}
 	}
 	public sealed class Font : Object { }
 
@@ -159,5 +197,14 @@ namespace UnityEngine
 	public sealed class WWW
 	{
 		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s.Replace('+', ' ')); }
+	}
+
+	/// <summary>A form's fields and binary data, as given (no body is built: the Facebook stand-in reads them).</summary>
+	public sealed class WWWForm
+	{
+		internal readonly Dictionary<string, string> fields = new Dictionary<string, string>();
+		internal readonly Dictionary<string, byte[]> binaryData = new Dictionary<string, byte[]>();
+		public void AddField(string fieldName, string value) { fields[fieldName] = value; }
+		public void AddBinaryData(string fieldName, byte[] contents, string fileName) { binaryData[fieldName] = contents; }
 	}
 }
