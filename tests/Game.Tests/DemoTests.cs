@@ -120,7 +120,8 @@ namespace Game.Tests
 			AssertLogged("Invite Friends complete", "Post : True", "Post Screenshot : True", "Post Image : True", "Post Image URL : True");
 			Assert.Contains(FB.TestLog, l => l.StartsWith("apprequest Come and play with me! to " + BobFacebookId));
 			Assert.Contains(FB.TestLog, l => l.StartsWith("feed ") && l.Contains("Demo post"));
-			Assert.Equal(3, FB.TestLog.FindAll(l => l.StartsWith("api POST /me/photos") && l.Contains("Demo post")).Count);
+			Assert.Equal(2, FB.TestLog.FindAll(l => l.StartsWith("api POST /me/photos Demo post image ")).Count);
+			Assert.Contains("api POST /me/photos Demo post url https://example.com/demo.png", FB.TestLog);
 		}
 
 		[Fact] // F19: when Facebook refuses (its session ended), posts report false and an unsent invite still completes

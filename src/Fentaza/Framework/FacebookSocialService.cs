@@ -74,6 +74,16 @@ namespace Fentaza.Framework
             }, form);
         }
 
+        public void PostPhoto(string message, byte[] image, Action<bool> onComplete)
+        {
+            WWWForm form = new WWWForm();
+            form.AddBinaryData("image", image, "image.png");
+            form.AddField("message", message ?? "");
+            FB.API("/me/photos", HttpMethod.POST, result => {
+                if (onComplete != null) onComplete(result != null && string.IsNullOrEmpty(result.Error));
+            }, form);
+        }
+
         private void OnLoginComplete(FBResult result)
         {
             if (FB.IsLoggedIn) {

@@ -14,7 +14,9 @@ namespace Fentaza.Framework
         void AppRequest(string message, string[] to, string data, Action<string[]> onComplete);
         /// <summary>Posts a story with the message (and picture URL, may be empty) to the player's feed.</summary>
         void Feed(string message, string picture, Action<bool> onComplete);
-        /// <summary>Posts a photo with the message; imageURL may be null.</summary>
+        /// <summary>Posts the photo at imageURL with the message.</summary>
         void PostPhoto(string message, string imageURL, Action<bool> onComplete);
+        /// <summary>Posts the photo (PNG image data) with the message.</summary>
+        void PostPhoto(string message, byte[] image, Action<bool> onComplete);
     }
 }

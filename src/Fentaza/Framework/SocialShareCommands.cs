@@ -1,3 +1,4 @@
+using System.Collections;
 using strange.extensions.command.impl;
 using UnityEngine;
 
@@ -51,13 +52,23 @@ namespace Fentaza.Framework
     public class SocialPostScreenshotCommand : Command
     {
         [Inject] public ISocialService socialService { get; set; }
+        [Inject] public IRoutineRunner routineRunner { get; set; }
         [Inject] public string message { get; set; }
         [Inject] public SocialPostScreenshotCompletedSignal postCompleted { get; set; }
 
         public override void Execute()
         {
             Retain();
-            socialService.PostPhoto(message, null, isSuccess => {
+            routineRunner.StartCoroutine(PostScreenshot());
+        }
+
+        private IEnumerator PostScreenshot()
+        {
+            yield return new WaitForEndOfFrame();
+            Texture2D screenshot = new Texture2D(Screen.width, Screen.height);
+            screenshot.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
+            screenshot.Apply();
+            socialService.PostPhoto(message, screenshot.EncodeToPNG(), isSuccess => {
                 postCompleted.Dispatch(isSuccess);
                 Release();
             });
@@ -96,7 +107,7 @@ namespace Fentaza.Framework
         public override void Execute()
         {
             Retain();
-            socialService.PostPhoto(message, null, isSuccess => {
+            socialService.PostPhoto(message, image.EncodeToPNG(), isSuccess => {
                 postCompleted.Dispatch(isSuccess);
                 Release();
             });
