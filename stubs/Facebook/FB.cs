@@ -108,7 +108,8 @@ public static class FB
 
 	/// <summary>
 	/// Graph API: "/me" and "/me/friends" (GET) answer from the settings; a POST ("/me/feed", "/me/photos", ...)
-	/// is recorded with its message, URL and image byte count and answers a new id; anything else answers an error.
+	/// is recorded with its message, URL and image byte count and answers a new id, but a "/me/photos" post with
+	/// neither an image nor a URL answers an error, as the Graph API does; anything else answers an error.
 	/// </summary>
 	public static void API(string query, HttpMethod method, FacebookDelegate callback = null, Dictionary<string, string> formData = null)
 	{
@@ -134,6 +135,8 @@ public static class FB
 			FBResult result;
 			if (!IsLoggedIn)
 				result = new FBResult("{\"error\":{\"message\":\"not logged in\"}}", "not logged in");
+			else if (method == HttpMethod.POST && path == "/me/photos" && image == null && !formData.ContainsKey("url"))
+				result = new FBResult("{\"error\":{\"message\":\"(#324) Requires upload file\"}}", "(#324) Requires upload file");
 			else if (method == HttpMethod.POST)
 				result = new FBResult("{\"id\":" + Quote(NewId()) + "}");
 			else if (path == "/me/friends")
