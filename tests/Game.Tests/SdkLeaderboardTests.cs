@@ -90,7 +90,7 @@ namespace Game.Tests
 		}
 
 		// F7 (the view): the global tab lists best first, the social tab Ann's friends; the weekly reset countdown shows;
-		// the time-frame dropdown switches to all time (dave's score from last month).
+		// the time-frame dropdown switches to all time (dave's score from last month); the global tab again, on reused rows, lists best first.
 		[Fact]
 		public void ViewListsScoresPerScopeWithCountdown()
 		{
@@ -121,6 +121,9 @@ namespace Game.Tests
 			Press("AllTime/button");
 			Assert.True(Until(() => !IsShown("loading")));
 			Assert.Equal("dave:700,Ann:500,bob:300", Listed());
+			Press("Global");
+			Assert.True(Until(() => !IsShown("loading")));
+			Assert.Equal("carl:900,dave:700,Ann:500,bob:300", Listed());
 		}
 
 		// The countdown follows the server's clock once the board has asked for it (every 4 minutes), weekly and monthly.

@@ -45,6 +45,7 @@ namespace Fentaza.Framework
 			}
 			spawnedFrom.Remove(obj);
 			obj.gameObject.SetActive(false);
+			obj.transform.SetParent(null);
 			pools[prefab].Push(obj);
 		}
 	}
