@@ -27,7 +27,7 @@ namespace Game.Tests
 		}
 
 		// Logged out, a triggered achievement first invites to log in (toast); its tap opens the rewards, and after the
-		// login there the achievement is triggered and its message shown.
+		// login there the achievement is triggered, its message shown and the credits it granted reach the open rewards' header.
 		[Fact]
 		public void AchievementWhileLoggedOutWaitsForLogin()
 		{
@@ -44,6 +44,7 @@ namespace Game.Tests
 			Assert.True(Until(() => IsShown("TT Login Success(Clone)")));
 			Press("okButton");
 			Assert.True(Until(() => Shown("messageText") == "Achievement achievement-evolve-1 unlocked! +10 credits"), Output.ToString());
+			Assert.True(Until(() => Shown("playerCredits") == "60 p"), Output.ToString());
 		}
 
 		// F12: the text saved comes back; deleting reports success, and the save is gone after.

@@ -157,8 +157,8 @@ namespace Fentaza.Framework
             commandBinder.Bind<SubmitMatchSignal>().To<SubmitMatchCommand>();
             commandBinder.Bind<PlayMatchSignal>().To<PlayMatchCommand>();
 
-            // Achievements: the login check's Fail stops the trigger.
-            commandBinder.Bind<TriggerAchievementSignal>().To<CheckAchievementLoginConditionCommand>().To<TriggerAchievementCommand>().InSequence();
+            // Achievements: the login check's Fail stops the trigger; a granted one reads the credits again.
+            commandBinder.Bind<TriggerAchievementSignal>().To<CheckAchievementLoginConditionCommand>().To<TriggerAchievementCommand>().To<RequestPlayerProfileCommand>().InSequence();
             commandBinder.Bind<GotoRewardThenTriggerAchievementSignal>().To<ShowViewCommand>().To<WaitForUserLoginSuccessCommand>().To<TriggerFentazaSDKAchievementCommand>().InSequence();
 
             // Cloud save and push

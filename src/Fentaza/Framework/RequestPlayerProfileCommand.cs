@@ -22,6 +22,7 @@ namespace Fentaza.Framework
         #region Injection
         [Inject] public IAuthenticationToken        token               { get; set; }
         [Inject] public ITTPlayerProfile            playerProfile       { get; set; }
+        [Inject] public GetPlayerCreditSuccesSignal getPlayerCreditSuccessSignal { get; set; }
         #endregion
 
         public RequestPlayerProfileCommand(){
@@ -73,6 +74,7 @@ namespace Fentaza.Framework
                     // throws something other than KeyNotFoundException and is not caught here.
                     playerProfile.Credits = (int)json["credits"];
                     playerProfile.PhotoURL = (string)json["photoURL"];
+                    getPlayerCreditSuccessSignal.Dispatch();
                     
                     if(Debug.isDebugBuild) Debug.Log(playerProfile);
                 }catch(KeyNotFoundException){
