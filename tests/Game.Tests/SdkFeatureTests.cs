@@ -47,6 +47,17 @@ namespace Game.Tests
 			Assert.True(Until(() => Shown("playerCredits") == "60 p"), Output.ToString());
 		}
 
+		// F8: an achievement the server refuses (an unknown key gives no id: no such route) reports false.
+		[Fact]
+		public void RefusedAchievementReportsFalse()
+		{
+			StartLoggedIn();
+			bool? triggered = null;
+			FentazaSDK.Achievement.TriggerAchievement(null, ok => triggered = ok);
+			Assert.True(Until(() => triggered != null), Log);
+			Assert.False(triggered.Value);
+		}
+
 		// F12: the text saved comes back; deleting reports success, and the save is gone after.
 		[Fact]
 		public void CloudSaveRoundTrip()

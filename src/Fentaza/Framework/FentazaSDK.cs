@@ -419,11 +419,17 @@ namespace Fentaza.Framework {
         public static class Achievement {
             public static void TriggerAchievement (string achievementId, FentazaSDKDelegate.delegateAchievementTriggerComplete onTriggerComplete = null) {
                 Debug.Log ("[ Fentaza SDK ] Trigger Achievement");
-                // Only an exception thrown while dispatching lands in the catch. A later failure
-                // inside the result callback is not turned into onTriggerComplete(false).
+                // An exception thrown while dispatching lands in the catch; a refused or failed
+                // trigger calls back with null, which reports onTriggerComplete(false).
                 try {
                     _instance.requestAchievement.Dispatch (achievementId, (TTAchievementTransactionModel achievementTransaction) => {
                         Debug.Log ("-- achievement result --");
+                        if (achievementTransaction == null) {
+                            if (onTriggerComplete != null) {
+                                onTriggerComplete (false);
+                            }
+                            return;
+                        }
 
                         // Every message is queued, including when the list is empty.
                         // onTriggerComplete(true) is called in both cases.
