@@ -62,7 +62,7 @@ namespace UnityEngine
 			Application.loadedLevelName = "";
 		}
 
-		/// <summary>One frame: posted actions, Start of new components, Update, coroutines, LateUpdate, OnGUI, end of frame.</summary>
+		/// <summary>One frame: posted actions, Start of new components (then, at launch, focus), Update, coroutines, LateUpdate, OnGUI, end of frame.</summary>
 		public static void Step(float deltaTime = 1f / 30f)
 		{
 			frameCount++;
@@ -89,6 +89,7 @@ namespace UnityEngine
 				}
 				if (!any) break;
 			}
+			if (frameCount == 1) SendMessageToAll("OnApplicationFocus", true); // the app gains focus at launch
 
 			foreach (MonoBehaviour mb in Behaviours())
 				if (mb.started && mb.isActiveAndEnabled) Lifecycle.Send(mb, "Update", null, false);

@@ -18,15 +18,15 @@ namespace Game.Tests
 			AssertLogged(Amazon + "RecordEvent Demo Session-sessionEvent {startTime=", Unity + "CustomEvent Demo Session-sessionEvent {startTime=");
 			Assert.Contains(Unity + "SetUserGender F", Log);
 
-			// The game session pauses when the app loses focus and resumes when it comes back.
+			// The game session resumes once at launch, pauses when the app loses focus and resumes when it comes back.
 			int paused = Count(Amazon + "PauseSession");
 			UnityHost.SendMessageToAll("OnApplicationFocus", false);
 			Host.Step();
 			Assert.Equal(paused + 1, Count(Amazon + "PauseSession"));
-			Assert.DoesNotContain(Amazon + "ResumeSession", Log);
+			Assert.Equal(1, Count(Amazon + "ResumeSession"));
 			UnityHost.SendMessageToAll("OnApplicationFocus", true);
 			Host.Step();
-			Assert.Contains(Amazon + "ResumeSession", Log);
+			Assert.Equal(2, Count(Amazon + "ResumeSession"));
 		}
 
 		[Fact] // F14: a session starts once, an end needs a start, clearing ends the open ones
