@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (Debug, Time, Application, Random, Screen, Camera, Input, audio, assets, Canvas, AndroidJavaClass, WWW): not the engine, just enough for the project's code to run.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 
 namespace UnityEngine
@@ -139,12 +140,13 @@ namespace UnityEngine
 	public class AndroidJavaObject : IDisposable
 	{
 		public AndroidJavaObject(string className) { }
-		/// <summary>The project's Java helpers: language "en", locale "US", a fixed device UUID; anything else default.</summary>
+		/// <summary>The project's Java helpers: the machine's language and country (the current culture's two-letter language and region; no region: empty), a fixed device UUID; anything else default.</summary>
 		public T CallStatic<T>(string methodName, params object[] args)
 		{
 			object result = null;
-			if (methodName == "GetLanguage") result = "en";
-			else if (methodName == "GetLocale") result = "US";
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			if (methodName == "GetLanguage") result = culture.TwoLetterISOLanguageName;
+			else if (methodName == "GetLocale") result = culture.Name == "" || culture.IsNeutralCulture ? "" : new RegionInfo(culture.Name).TwoLetterISORegionName;
 			else if (methodName == "GetUUID") result = "00000000-0000-4000-8000-000000000001";
 			return result is T ? (T)result : default(T);
 		}

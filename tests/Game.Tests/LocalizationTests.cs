@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using Fentaza.Framework;
 using UnityEngine;
@@ -11,10 +12,12 @@ namespace Game.Tests
 	public class LocalizationTests : MiscTest
 	{
 		readonly string resources = UnityHost.ResourcesPath;
+		readonly CultureInfo culture = CultureInfo.CurrentCulture;
 
 		public override void Dispose()
 		{
 			UnityHost.ResourcesPath = resources;
+			CultureInfo.CurrentCulture = culture;
 			base.Dispose();
 		}
 
@@ -28,13 +31,18 @@ namespace Game.Tests
 			return label;
 		}
 
-		[Fact] // F21 (the device language is English: the stand-in's locale helper answers "en")
+		[Fact] // F21 (the device language is the process's culture: none set gives the default, English; an Indonesian one Indonesian)
 		public void ConverterShowsTheStringFromTheDeviceLanguagesFile()
 		{
+			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 			GameObject root = Start("demo");
 			Text label = Label(root, "you_win");
 			Host.Step();
 			Assert.Equal("You win!", label.text);
+			CultureInfo.CurrentCulture = new CultureInfo("id-ID");
+			label = Label(root, "you_win");
+			Host.Step();
+			Assert.Equal("Anda menang!", label.text);
 		}
 
 		[Fact] // F21: a key missing from the language file shows the key's name; keys match in any case; no key keeps the text
