@@ -24,8 +24,8 @@ namespace Fentaza.Framework
 
 			base.SetData (model);
 
-			// Titles assume the local player is the attacker; any other winner value leaves the
-			// title unchanged.
+			// Titles assume the local player is the attacker; any other winner value (a tie) clears
+			// the title.
 			switch (model.Winner)
 			{
 				case "attacker":
