@@ -128,6 +128,13 @@ namespace Example
 			return true;
 		}
 
+		static void AddTexts(Transform t, List<Text> texts)
+		{
+			Text text = t.GetComponent<Text>();
+			if (text != null) texts.Add(text);
+			for (int i = 0; i < t.childCount; i++) AddTexts(t.GetChild(i), texts);
+		}
+
 		void PrintChanges()
 		{
 			// Objects that appeared or went away, each named once at the top of what changed.
@@ -144,8 +151,12 @@ namespace Example
 			}
 			shownObjects = active;
 
+			// Texts in screen order: down each root's hierarchy, children in sibling order (a list's rows top to bottom).
+			List<Text> texts = new List<Text>();
+			foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+				if (go.transform.parent == null) AddTexts(go.transform, texts);
 			Dictionary<Text, string> visible = new Dictionary<Text, string>();
-			foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
+			foreach (Text text in texts)
 			{
 				if (!text.isActiveAndEnabled) continue;
 				visible[text] = text.text;
