@@ -27,7 +27,7 @@ namespace Game.Tests
 		}
 
 		// Logged out, a triggered achievement first invites to log in (toast); its tap opens the rewards, and after the
-		// login there the achievement is triggered and its message shown.
+		// login there the achievement is triggered, its message shown and the credits it granted reach the open rewards' header.
 		[Fact]
 		public void AchievementWhileLoggedOutWaitsForLogin()
 		{
@@ -44,6 +44,18 @@ namespace Game.Tests
 			Assert.True(Until(() => IsShown("TT Login Success(Clone)")));
 			Press("okButton");
 			Assert.True(Until(() => Shown("messageText") == "Achievement achievement-evolve-1 unlocked! +10 credits"), Output.ToString());
+			Assert.True(Until(() => Shown("playerCredits") == "60 p"), Output.ToString());
+		}
+
+		// F8: an achievement the server refuses (an unknown key gives no id: no such route) reports false.
+		[Fact]
+		public void RefusedAchievementReportsFalse()
+		{
+			StartLoggedIn();
+			bool? triggered = null;
+			FentazaSDK.Achievement.TriggerAchievement(null, ok => triggered = ok);
+			Assert.True(Until(() => triggered != null), Log);
+			Assert.False(triggered.Value);
 		}
 
 		// F12: the text saved comes back; deleting reports success, and the save is gone after.
