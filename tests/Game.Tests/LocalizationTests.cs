@@ -12,12 +12,10 @@ namespace Game.Tests
 	public class LocalizationTests : MiscTest
 	{
 		readonly string resources = UnityHost.ResourcesPath;
-		readonly CultureInfo culture = CultureInfo.CurrentCulture;
 
 		public override void Dispose()
 		{
 			UnityHost.ResourcesPath = resources;
-			CultureInfo.CurrentCulture = culture;
 			base.Dispose();
 		}
 
@@ -34,7 +32,6 @@ namespace Game.Tests
 		[Fact] // F21 (the device language is the process's culture: none set gives the default, English; an Indonesian one Indonesian)
 		public void ConverterShowsTheStringFromTheDeviceLanguagesFile()
 		{
-			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 			GameObject root = Start("demo");
 			Text label = Label(root, "you_win");
 			Host.Step();

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using Example;
 using UnityEngine;
@@ -29,6 +30,7 @@ namespace Game.Tests
 			TextWriter both = TextWriter.Synchronized(log);
 			Console.SetOut(both);
 			Console.SetError(both);
+			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture; // the tests' device speaks English, whatever the machine's LANG
 			Directory.CreateDirectory(DataPath);
 			Scenes.Setup(DataPath);
 			FB.Logout(); // the Facebook stand-in's login is static: no test starts logged in to Facebook
