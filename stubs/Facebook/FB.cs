@@ -109,21 +109,13 @@ public static class FB
 	/// <summary>
 	/// Graph API: "/me" and "/me/friends" (GET) answer from the settings; a POST ("/me/feed", "/me/photos", ...)
 	/// is recorded with its message, URL and image byte count and answers a new id, but a "/me/photos" post with
-	/// neither an image nor a URL answers an error, as the Graph API does; anything else answers an error.
+	/// neither an image nor a URL answers an error, as the Graph API does; anything else answers an error. The form's
+	/// "image" binary data is the post's image.
 	/// </summary>
-	public static void API(string query, HttpMethod method, FacebookDelegate callback = null, Dictionary<string, string> formData = null)
+	public static void API(string query, HttpMethod method, FacebookDelegate callback = null, WWWForm form = null)
 	{
-		API(query, method, callback, formData ?? new Dictionary<string, string>(), null);
-	}
-
-	/// <summary>As above; the form's "image" binary data is the post's image.</summary>
-	public static void API(string query, HttpMethod method, FacebookDelegate callback, WWWForm formData)
-	{
-		API(query, method, callback, formData.fields, formData.binaryData.ContainsKey("image") ? formData.binaryData["image"] : null);
-	}
-
-	static void API(string query, HttpMethod method, FacebookDelegate callback, Dictionary<string, string> formData, byte[] image)
-	{
+		Dictionary<string, string> formData = form != null ? form.fields : new Dictionary<string, string>();
+		byte[] image = form != null && form.binaryData.ContainsKey("image") ? form.binaryData["image"] : null;
 		string carried = method != HttpMethod.POST ? "" : (formData.ContainsKey("message") ? " " + formData["message"] : "")
 			+ (formData.ContainsKey("url") ? " url " + formData["url"] : "") + (image != null ? " image " + image.Length + " bytes" : "");
 		Debug.Log("[Facebook stand-in] API " + method + " " + query + carried);

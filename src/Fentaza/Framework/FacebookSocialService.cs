@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
 using Facebook;
@@ -66,12 +65,10 @@ namespace Fentaza.Framework
 
         public void PostPhoto(string message, string imageURL, Action<bool> onComplete)
         {
-            Dictionary<string, string> form = new Dictionary<string, string>();
-            form.Add("message", message ?? "");
-            if (!string.IsNullOrEmpty(imageURL)) form.Add("url", imageURL);
-            FB.API("/me/photos", HttpMethod.POST, result => {
-                if (onComplete != null) onComplete(result != null && string.IsNullOrEmpty(result.Error));
-            }, form);
+            WWWForm form = new WWWForm();
+            form.AddField("message", message ?? "");
+            if (!string.IsNullOrEmpty(imageURL)) form.AddField("url", imageURL);
+            PostPhoto(form, onComplete);
         }
 
         public void PostPhoto(string message, byte[] image, Action<bool> onComplete)
@@ -79,6 +76,11 @@ namespace Fentaza.Framework
             WWWForm form = new WWWForm();
             form.AddBinaryData("image", image, "image.png");
             form.AddField("message", message ?? "");
+            PostPhoto(form, onComplete);
+        }
+
+        private void PostPhoto(WWWForm form, Action<bool> onComplete)
+        {
             FB.API("/me/photos", HttpMethod.POST, result => {
                 if (onComplete != null) onComplete(result != null && string.IsNullOrEmpty(result.Error));
             }, form);
