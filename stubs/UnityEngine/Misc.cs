@@ -116,8 +116,7 @@ namespace UnityEngine
 				zlib.Write(new byte[(width * 4 + 1) * height]);   // each row: filter type 0, then its pixels
 			MemoryStream png = new MemoryStream();
 			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
-			WriteChunk(png, "IHDR", new byte[] { (byte)(width >> 24), (byte)(width >> 16), (byte)(width >> 8), (byte)width,
-				(byte)(height >> 24), (byte)(height >> 16), (byte)(height >> 8), (byte)height, 8, 6, 0, 0, 0 });
+			WriteChunk(png, "IHDR", [.. BigEndian((uint)width), .. BigEndian((uint)height), 8, 6, 0, 0, 0]);
 			WriteChunk(png, "IDAT", pixels.ToArray());
 			WriteChunk(png, "IEND", new byte[0]);
 			return png.ToArray();
@@ -133,13 +132,13 @@ namespace UnityEngine
 				crc ^= b;
 				for (int bit = 0; bit < 8; bit++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
 			}
-			WriteUInt32(png, (uint)data.Length);
+			png.Write(BigEndian((uint)data.Length));
 			png.Write(typeAndData);
-			WriteUInt32(png, ~crc);
+			png.Write(BigEndian(~crc));
 		}
-		static void WriteUInt32(Stream png, uint value)
+		static byte[] BigEndian(uint value)
 		{
-			png.Write(new byte[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value });
+			return new byte[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value };
 		}
 	}
 	public sealed class Font : Object { }
