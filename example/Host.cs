@@ -128,17 +128,11 @@ namespace Example
 			return true;
 		}
 
-		static void AddTexts(Transform t, List<Text> texts)
-		{
-			Text text = t.GetComponent<Text>();
-			if (text != null) texts.Add(text);
-			for (int i = 0; i < t.childCount; i++) AddTexts(t.GetChild(i), texts);
-		}
-
 		void PrintChanges()
 		{
 			// Objects that appeared or went away, each named once at the top of what changed.
-			HashSet<GameObject> active = new HashSet<GameObject>(UnityEngine.Object.FindObjectsOfType<GameObject>());
+			GameObject[] objects = UnityEngine.Object.FindObjectsOfType<GameObject>();
+			HashSet<GameObject> active = new HashSet<GameObject>(objects);
 			if (shownObjects != null)
 			{
 				List<string> shown = new List<string>(), hidden = new List<string>();
@@ -153,8 +147,8 @@ namespace Example
 
 			// Texts in screen order: down each root's hierarchy, children in sibling order (a list's rows top to bottom).
 			List<Text> texts = new List<Text>();
-			foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
-				if (go.transform.parent == null) AddTexts(go.transform, texts);
+			foreach (GameObject go in objects)
+				if (go.transform.parent == null) texts.AddRange(go.GetComponentsInChildren<Text>());
 			Dictionary<Text, string> visible = new Dictionary<Text, string>();
 			foreach (Text text in texts)
 			{
