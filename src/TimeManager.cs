@@ -18,6 +18,11 @@ public class TimeManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        if (instance != null && instance != this)
+        {
+            Destroy(gameObject);
+            return;
+        }
         this.name = "TimeManager";
 
         // A missing "sysString" marks a first launch, which seeds the timestamp and a starting

@@ -51,6 +51,7 @@ namespace Game.Tests
 			StartAfterAway(3, 600, 400); // two hearts missing, one period and a bit away
 			Assert.Equal(4, Hearts);
 			Assert.Equal("3:19", Shown("textTimeToWait"));
+			new GameObject("TimeManager").AddComponent<TimeManager>(); // the scene's copy again, as on a return to the scene: it goes, the running one counts alone
 			for (int s = 0; s < 190; s++) UnityHost.Step(1f);
 			Assert.Equal(4, Hearts);
 			for (int s = 0; s < 10; s++) UnityHost.Step(1f);
