@@ -304,7 +304,7 @@ public class UpdatePlayerIO : MonoBehaviour
                     {
                         questions.Add(new Questions()
                         {
-                            id = SourceQuestions.instance.TheQuestionsOld.Count + j,
+                            id = SourceQuestions.instance.TheQuestionsOld.Count + questions.Count,
                             questions = (string)itemData[j]["questions"],
                             tag = (string)itemData[j]["tag"],
                             additionalText = (string)itemData[j]["additionalText"]

@@ -109,6 +109,12 @@ namespace Game.Tests
 				Assert.True(Host.Press("ButtonUpdate"));
 				Assert.Equal("Mendapat : 2 soal baru\nJumlah soal : 35 soal", Shown("InfoUpdate"));
 				Assert.Equal(new[] { "Soal baru 0", "Soal baru 1" }, NewPool.ConvertAll(q => q.questions));
+
+				Host.Press("Play"); // once both are seen, both packs load into the old pool, ids following its order
+				for (int n = 0; NewPool.Count > 0 && n < 10; n++) { Answer(true); Next(); }
+				Restart();
+				Assert.Equal(35, OldPool.Count);
+				Assert.Equal(new[] { 30, 31, 32, 33, 34 }, OldPool.GetRange(30, 5).ConvertAll(q => q.id));
 			});
 		}
 
