@@ -19,6 +19,7 @@ public class Score : MonoBehaviour {
 	private void Awake(){
 		if(instance != null && instance != this){
 			Destroy (this.gameObject);
+			return;
 		}
 		instance = this;
 		// Colours captured here are what the fade restores, so the prefab's start colours must be

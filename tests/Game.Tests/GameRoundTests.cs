@@ -171,6 +171,14 @@ namespace Game.Tests
 		public void G14_ScoreShowsThisRoundsCorrectAnswers()
 		{
 			Start("game");
+			GameObject second = new GameObject("SecondScore"); // a second pop-up, with its own texts, wakes: it goes, the scene's stays the one shown
+			second.SetActive(false);
+			Score copy = second.AddComponent<Score>();
+			copy.ParentScore = new GameObject("SecondParentScore");
+			copy.ParentScore.transform.SetParent(second.transform);
+			copy.ParentScore.AddComponent<Image>();
+			copy.ScoreText = copy.ParentScore.AddComponent<Text>();
+			second.SetActive(true);
 			Host.Press("Play");
 			for (int i = 0; i < 2; i++) { Answer(true); Next(); }
 			for (int i = 0; i < 2; i++) { Answer(false); Next(); }
