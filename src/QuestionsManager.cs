@@ -88,7 +88,7 @@ public class QuestionsManager : MonoBehaviour
 
     private void SpawnQuestion()
     {
-        GameObject InstantiatedQuestions = Instantiate(TextQuestions) as GameObject;
+        GameObject InstantiatedQuestions = Instantiate(TextQuestions.gameObject) as GameObject;
         InstantiatedQuestions.transform.parent = GameObject.Find("Canvas").transform;
         InstantiatedQuestions.transform.localScale = new Vector3(1, 1, 1);
         InstantiatedQuestions.transform.localPosition = new Vector3(0, 175, 0);

@@ -52,7 +52,7 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		// Non-generic on purpose: `Instantiate(text) as GameObject` must compile (see the callers).
+		// Non-generic only: the callers cast the copy (`Instantiate(prefab) as GameObject`).
 		public static Object Instantiate(Object original) { return Cloner.Clone(original); }
 	}
 
