@@ -42,13 +42,13 @@ public class UniWebViewEdgeInsets {
 	}
 
 	/// <summary>
-	/// Both operators compare field by field through Equals on the left operand.
+	/// Both operators compare field by field through Equals; a null equals only null.
 	/// </summary>
 	public static bool operator==(UniWebViewEdgeInsets inset1, UniWebViewEdgeInsets inset2) {
-		return inset1.Equals (inset2);
+		return object.Equals (inset1, inset2);
 	}
 
 	public static bool operator!=(UniWebViewEdgeInsets inset1, UniWebViewEdgeInsets inset2) {
-		return !inset1.Equals (inset2);
+		return !object.Equals (inset1, inset2);
 	}
 }
