@@ -52,6 +52,11 @@ public class BestHTTPASyncSequenceTest : MonoBehaviour {
 		string URIstring = "https://api.game-backend.example/api/player/auth/login";
 		HTTPRequest request = new HTTPRequest(new System.Uri(URIstring), HTTPMethods.Post, (origin, response) =>{
 			Debug.Log("Request Complete");
+			if (response == null)
+			{
+				callback.Invoke(string.Empty);
+				return;
+			}
 			JsonData jsonData = JsonMapper.ToObject(response.DataAsText);
 			// A response without "player_token" yields an empty string, which stops the chain in
 			// Login.
@@ -71,6 +76,11 @@ public class BestHTTPASyncSequenceTest : MonoBehaviour {
 		string URIstring = "https://api.game-backend.example/api/player/auth/login/fb";
 		HTTPRequest request = new HTTPRequest(new System.Uri(URIstring), HTTPMethods.Post, (origin, response) =>{
 			Debug.Log("Request Complete");
+			if (response == null)
+			{
+				callback.Invoke(string.Empty);
+				return;
+			}
 			JsonData jsonData = JsonMapper.ToObject(response.DataAsText);
 			// A missing key gives an empty string, which Login reports as a warning.
 			string membershipToken = jsonData.Keys.Contains("membership_token") ? (string)jsonData["membership_token"] : string.Empty;
