@@ -125,12 +125,12 @@ public class UpdateQuestions : MonoBehaviour {
     IEnumerator DownloadEntireFile(string url)
     {
         ES2Web web = new ES2Web(url);
-        // Even after an error the file is still saved and the questions reloaded, because the
-        // error only gets logged.
+        // After an error nothing is saved or reloaded.
         yield return StartCoroutine(web.Download());
         if (web.isError)
         {
             Debug.LogError(web.errorCode + ":" + web.error);
+            yield break;
         }
             web.SaveToFile("Questions.txt?tag=questions"); //harus pake Footer karena kalo gak forbidden;;
         print("berhasil");
