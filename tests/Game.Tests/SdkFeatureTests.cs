@@ -27,7 +27,8 @@ namespace Game.Tests
 		}
 
 		// Logged out, a triggered achievement first invites to log in (toast); its tap opens the rewards, and after the
-		// login there the achievement is triggered, its message shown and the credits it granted reach the open rewards' header.
+		// login there the achievement is triggered, its message shown and the credits it granted reach the open rewards' header;
+		// closing the rewards after the login cancels nothing.
 		[Fact]
 		public void AchievementWhileLoggedOutWaitsForLogin()
 		{
@@ -45,6 +46,29 @@ namespace Game.Tests
 			Press("okButton");
 			Assert.True(Until(() => Shown("messageText") == "Achievement achievement-evolve-1 unlocked! +10 credits"), Output.ToString());
 			Assert.True(Until(() => Shown("playerCredits") == "60 p"), Output.ToString());
+			Press("backButton", "backButton");
+			Assert.False(IsShown("TT Reward(Clone)"));
+			Assert.DoesNotContain("User Cancel Login", Log);
+		}
+
+		// Logged out, the player who opens the rewards from the toast, dismisses the login and closes the rewards cancels
+		// the achievement: a later login does not trigger it.
+		[Fact]
+		public void AchievementWhileLoggedOutIsCancelledWhenTheRewardsCloseWithoutLogin()
+		{
+			Register();
+			Start("demo");
+			Press("Achievement");
+			Press("Trigger Achievement evolve_1");
+			Assert.True(Until(() => IsShown("TT Toast(Clone)")));
+			Press("TT Toast(Clone)/button");
+			Assert.True(Until(() => IsShown("TT Reward(Clone)")), Output.ToString());
+			Press("loginButton", "cancelButon", "backButton", "backButton");
+			Assert.False(IsShown("TT Reward(Clone)"));
+			Assert.Contains("User Cancel Login", Log);
+			Assert.True(LoginWithFacebook());
+			Host.Wait(1f);
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(Log, @"\[ Fentaza SDK \] Trigger Achievement"));
 		}
 
 		// F8: an achievement the server refuses (an unknown key gives no id: no such route) reports false.

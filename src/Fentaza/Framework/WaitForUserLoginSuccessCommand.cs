@@ -21,7 +21,7 @@ namespace Fentaza.Framework
 			// Stays alive until login succeeds or the login view closes, whichever comes first.
 			this.Retain ();
 
-			loginSuccessSignal.AddOnce(LoginSuccess);
+			loginSuccessSignal.AddListener(LoginSuccess);
 
 			fentazaSDKconfig.onViewShowStateChangedEvent += OnViewStateChanged;
 			
@@ -30,10 +30,10 @@ namespace Fentaza.Framework
 		void OnViewStateChanged (bool isFentazaViewShown)
 		{
 
-			// Unsubscribes on the first state change, whether the view was shown or hidden.
-			fentazaSDKconfig.onViewShowStateChangedEvent -= OnViewStateChanged;
-			
+			// A view or modal shown meanwhile (the login modal) keeps it waiting; the hide without a login ends it.
 			if(!isFentazaViewShown){
+				fentazaSDKconfig.onViewShowStateChangedEvent -= OnViewStateChanged;
+				loginSuccessSignal.RemoveListener(LoginSuccess);
 				Debug.Log("[Achievement] User Cancel Login");
 				Fail();
 				Release();
@@ -43,6 +43,8 @@ namespace Fentaza.Framework
 		private void LoginSuccess ()
 		{
 
+			fentazaSDKconfig.onViewShowStateChangedEvent -= OnViewStateChanged;
+			loginSuccessSignal.RemoveListener(LoginSuccess);
 			Release();
 
 		}
