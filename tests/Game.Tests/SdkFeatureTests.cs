@@ -130,6 +130,25 @@ namespace Game.Tests
 			Assert.Equal(Email, Shown("playerEmail"));
 		}
 
+		// F10: logged out on a reward's redeem screen, the player dismisses the login there, then a level loads and the
+		// reward screens are destroyed; a later login leaves the destroyed redeem card alone.
+		[Fact]
+		public void DestroyedRedeemScreenIsNotRenderedByALaterLogin()
+		{
+			Scenes.Server.AddReward("Pulsa 10k", 30);
+			Register();
+			Start("demo");
+			FentazaSDK.Reward.ShowView();
+			Assert.True(Until(() => IsShown("cardPrefab(Clone)")));
+			PressBeside("itemName", "Pulsa 10k");
+			UIRedeemContentCard card = UnityEngine.Object.FindObjectOfType<UIRedeemContentCard>();
+			Press("redeemContentCard/loginButton", "cancelButon");
+			Application.LoadLevel("demo");
+			Assert.True(Until(() => card == null));
+			Assert.True(LoginWithFacebook());
+			Assert.False(card.redeemButton.interactable);
+		}
+
 		// F10 (address, survey): a shipped reward with a question asks for the address, then the answer; both reach the backend.
 		[Fact]
 		public void ShippedRewardTakesAddressAndSurveyAnswer()

@@ -78,6 +78,7 @@ namespace Fentaza.Framework
         {
             view.OnLoginClickSignal.RemoveListener(LoginClick);
             view.OnRedeemClickSignal.RemoveListener(RedeemClick);
+            loginSuccessSignal.RemoveListener(OnCompleteLogin);
         }
 
         /// <summary>
