@@ -49,8 +49,8 @@ namespace Fentaza.Framework
         string language = FentazaPlatformSettings.GAME_DEFAULT_LANGUAGE;
         string mappedLanguage;
 
-        // TryGetValue throws on a null key, so DetectLanguage must not return null.
-        if (languageDictionary.TryGetValue(detectedLanguage, out mappedLanguage))
+        // TryGetValue throws on a null key, so a null detected language skips the lookup.
+        if (detectedLanguage != null && languageDictionary.TryGetValue(detectedLanguage, out mappedLanguage))
         {
           language = mappedLanguage;
         }
