@@ -34,21 +34,33 @@ namespace Fentaza.Framework
 		public static string UnityAdsGameId {
 			get {
 				string adsId = string.Empty;
+#if UNITY_IOS
 					adsId = Instance._unityAdsGameID_IOS;
+#else
+					adsId = Instance._unityAdsGameID_Android;
+#endif
 				return adsId;
 			}
 		}
 		public static string GoogleMobileAdsBannerId {
 			get {
 				string adsId = "unused";
+#if UNITY_IOS
+					adsId = Instance._googleMobileAdsBannerId_IOS;
+#else
 					adsId = Instance._googleMobileAdsBannerId_Android;
+#endif
 				return adsId;
 			}
 		}
 		public static string GoogleMobileAdsInterstitialId {
 			get {
 				string adsId = "unused";
+#if UNITY_IOS
+					adsId = Instance._googleMobileAdsInterstitial_IOS;
+#else
 					adsId = Instance._googleMobileAdsInterstitial_Android;
+#endif
 				return adsId;
 			}
 		}
