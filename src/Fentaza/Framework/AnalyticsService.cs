@@ -68,7 +68,11 @@ namespace Fentaza.Framework
 
         public static string UnityAnalyticsID
         {
+#if UNITY_IOS
+            get { return Instance._unityAnalyticsProjectIDiOS; }
+#else
             get { return Instance._unityAnalyticsProjectIDAndroid; }
+#endif
         }
 
         public static AnalyticsProvider ActiveAnalytics
