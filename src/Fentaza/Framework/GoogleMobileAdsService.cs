@@ -23,11 +23,13 @@ namespace Fentaza.Framework
 		/// </summary>
 		public event Action didCloseInterstitial {
 			add {
-				this.interstitialAd.AdClosed += InterstitialAdClosed;
+				if (_didCloseInterstitial == null)
+					this.interstitialAd.AdClosed += InterstitialAdClosed;
 				_didCloseInterstitial += value;
 			}
 			remove {
-				this.interstitialAd.AdClosed -= InterstitialAdClosed;
+				if (_didCloseInterstitial == value)
+					this.interstitialAd.AdClosed -= InterstitialAdClosed;
 				_didCloseInterstitial -= value;
 			}
 		}
