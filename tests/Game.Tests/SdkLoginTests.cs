@@ -206,6 +206,23 @@ namespace Game.Tests
 			LoggedInAfterSuccessModal();
 		}
 
+		// F3: a failed connection on the email check hides the loading; sent again, an address with reserved URL
+		// characters is checked as typed and leads to the login modal.
+		[Fact]
+		public void EmailCheckFailsThenReservedCharactersReachServer()
+		{
+			Scenes.Server.RegisterPlayer("ann+quiz&co@mail.example", Password, "Ann", 50);
+			ToInsertEmail();
+			BestHTTP.HTTPRequest.Handler = new NoNetwork();
+			Type("inputField", "ann+quiz&co@mail.example");
+			Press("nextButton");
+			Assert.True(Until(() => !IsShown("TT Loading(Clone)")), Output.ToString());
+			BestHTTP.HTTPRequest.Handler = Scenes.Server;
+			Press("nextButton");
+			Assert.True(Until(() => IsShown("TT Login Fentaza(Clone)")), Output.ToString());
+			Assert.Equal("Ann", Shown("userName"));
+		}
+
 		// A banned player's right password is refused with the banned alert (403), not logged in.
 		[Fact]
 		public void BannedPlayerIsRefused()

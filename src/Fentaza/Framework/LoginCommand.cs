@@ -89,7 +89,7 @@ namespace Fentaza.Framework
 
 		public override void Execute()
 		{
-			// Retain keeps the command alive until Release in OnRequestComplete, because the reply
+			// Retain keeps the command alive until Release in OnRequestComplete or OnError, because the reply
 			// arrives asynchronously.
 			Retain();
 			if (Debug.isDebugBuild)
@@ -99,7 +99,7 @@ namespace Fentaza.Framework
 
 
             showLoading.Dispatch(localization.GetString(TTLocalizationKey.CHECKING_USER_EMAIL));
-			String uriString = URIstring + email;
+			String uriString = URIstring + Uri.EscapeDataString(email);
 
 			if (Debug.isDebugBuild)
 			{
@@ -172,7 +172,9 @@ namespace Fentaza.Framework
 
 		private void OnError(String errorMessage)
 		{
+			hideLoading.Dispatch();
 			Fail();
+			Release();
 		}
 	}
 }
