@@ -202,6 +202,49 @@ namespace Game.Tests
 			Assert.True(Until(() => infoDone));
 		}
 
+		/// <summary>A server that answers every request 304 Not Modified, with no body.</summary>
+		class NotModified : HttpMessageHandler
+		{
+			protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+			{
+				return Task.FromResult(new HttpResponseMessage(System.Net.HttpStatusCode.NotModified));
+			}
+		}
+
+		// A success answer the SDK cannot read (a Wi-Fi sign-in page, not JSON; a 304 with no body) reaches each caller as
+		// its failure answer too; the catalogue and the history offer a retry (F8, F7, F10).
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void UnreadableAnswerAnswersEachCallWithFailure(bool notModified)
+		{
+			HttpMessageHandler unreadable = notModified ? (HttpMessageHandler)new NotModified() : new Portal();
+			Scenes.Server.AddReward("Pulsa 10k", 30);
+			Register();
+			Start("demo");
+			Assert.True(LoginWithFacebook()); // the social scores ask Facebook for the friends
+			BestHTTP.HTTPRequest.Handler = unreadable;
+			bool? triggered = null;
+			bool globalDone = false, socialDone = false, infoDone = false;
+			FentazaSDK.Achievement.TriggerAchievement("evolve_1", ok => triggered = ok);
+			Assert.True(Until(() => triggered != null));
+			Assert.False(triggered.Value);
+			FentazaSDK.Leaderboard.GetGlobalScores("board", TTLeaderboardTimeFrame.Daily, s => globalDone = s == null);
+			Assert.True(Until(() => globalDone));
+			FentazaSDK.Leaderboard.GetSocialScores("board", TTLeaderboardTimeFrame.Daily, s => socialDone = s == null);
+			Assert.True(Until(() => socialDone));
+			FentazaSDK.Leaderboard.GetInfo("board", m => infoDone = m == null);
+			Assert.True(Until(() => infoDone));
+			FentazaSDK.Reward.ShowView();
+			Assert.True(Until(() => IsShown("retryButton")), Output.ToString());
+			BestHTTP.HTTPRequest.Handler = Scenes.Server;
+			Press("retryButton");
+			Assert.True(Until(() => IsShown("cardPrefab(Clone)")), Output.ToString());
+			BestHTTP.HTTPRequest.Handler = unreadable;
+			Press("historyButton/button");
+			Assert.True(Until(() => IsShown("TT Reward History(Clone)") && IsShown("retryButton")), Output.ToString());
+		}
+
 		/// <summary>A server that takes the request and never answers.</summary>
 		class NoAnswer : HttpMessageHandler
 		{

@@ -25,6 +25,15 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>A network that answers every request with its own page (a Wi-Fi sign-in portal): 200, not JSON.</summary>
+		protected class Portal : HttpMessageHandler
+		{
+			protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+			{
+				return Task.FromResult(new HttpResponseMessage(System.Net.HttpStatusCode.OK) { Content = new StringContent("<html>Sign in to the Wi-Fi</html>") });
+			}
+		}
+
 		/// <summary>Registers Ann, linked to the Facebook stand-in's player unless told otherwise; returns her player id.</summary>
 		protected string Register(bool link = true)
 		{
@@ -206,8 +215,8 @@ namespace Game.Tests
 			LoggedInAfterSuccessModal();
 		}
 
-		// F3: a failed connection on the email check hides the loading; sent again, an address with reserved URL
-		// characters is checked as typed and leads to the login modal.
+		// F3: a failed connection or an answer that is not JSON on the email check hides the loading; sent again, an
+		// address with reserved URL characters is checked as typed and leads to the login modal.
 		[Fact]
 		public void EmailCheckFailsThenReservedCharactersReachServer()
 		{
@@ -215,6 +224,9 @@ namespace Game.Tests
 			ToInsertEmail();
 			BestHTTP.HTTPRequest.Handler = new NoNetwork();
 			Type("inputField", "ann+quiz&co@mail.example");
+			Press("nextButton");
+			Assert.True(Until(() => !IsShown("TT Loading(Clone)")), Output.ToString());
+			BestHTTP.HTTPRequest.Handler = new Portal();
 			Press("nextButton");
 			Assert.True(Until(() => !IsShown("TT Loading(Clone)")), Output.ToString());
 			BestHTTP.HTTPRequest.Handler = Scenes.Server;

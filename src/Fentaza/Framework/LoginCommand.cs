@@ -127,9 +127,8 @@ namespace Fentaza.Framework
 				{
 					Debug.Log("[Login] User Registered");
 				}
-				JsonData data = JsonMapper.ToObject(responseText);
-
                 try {
+					JsonData data = JsonMapper.ToObject(responseText);
                     // Fields missing from the reply keep the profile's current values.
                     socialProfile.name = data.Keys.Contains("name") ? (string)data["name"] : socialProfile.name;
 				    socialProfile.email = data.Keys.Contains("email") ? (string)data["email"] : socialProfile.email;
@@ -140,6 +139,9 @@ namespace Fentaza.Framework
                     hideLoading.Dispatch();
 				    userRegisteredSignal.Dispatch();
 				} catch (KeyNotFoundException) {
+					Fail ();
+				} catch (JsonException) {
+					hideLoading.Dispatch();
 					Fail ();
 				}
 			}

@@ -58,9 +58,9 @@ namespace Fentaza.Framework{
 					Debug.Log("[Leaderboard] Request Complete");
 				}
 
-				JsonData jsonResponse = JsonMapper.ToObject(responseText);
 				List<TTScoreModel> scores = new List<TTScoreModel>();
 				try{
+					JsonData jsonResponse = JsonMapper.ToObject(responseText);
 					for(int i=0; i < jsonResponse.Count; i++){
 						TTScoreModel score = new TTScoreModel(jsonResponse[i]);
 						scores.Add(score);
@@ -70,6 +70,10 @@ namespace Fentaza.Framework{
 
 					scoreSuccessSignal.Dispatch(scores);
 				}catch(System.Collections.Generic.KeyNotFoundException){
+					Fail();
+				}catch(JsonException){
+					Fail();
+				}catch(InvalidOperationException){
 					Fail();
 				}
 

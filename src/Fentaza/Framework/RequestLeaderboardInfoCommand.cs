@@ -59,14 +59,16 @@ namespace Fentaza.Framework{
 					Debug.Log("[Leaderboard] Request Complete");
 				}
 
-				JsonData jsonResponse = JsonMapper.ToObject(responseText);
 				try{
+					JsonData jsonResponse = JsonMapper.ToObject(responseText);
 					TTLeaderboardModel leaderboardModel = new TTLeaderboardModel(jsonResponse);
 
 					leaderboardRepo.SetLeaderboardInformation(leaderboardModel);
 
 					infoRequestSuccess.Dispatch(leaderboardModel);
 				}catch(KeyNotFoundException){
+					Fail();
+				}catch(JsonException){
 					Fail();
 				}
 

@@ -79,6 +79,8 @@ namespace Fentaza.Framework
                     if(Debug.isDebugBuild) Debug.Log(playerProfile);
                 }catch(KeyNotFoundException){
                     Fail();
+                }catch(JsonException){
+                    Fail();
                 }
             }else{
                 string failInformation  = statusCode  + "-" + responseText;

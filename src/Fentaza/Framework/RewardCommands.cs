@@ -78,12 +78,10 @@ namespace Fentaza.Framework
 				{
 					Debug.Log("[Reward] Request Complete");
 				}
-				// Parsing sits outside the try, so malformed JSON throws past Release and leaves
-				// the command retained.
-				JsonData jData = JsonMapper.ToObject(responseText);
 				try{
-					// Only a missing key is caught; a bad cast or enum parse in a model
-					// constructor escapes this handler.
+					// Only a missing key, a body that is not JSON or an empty one is caught; a bad
+					// cast or enum parse in a model constructor escapes this handler.
+					JsonData jData = JsonMapper.ToObject(responseText);
 					rewardRepo.CreateRewardList(jData);
 					if (callback != null) {
 						callback(rewardRepo.RewardList);
@@ -92,6 +90,12 @@ namespace Fentaza.Framework
 				catch(KeyNotFoundException ex){
 					// Fail also calls the callback with null, so the caller sees one null and
 					// never a partial list.
+					Fail();
+				}
+				catch(JsonException ex){
+					Fail();
+				}
+				catch(InvalidOperationException ex){
 					Fail();
 				}
 				
@@ -199,10 +203,8 @@ namespace Fentaza.Framework
 				{
 					Debug.Log("[Reward] Request Complete");
 				}
-				// As above, a parse error here escapes before Release and the command stays
-				// retained.
-				JsonData jData = JsonMapper.ToObject(responseText);
 				try{
+					JsonData jData = JsonMapper.ToObject(responseText);
 					rewardRepo.CreateRewardTransactionList(jData);
 					if (callback != null) {
 						callback(rewardRepo.RewardTransactionList);
@@ -210,6 +212,12 @@ namespace Fentaza.Framework
 
 					}
 				catch(KeyNotFoundException ex){
+					Fail();
+				}
+				catch(JsonException ex){
+					Fail();
+				}
+				catch(InvalidOperationException ex){
 					Fail();
 				}
 

@@ -51,12 +51,14 @@ namespace Fentaza.Framework
 				if (Debug.isDebugBuild)
 					Debug.Log("[Achievement] Request Complete");
 
-				JsonData j = JsonMapper.ToObject(responseText);
 				try {
+					JsonData j = JsonMapper.ToObject(responseText);
 					TTAchievementTransactionModel transactionModel = new TTAchievementTransactionModel(j);
 					if (callback != null)
 						callback(transactionModel);
 				} catch (System.Collections.Generic.KeyNotFoundException) {
+					Fail();
+				} catch (JsonException) {
 					Fail();
 				}
 			}else{
