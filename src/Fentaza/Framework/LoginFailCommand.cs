@@ -35,13 +35,16 @@ namespace Fentaza.Framework
 			hideLoading.Dispatch();
 
 			// Only 401 (wrong password) and 403 (banned) show an alert; with any other status no
-			// alert appears, so OnOK never runs and the command is never released.
+			// alert appears and the command is released at once.
 			switch (httpStatusCode) {
 				case HttpStatusCode.Unauthorized:
 					showAlert.Dispatch(localization.GetString(TTLocalizationKey.LOGIN_FAIL_PASSWORD_WRONG),OnOK);
 					break;
 				case HttpStatusCode.Forbidden:
 					showAlert.Dispatch(localization.GetString(TTLocalizationKey.LOGIN_FAIL_BANNED),OnOK);
+					break;
+				default:
+					Release();
 					break;
 			}
 		}

@@ -93,6 +93,7 @@ namespace Fentaza.Framework{
 
 		void OnError(string errorMessage){
 			Fail();
+			Release();
 		}
 
 		public override void Fail(){

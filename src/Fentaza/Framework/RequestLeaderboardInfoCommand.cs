@@ -89,6 +89,7 @@ namespace Fentaza.Framework{
 
 		void OnError(string errorMessage){
 			Fail();
+			Release();
 		}
 
 		public override void Fail(){

@@ -95,6 +95,7 @@ namespace Fentaza.Framework
         void OnError(string errorMessage)
         {
             Fail();
+            Release();
         }    
     }
 }

@@ -31,7 +31,7 @@ namespace Fentaza.Framework
         public override void Execute()
         {
             // Retained so the command stays alive until the asynchronous callback runs; every path
-            // that ends the request calls Release or Fail.
+            // that ends the request calls Release.
             Retain();
             
             if(Debug.isDebugBuild) Debug.Log("[Reset Code] Requesting Reset Code");
@@ -80,6 +80,7 @@ namespace Fentaza.Framework
         void OnError(string errorMessage)
         {
             Fail();
+            Release();
         }
         
         /// <summary>

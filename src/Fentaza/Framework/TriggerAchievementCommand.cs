@@ -25,7 +25,7 @@ namespace Fentaza.Framework
 		public override void Execute ()
 		{
 			// Keeps the command alive until the response arrives. It is released at the end of
-			// OnRequestComplete.
+			// OnRequestComplete, or in OnError.
 			this.Retain ();
 
 			if (Debug.isDebugBuild)
@@ -76,6 +76,7 @@ namespace Fentaza.Framework
 		private void OnError (string errorMessage)
 		{
 			Fail();
+			this.Release ();
 		}
 		/// <summary>
 		/// Every failure calls the callback with null, so callers must handle a null model.
