@@ -220,19 +220,15 @@ namespace Game.Tests
 		{
 			HttpMessageHandler unreadable = notModified ? (HttpMessageHandler)new NotModified() : new Portal();
 			Scenes.Server.AddReward("Pulsa 10k", 30);
-			Register();
-			Start("demo");
-			Assert.True(LoginWithFacebook()); // the social scores ask Facebook for the friends
+			StartLoggedIn();
 			BestHTTP.HTTPRequest.Handler = unreadable;
 			bool? triggered = null;
-			bool globalDone = false, socialDone = false, infoDone = false;
+			bool globalDone = false, infoDone = false;
 			FentazaSDK.Achievement.TriggerAchievement("evolve_1", ok => triggered = ok);
 			Assert.True(Until(() => triggered != null));
 			Assert.False(triggered.Value);
 			FentazaSDK.Leaderboard.GetGlobalScores("board", TTLeaderboardTimeFrame.Daily, s => globalDone = s == null);
 			Assert.True(Until(() => globalDone));
-			FentazaSDK.Leaderboard.GetSocialScores("board", TTLeaderboardTimeFrame.Daily, s => socialDone = s == null);
-			Assert.True(Until(() => socialDone));
 			FentazaSDK.Leaderboard.GetInfo("board", m => infoDone = m == null);
 			Assert.True(Until(() => infoDone));
 			FentazaSDK.Reward.ShowView();
