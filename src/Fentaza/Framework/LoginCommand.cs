@@ -89,7 +89,7 @@ namespace Fentaza.Framework
 
 		public override void Execute()
 		{
-			// Retain keeps the command alive until Release in OnRequestComplete, because the reply
+			// Retain keeps the command alive until Release in OnRequestComplete or OnError, because the reply
 			// arrives asynchronously.
 			Retain();
 			if (Debug.isDebugBuild)
@@ -99,7 +99,7 @@ namespace Fentaza.Framework
 
 
             showLoading.Dispatch(localization.GetString(TTLocalizationKey.CHECKING_USER_EMAIL));
-			String uriString = URIstring + email;
+			String uriString = URIstring + Uri.EscapeDataString(email);
 
 			if (Debug.isDebugBuild)
 			{
@@ -127,9 +127,8 @@ namespace Fentaza.Framework
 				{
 					Debug.Log("[Login] User Registered");
 				}
-				JsonData data = JsonMapper.ToObject(responseText);
-
                 try {
+					JsonData data = JsonMapper.ToObject(responseText);
                     // Fields missing from the reply keep the profile's current values.
                     socialProfile.name = data.Keys.Contains("name") ? (string)data["name"] : socialProfile.name;
 				    socialProfile.email = data.Keys.Contains("email") ? (string)data["email"] : socialProfile.email;
@@ -140,6 +139,9 @@ namespace Fentaza.Framework
                     hideLoading.Dispatch();
 				    userRegisteredSignal.Dispatch();
 				} catch (KeyNotFoundException) {
+					Fail ();
+				} catch (JsonException) {
+					hideLoading.Dispatch();
 					Fail ();
 				}
 			}
@@ -172,7 +174,9 @@ namespace Fentaza.Framework
 
 		private void OnError(String errorMessage)
 		{
+			hideLoading.Dispatch();
 			Fail();
+			Release();
 		}
 	}
 }

@@ -25,7 +25,7 @@ namespace Fentaza.Framework
 		public override void Execute ()
 		{
 			// Keeps the command alive until the response arrives. It is released at the end of
-			// OnRequestComplete.
+			// OnRequestComplete, or in OnError.
 			this.Retain ();
 
 			if (Debug.isDebugBuild)
@@ -51,12 +51,14 @@ namespace Fentaza.Framework
 				if (Debug.isDebugBuild)
 					Debug.Log("[Achievement] Request Complete");
 
-				JsonData j = JsonMapper.ToObject(responseText);
 				try {
+					JsonData j = JsonMapper.ToObject(responseText);
 					TTAchievementTransactionModel transactionModel = new TTAchievementTransactionModel(j);
 					if (callback != null)
 						callback(transactionModel);
 				} catch (System.Collections.Generic.KeyNotFoundException) {
+					Fail();
+				} catch (JsonException) {
 					Fail();
 				}
 			}else{
@@ -74,6 +76,7 @@ namespace Fentaza.Framework
 		private void OnError (string errorMessage)
 		{
 			Fail();
+			this.Release ();
 		}
 		/// <summary>
 		/// Every failure calls the callback with null, so callers must handle a null model.
