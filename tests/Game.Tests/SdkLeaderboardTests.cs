@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
+using System.Text.Json.Nodes;
+using System.Threading;
+using System.Threading.Tasks;
 using Example;
 using Fentaza.Framework;
 using UnityEngine;
@@ -159,6 +162,42 @@ namespace Game.Tests
 			Press("retry");
 			Assert.True(Until(() => !IsShown("loading") && !IsShown("retry")));
 			Assert.Equal("bob:300", Listed());
+		}
+
+		/// <summary>The backend, but the best score of each board comes without its player (as the row class allows).</summary>
+		class PlayerlessBest : HttpMessageHandler
+		{
+			protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+			{
+				HttpResponseMessage response = new HttpMessageInvoker(Scenes.Server, false).SendAsync(request, cancellationToken).Result;
+				if (!request.RequestUri.AbsolutePath.Contains("/scores/")) return Task.FromResult(response);
+				JsonArray scores = JsonNode.Parse(response.Content.ReadAsStringAsync().Result).AsArray();
+				scores[0]["player"] = null;
+				response.Content = new StringContent(scores.ToJsonString());
+				return Task.FromResult(response);
+			}
+		}
+
+		// An entry without a player heads the board: the champion header shows its score with no name, on both tabs.
+		[Fact]
+		public void EntryWithoutPlayerHeadsTheBoard()
+		{
+			Scenes.SetFacebookUser(FB.TestUserId, "2000");
+			OtherScores("bob@mail.example", "2000", 300);
+			Register();
+			Start("demo");
+			LoginWithFacebook();
+			bool? submitted = null;
+			FentazaSDK.Leaderboard.SubmitScore(Board, 100, ok => submitted = ok);
+			Assert.True(Until(() => submitted == true));
+			BestHTTP.HTTPRequest.Handler = new PlayerlessBest();
+			FentazaSDK.Leaderboard.ShowView(Board);
+			Host.Step();
+			Assert.True(Until(() => !IsShown("loading")));
+			Assert.Equal(":300,Ann:100", Listed());
+			Press("Social");
+			Assert.True(Until(() => !IsShown("loading")));
+			Assert.Equal(":300,Ann:100", Listed());
 		}
 
 		// Time frames: a score from last month counts all-time only; today's in every frame.

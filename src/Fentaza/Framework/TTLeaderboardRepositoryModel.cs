@@ -58,7 +58,8 @@ namespace Fentaza.Framework{
 			Debug.Log("Scores : " + _scores.Count);
 			for(int i = 0; i < _scores.Count; i++){
 				
-				if(_scores[i].Player.ObjectID.Equals(playerProfile.ObjectID)){
+				// An entry without a player, like the player's own, gets a plain score row.
+				if(_scores[i].Player == null || _scores[i].Player.ObjectID.Equals(playerProfile.ObjectID)){
 					_leaderboardItems.Add(new UILeaderboardItemModel(_scores[i]));
 				}else{
 

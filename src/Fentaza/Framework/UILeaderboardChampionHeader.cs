@@ -32,7 +32,8 @@ namespace Fentaza.Framework
 		{
             this.model = model;
             this.isMatchmakingEnable = isMatchmakingEnable;
-			playerName.text = model.ScoreModel.Player.Name;
+			// An entry without a player shows an empty name and no avatar, as a row does.
+			playerName.text = model.ScoreModel.Player == null ? string.Empty : model.ScoreModel.Player.Name;
 			playerScore.text = model.ScoreModel.Score.ToString();
             vsIcon.SetActive(isMatchmakingEnable);
 
@@ -65,7 +66,9 @@ namespace Fentaza.Framework
             }
 
             // The avatar placeholder from Resources is passed along with the photo URL.
-            image.Load(model.ScoreModel.Player.PhotoURL, Resources.Load<Sprite>("TT Placeholder Image/Avatar Placeholder Image"));
+            if (model.ScoreModel.Player != null) {
+                image.Load(model.ScoreModel.Player.PhotoURL, Resources.Load<Sprite>("TT Placeholder Image/Avatar Placeholder Image"));
+            }
 		}
 
 		public void Clear()
