@@ -93,7 +93,8 @@ namespace Game.Tests
 		}
 
 		// F7 (the view): the global tab lists best first, the social tab Ann's friends; the weekly reset countdown shows;
-		// the time-frame dropdown switches to all time (dave's score from last month); the global tab again, on reused rows, lists best first.
+		// the time-frame dropdown switches to all time (dave's score from last month); the global tab again, on reused rows, lists best first;
+		// a frame chosen while the social tab still loads is the one listed.
 		[Fact]
 		public void ViewListsScoresPerScopeWithCountdown()
 		{
@@ -127,6 +128,9 @@ namespace Game.Tests
 			Press("Global");
 			Assert.True(Until(() => !IsShown("loading")));
 			Assert.Equal("carl:900,dave:700,Ann:500,bob:300", Listed());
+			Press("Social", "mainButton/button", "Daily/button");
+			Assert.True(Until(() => !IsShown("loading")));
+			Assert.Equal("Ann:500,bob:300", Listed());
 		}
 
 		// The countdown follows the server's clock once the board has asked for it (every 4 minutes), weekly and monthly.

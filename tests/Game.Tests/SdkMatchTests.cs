@@ -35,7 +35,7 @@ namespace Game.Tests
 		{
 			FentazaSDK.Leaderboard.ShowView(Board);
 			Host.Step();
-			Assert.True(Until(() => !IsShown("loading"))); // a tab pressed while loading is dropped
+			Assert.True(Until(() => !IsShown("loading")));
 			Host.Press("Social");
 			Assert.True(Until(() => !IsShown("loading")));
 		}

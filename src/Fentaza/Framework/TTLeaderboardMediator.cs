@@ -76,10 +76,15 @@ namespace Fentaza.Framework
 		private bool isBindingDone;
 
 		/// <summary>
-		/// Set while a request is in flight. GetLeaderboard ignores new calls until the success or
-		/// fail handler clears it, so at most one request is outstanding.
+		/// Set while a request is in flight. GetLeaderboard then only marks it outdated until the
+		/// success or fail handler clears it, so at most one request is outstanding.
 		/// </summary>
 		private bool isRequesting;
+		/// <summary>
+		/// Set when the time frame or scope changes (or a refresh comes) while a request is in
+		/// flight: its answer is not shown and the current choice is requested instead.
+		/// </summary>
+		private bool isRequestOutdated;
 
 		/// <summary>
 		/// Seconds between server time fetches, which is 4 minutes. Between fetches the cached time
@@ -221,8 +226,10 @@ namespace Fentaza.Framework
         void GetLeaderboard()
         {
 			if (isRequesting) {
+				isRequestOutdated = true;
 				return;
 			}
+			isRequestOutdated = false;
 			// Only "global" and "social", in any case, start a request. Any other scope does
 			// nothing.
 			switch (scope.ToLower ())
@@ -290,6 +297,10 @@ namespace Fentaza.Framework
 		void OnLeaderboardRequestFail() {
 			view.IsLoading = false;
 			isRequesting = false;
+			if (isRequestOutdated) {
+				GetLeaderboard();
+				return;
+			}
 			view.IsFailRequest = true;
 		}
 
@@ -297,6 +308,10 @@ namespace Fentaza.Framework
 		{
 			view.IsLoading = false;
 			isRequesting = false;
+			if (isRequestOutdated) {
+				GetLeaderboard();
+				return;
+			}
 			view.IsFailRequest = false;
 
 			var isMatchmakingEnable = false;
