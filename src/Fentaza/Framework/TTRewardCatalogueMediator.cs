@@ -73,15 +73,18 @@ namespace Fentaza.Framework
 		#region Methods
 		private void GetRewardList()
 		{
-			// While a request is pending, later calls are ignored, including category changes.
+			// While a request is pending, later calls are ignored; a category changed meanwhile is
+			// fetched once the pending request returns.
 			if(isRequesting) return;
 			
 			view.IsLoading = true;
 			view.IsFailRequest = false;
 			isRequesting = true;
 
+			TTRewardCategory requestedCategory = rewardCategory;
 			s_getRewardList.Dispatch(rewardCategory,delegate(List<TTRewardItemModel> rewardList) {
 				RenderContent(rewardList);
+				if(requestedCategory != rewardCategory) GetRewardList();
 			});
 		}
 
