@@ -4,6 +4,7 @@ using System.Text.Json;
 using Example;
 using Fentaza.Framework;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -134,7 +135,8 @@ namespace Game.Tests
 			Assert.Equal("", Shown("title"));
 		}
 
-		// Ann defends: her higher score wins, a tie names no one, a lower one loses (the end-of-match modal).
+		// Ann defends: her higher score wins, a tie names no one, a lower one loses (the end-of-match modal);
+		// bob's next challenge, beside their ended match, still lists him once.
 		[Fact]
 		public void DefenderWinTieAndLoss()
 		{
@@ -161,6 +163,9 @@ namespace Game.Tests
 				Press("closeButton");
 				Assert.True(closed);
 			}
+			Challenge(fb[0], annId);
+			ShowSocialBoard();
+			Assert.Single(UnityEngine.Object.FindObjectsOfType<Text>(), t => (t.name == "nameText" || t.name == "playerName") && t.text == "bob" && t.isActiveAndEnabled);
 		}
 
 		// Ann declines Bob's challenge: it is cancelled (alert) and leaves her list.

@@ -70,6 +70,8 @@ namespace Fentaza.Framework{
 							_matches[j].UpdateLeaderboard(_currentLeaderboard);
 							_leaderboardItems.Add(new UILeaderboardItemModel(_scores[i], _matches[j]));
 							hasMatched = true;
+							// One row per player: the first of their matches in the list.
+							break;
 						}
 					}
 
