@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Example;
 using Fentaza.Framework;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -132,6 +133,43 @@ namespace Game.Tests
 			string stored = Call(HttpMethod.Get, "/api/player/rewardsTransactions", "Bearer " + PlayerPrefs.GetString("membershipToken"))[0].ToString();
 			Assert.Contains("Blue", stored);
 			Assert.Contains("Jakarta", stored);
+		}
+
+		/// <summary>The backend, but its rewards' survey questions are checkboxes of two colours (as the operator may set them).</summary>
+		class CheckboxSurveys : HttpMessageHandler
+		{
+			protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+			{
+				HttpResponseMessage response = new HttpMessageInvoker(Scenes.Server, false).SendAsync(request, cancellationToken).Result;
+				if (!request.RequestUri.AbsolutePath.EndsWith("/rewards")) return Task.FromResult(response);
+				string body = response.Content.ReadAsStringAsync().Result;
+				response.Content = new StringContent(body.Replace("\"type\":\"text\"", "\"type\":\"checkbox\",\"options\":[\"Red\",\"Blue\"]"));
+				return Task.FromResult(response);
+			}
+		}
+
+		// F10 (survey): a box ticked in one reward's checkbox survey, left by back, is neither shown nor sent in the next reward's survey.
+		[Fact]
+		public void CheckboxSurveyStartsUnanswered()
+		{
+			Scenes.Server.AddReward("Mug", 10, "featured", 10, "1", false, "Mug colour?");
+			Scenes.Server.AddReward("Cap", 10, "featured", 10, "1", false, "Cap colour?");
+			StartLoggedIn();
+			BestHTTP.HTTPRequest.Handler = new CheckboxSurveys();
+			FentazaSDK.Reward.ShowView();
+			Assert.True(Until(() => IsShown("cardPrefab(Clone)")));
+			PressBeside("itemName", "Mug");
+			Press("redeemButton");
+			Assert.True(Until(() => Shown("questionLabel") == "Mug colour?"));
+			Press("toggle", "backButton", "backButton");
+			PressBeside("itemName", "Cap");
+			Press("redeemButton");
+			Assert.True(Until(() => Shown("questionLabel") == "Cap colour?"));
+			Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<Toggle>(), t => t.isOn && t.isActiveAndEnabled);
+			Press("submitButton");
+			Assert.True(Until(() => IsShown("TT Reward Claim(Clone)")));
+			string stored = Call(HttpMethod.Get, "/api/player/rewardsTransactions", "Bearer " + PlayerPrefs.GetString("membershipToken"))[0].ToString();
+			Assert.Contains("\"answer\":[]", stored);
 		}
 
 		// F11 (local notifications, the demo's buttons): one is scheduled, its tap reaches the game with its data; cancel removes it.

@@ -41,6 +41,9 @@ namespace Fentaza.Framework
 			{
 				RecycleAll();
 			}
+			// A new question starts unanswered: a reused option keeps its tick, and the last
+			// question's answers would stand until a toggle changes.
+			_userAnswers = new List<string>();
 
 			for(int i = 0 ; i < answers.Count; i++)
 			{
@@ -48,6 +51,7 @@ namespace Fentaza.Framework
 				option.gameObject.SetActive(true);
 				option.transform.SetParent(myRectTransform);
 				option.SetLabel(answers[i]);
+				option.toggle.isOn = false;
 				option.transform.localScale = Vector3.one;
 				option.onValueChangedEvent += OnAnswerOptionsValueChanged;
 
