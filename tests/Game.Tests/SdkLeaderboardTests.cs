@@ -116,7 +116,7 @@ namespace Game.Tests
 			Assert.True(Until(() => !IsShown("loading")));
 			Assert.Equal("carl:900,Ann:500,bob:300", Listed());
 			Assert.Equal(Board, Shown("titleText"));
-			int days = 6 - ((int)DateTime.Now.DayOfWeek + 6) % 7; // weekly scores reset at Monday 00:00
+			int days = 6 - ((int)DateTime.UtcNow.DayOfWeek + 6) % 7; // weekly scores reset at Monday 00:00
 			Assert.StartsWith("Reset <color=grey>:</color> " + days + " <color=grey>days</color>", Shown("resetText"));
 			Press("Social");
 			Assert.True(Until(() => !IsShown("loading")));

@@ -93,10 +93,10 @@ namespace Fentaza.Framework
 		private const float refreshRequest = 240f;
 		private List<TTScoreModel> scores;
 		/// <summary>
-		/// Holds device time until the first server reply, so the first countdown comes from the
-		/// device clock.
+		/// Holds the device's UTC time until the first server reply, so the first countdown comes
+		/// from the device clock.
 		/// </summary>
-		private DateTime cachedServerTime = DateTime.Now;
+		private DateTime cachedServerTime = DateTime.UtcNow;
 		private float lastServerTimeRequestTime;
 
         /// <summary>
