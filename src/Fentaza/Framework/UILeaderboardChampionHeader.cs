@@ -77,6 +77,7 @@ namespace Fentaza.Framework
 			playerScore.text = "???";
 			image.GetComponent<Image>().sprite = null;
             vsIcon.SetActive(false);
+            isMatchmakingEnable = false;
 		}
 
         void OnEnable()
@@ -91,7 +92,8 @@ namespace Fentaza.Framework
 
         void OnClick()
         {
-            // Clicks do nothing unless matchmaking was enabled at the last Render.
+            // Clicks do nothing unless matchmaking was enabled at the last Render and the header
+            // was not cleared since.
             if (!isMatchmakingEnable) return;
             if (OnHeaderPressed != null) {
                 OnHeaderPressed(model);    
