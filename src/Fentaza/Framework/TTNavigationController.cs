@@ -331,6 +331,8 @@ namespace Fentaza.Framework
       var toastView = goToastView.GetComponent<TTToastView> ();
       if (OnClick != null && FentazaPlatformSettings.ENABLE_TOAST_CLICK) {
         toastView.onClicked = OnClick;
+      } else {
+        toastView.onClicked = null;
       }
 
       var canvasGroup = goToastView.GetComponent<CanvasGroup> ();
