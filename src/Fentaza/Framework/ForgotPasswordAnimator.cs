@@ -17,10 +17,12 @@ namespace Fentaza.Framework
                 return;
             }
             Debug.Log("[Forgot Password] Play Intro Transition");
+            isAnimating = true;
 
             // With From(), the group starts at alpha 0 and tweens back to its current alpha, so
             // this plays as a fade-in.
             fadeObjectGroup.DOFade(0, 0.13f).From().OnComplete(() => {
+                isAnimating = false;
                 if (OnTransitionComplete != null)
                     OnTransitionComplete();
             });
