@@ -31,10 +31,12 @@ namespace Fentaza.Framework {
             }
 
             Debug.Log("[Sign Up] Goto Login Transition");
+            isAnimating = true;
 
             // The fade only lowers alpha; the callback is expected to swap views before the alpha
             // is restored to 1.
             fadeObjectGroup.DOFade(0, 0.13f).OnComplete(() => {
+                isAnimating = false;
                 if (OnTransitionComplete != null)
                     OnTransitionComplete();
 
