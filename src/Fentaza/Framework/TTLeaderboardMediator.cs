@@ -76,13 +76,13 @@ namespace Fentaza.Framework
 		private bool isBindingDone;
 
 		/// <summary>
-		/// Set while a request is in flight. GetLeaderboard then only marks it outdated until the
-		/// success or fail handler clears it, so at most one request is outstanding.
+		/// Set while a request is in flight. GetLeaderboard ignores new calls until the success or
+		/// fail handler clears it, so at most one request is outstanding.
 		/// </summary>
 		private bool isRequesting;
 		/// <summary>
-		/// Set when the time frame or scope changes (or a refresh comes) while a request is in
-		/// flight: its answer is not shown and the current choice is requested instead.
+		/// Set when the time frame or scope changes while a request is in flight: its answer is not
+		/// shown and the current choice is requested instead.
 		/// </summary>
 		private bool isRequestOutdated;
 
@@ -180,6 +180,7 @@ namespace Fentaza.Framework
 			// The toolbar item name must match a TTLeaderboardTimeFrame member, ignoring case. An
 			// unknown name makes Enum.Parse throw.
 			timeFrame = (TTLeaderboardTimeFrame)Enum.Parse(typeof(TTLeaderboardTimeFrame), toolbarItemName, true);
+			isRequestOutdated = isRequesting;
             GetLeaderboard();
 			RenderResetTime();
 		}
@@ -189,6 +190,7 @@ namespace Fentaza.Framework
 		/// </summary>
 		void OnScopeSelected(string toolbarItemName) {
 			scope = toolbarItemName;
+			isRequestOutdated = isRequesting;
             GetLeaderboard();
 		}
 
@@ -226,7 +228,6 @@ namespace Fentaza.Framework
         void GetLeaderboard()
         {
 			if (isRequesting) {
-				isRequestOutdated = true;
 				return;
 			}
 			isRequestOutdated = false;
