@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
+using System.Text.Json.Nodes;
+using System.Threading;
+using System.Threading.Tasks;
 using Example;
 using Fentaza.Framework;
 using UnityEngine;
@@ -90,7 +93,8 @@ namespace Game.Tests
 		}
 
 		// F7 (the view): the global tab lists best first, the social tab Ann's friends; the weekly reset countdown shows;
-		// the time-frame dropdown switches to all time (dave's score from last month); the global tab again, on reused rows, lists best first.
+		// the time-frame dropdown switches to all time (dave's score from last month); the global tab again, on reused rows, lists best first;
+		// a frame chosen while the social tab still loads is the one listed.
 		[Fact]
 		public void ViewListsScoresPerScopeWithCountdown()
 		{
@@ -112,7 +116,7 @@ namespace Game.Tests
 			Assert.True(Until(() => !IsShown("loading")));
 			Assert.Equal("carl:900,Ann:500,bob:300", Listed());
 			Assert.Equal(Board, Shown("titleText"));
-			int days = 6 - ((int)DateTime.Now.DayOfWeek + 6) % 7; // weekly scores reset at Monday 00:00
+			int days = 6 - ((int)DateTime.UtcNow.DayOfWeek + 6) % 7; // weekly scores reset at Monday 00:00
 			Assert.StartsWith("Reset <color=grey>:</color> " + days + " <color=grey>days</color>", Shown("resetText"));
 			Press("Social");
 			Assert.True(Until(() => !IsShown("loading")));
@@ -124,6 +128,9 @@ namespace Game.Tests
 			Press("Global");
 			Assert.True(Until(() => !IsShown("loading")));
 			Assert.Equal("carl:900,dave:700,Ann:500,bob:300", Listed());
+			Press("Social", "mainButton/button", "Daily/button");
+			Assert.True(Until(() => !IsShown("loading")));
+			Assert.Equal("Ann:500,bob:300", Listed());
 		}
 
 		// The countdown follows the server's clock once the board has asked for it (every 4 minutes), weekly and monthly.
@@ -159,6 +166,42 @@ namespace Game.Tests
 			Press("retry");
 			Assert.True(Until(() => !IsShown("loading") && !IsShown("retry")));
 			Assert.Equal("bob:300", Listed());
+		}
+
+		/// <summary>The backend, but the best score of each board comes without its player (as the row class allows).</summary>
+		class PlayerlessBest : HttpMessageHandler
+		{
+			protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+			{
+				HttpResponseMessage response = new HttpMessageInvoker(Scenes.Server, false).SendAsync(request, cancellationToken).Result;
+				if (!request.RequestUri.AbsolutePath.Contains("/scores/")) return Task.FromResult(response);
+				JsonArray scores = JsonNode.Parse(response.Content.ReadAsStringAsync().Result).AsArray();
+				scores[0]["player"] = null;
+				response.Content = new StringContent(scores.ToJsonString());
+				return Task.FromResult(response);
+			}
+		}
+
+		// An entry without a player heads the board: the champion header shows its score with no name, on both tabs.
+		[Fact]
+		public void EntryWithoutPlayerHeadsTheBoard()
+		{
+			Scenes.SetFacebookUser(FB.TestUserId, "2000");
+			OtherScores("bob@mail.example", "2000", 300);
+			Register();
+			Start("demo");
+			LoginWithFacebook();
+			bool? submitted = null;
+			FentazaSDK.Leaderboard.SubmitScore(Board, 100, ok => submitted = ok);
+			Assert.True(Until(() => submitted == true));
+			BestHTTP.HTTPRequest.Handler = new PlayerlessBest();
+			FentazaSDK.Leaderboard.ShowView(Board);
+			Host.Step();
+			Assert.True(Until(() => !IsShown("loading")));
+			Assert.Equal(":300,Ann:100", Listed());
+			Press("Social");
+			Assert.True(Until(() => !IsShown("loading")));
+			Assert.Equal(":300,Ann:100", Listed());
 		}
 
 		// Time frames: a score from last month counts all-time only; today's in every frame.

@@ -80,6 +80,11 @@ namespace Fentaza.Framework
 		/// fail handler clears it, so at most one request is outstanding.
 		/// </summary>
 		private bool isRequesting;
+		/// <summary>
+		/// Set when the time frame or scope changes while a request is in flight: its answer is not
+		/// shown and the current choice is requested instead.
+		/// </summary>
+		private bool isRequestOutdated;
 
 		/// <summary>
 		/// Seconds between server time fetches, which is 4 minutes. Between fetches the cached time
@@ -88,10 +93,10 @@ namespace Fentaza.Framework
 		private const float refreshRequest = 240f;
 		private List<TTScoreModel> scores;
 		/// <summary>
-		/// Holds device time until the first server reply, so the first countdown comes from the
-		/// device clock.
+		/// Holds the device's UTC time until the first server reply, so the first countdown comes
+		/// from the device clock.
 		/// </summary>
-		private DateTime cachedServerTime = DateTime.Now;
+		private DateTime cachedServerTime = DateTime.UtcNow;
 		private float lastServerTimeRequestTime;
 
         /// <summary>
@@ -175,6 +180,7 @@ namespace Fentaza.Framework
 			// The toolbar item name must match a TTLeaderboardTimeFrame member, ignoring case. An
 			// unknown name makes Enum.Parse throw.
 			timeFrame = (TTLeaderboardTimeFrame)Enum.Parse(typeof(TTLeaderboardTimeFrame), toolbarItemName, true);
+			isRequestOutdated = isRequesting;
             GetLeaderboard();
 			RenderResetTime();
 		}
@@ -184,6 +190,7 @@ namespace Fentaza.Framework
 		/// </summary>
 		void OnScopeSelected(string toolbarItemName) {
 			scope = toolbarItemName;
+			isRequestOutdated = isRequesting;
             GetLeaderboard();
 		}
 
@@ -223,6 +230,7 @@ namespace Fentaza.Framework
 			if (isRequesting) {
 				return;
 			}
+			isRequestOutdated = false;
 			// Only "global" and "social", in any case, start a request. Any other scope does
 			// nothing.
 			switch (scope.ToLower ())
@@ -290,6 +298,10 @@ namespace Fentaza.Framework
 		void OnLeaderboardRequestFail() {
 			view.IsLoading = false;
 			isRequesting = false;
+			if (isRequestOutdated) {
+				GetLeaderboard();
+				return;
+			}
 			view.IsFailRequest = true;
 		}
 
@@ -297,6 +309,10 @@ namespace Fentaza.Framework
 		{
 			view.IsLoading = false;
 			isRequesting = false;
+			if (isRequestOutdated) {
+				GetLeaderboard();
+				return;
+			}
 			view.IsFailRequest = false;
 
 			var isMatchmakingEnable = false;
