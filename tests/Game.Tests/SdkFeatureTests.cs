@@ -178,19 +178,6 @@ namespace Game.Tests
 			Assert.Contains("Jakarta", stored);
 		}
 
-		/// <summary>The backend, but its rewards' survey questions are checkboxes of two colours (as the operator may set them).</summary>
-		class CheckboxSurveys : HttpMessageHandler
-		{
-			protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-			{
-				HttpResponseMessage response = new HttpMessageInvoker(Scenes.Server, false).SendAsync(request, cancellationToken).Result;
-				if (!request.RequestUri.AbsolutePath.EndsWith("/rewards")) return Task.FromResult(response);
-				string body = response.Content.ReadAsStringAsync().Result;
-				response.Content = new StringContent(body.Replace("\"type\":\"text\"", "\"type\":\"checkbox\",\"options\":[\"Red\",\"Blue\"]"));
-				return Task.FromResult(response);
-			}
-		}
-
 		// F10 (survey): a box ticked in one reward's checkbox survey, left by back, is neither shown nor sent in the next reward's survey.
 		[Fact]
 		public void CheckboxSurveyStartsUnanswered()
@@ -198,7 +185,8 @@ namespace Game.Tests
 			Scenes.Server.AddReward("Mug", 10, "featured", 10, "1", false, "Mug colour?");
 			Scenes.Server.AddReward("Cap", 10, "featured", 10, "1", false, "Cap colour?");
 			StartLoggedIn();
-			BestHTTP.HTTPRequest.Handler = new CheckboxSurveys();
+			BestHTTP.HTTPRequest.Handler = new Rewritten(path => path.EndsWith("/rewards"), // the survey questions are checkboxes of two colours
+				body => body.Replace("\"type\":\"text\"", "\"type\":\"checkbox\",\"options\":[\"Red\",\"Blue\"]"));
 			FentazaSDK.Reward.ShowView();
 			Assert.True(Until(() => IsShown("cardPrefab(Clone)")));
 			PressBeside("itemName", "Mug");

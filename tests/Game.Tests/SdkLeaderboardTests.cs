@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Text.Json.Nodes;
-using System.Threading;
-using System.Threading.Tasks;
 using Example;
 using Fentaza.Framework;
 using UnityEngine;
@@ -168,20 +166,6 @@ namespace Game.Tests
 			Assert.Equal("bob:300", Listed());
 		}
 
-		/// <summary>The backend, but the best score of each board comes without its player (as the row class allows).</summary>
-		class PlayerlessBest : HttpMessageHandler
-		{
-			protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-			{
-				HttpResponseMessage response = new HttpMessageInvoker(Scenes.Server, false).SendAsync(request, cancellationToken).Result;
-				if (!request.RequestUri.AbsolutePath.Contains("/scores/")) return Task.FromResult(response);
-				JsonArray scores = JsonNode.Parse(response.Content.ReadAsStringAsync().Result).AsArray();
-				scores[0]["player"] = null;
-				response.Content = new StringContent(scores.ToJsonString());
-				return Task.FromResult(response);
-			}
-		}
-
 		// An entry without a player heads the board: the champion header shows its score with no name, on both tabs.
 		[Fact]
 		public void EntryWithoutPlayerHeadsTheBoard()
@@ -194,7 +178,12 @@ namespace Game.Tests
 			bool? submitted = null;
 			FentazaSDK.Leaderboard.SubmitScore(Board, 100, ok => submitted = ok);
 			Assert.True(Until(() => submitted == true));
-			BestHTTP.HTTPRequest.Handler = new PlayerlessBest();
+			BestHTTP.HTTPRequest.Handler = new Rewritten(path => path.Contains("/scores/"), body => // the best score comes without its player
+			{
+				JsonArray scores = JsonNode.Parse(body).AsArray();
+				scores[0]["player"] = null;
+				return scores.ToJsonString();
+			});
 			FentazaSDK.Leaderboard.ShowView(Board);
 			Host.Step();
 			Assert.True(Until(() => !IsShown("loading")));

@@ -34,6 +34,22 @@ namespace Game.Tests
 			}
 		}
 
+		/// <summary>The backend, but the body of each answer whose path matches is rewritten (as an operator's data may differ).</summary>
+		protected class Rewritten : HttpMessageHandler
+		{
+			readonly Func<string, bool> path;
+			readonly Func<string, string> rewrite;
+
+			public Rewritten(Func<string, bool> path, Func<string, string> rewrite) { this.path = path; this.rewrite = rewrite; }
+
+			protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+			{
+				HttpResponseMessage response = new HttpMessageInvoker(Scenes.Server, false).SendAsync(request, cancellationToken).Result;
+				if (path(request.RequestUri.AbsolutePath)) response.Content = new StringContent(rewrite(response.Content.ReadAsStringAsync().Result));
+				return Task.FromResult(response);
+			}
+		}
+
 		/// <summary>Registers Ann, linked to the Facebook stand-in's player unless told otherwise; returns her player id.</summary>
 		protected string Register(bool link = true)
 		{
