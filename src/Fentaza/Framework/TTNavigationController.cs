@@ -324,7 +324,7 @@ namespace Fentaza.Framework
     /// Each message fades in over 0.3 s, stays for TOAST_TIMEOUT_SECOND, then fades out over 0.3 s.
     /// An empty list just shows and hides the toast.
     /// </summary>
-    private IEnumerator ShowToastMessage(List<string> message, System.Action OnClick)
+    private IEnumerator ShowToastMessage(List<string> messages, System.Action OnClick)
     {
       SetToastObject ();
 
@@ -338,9 +338,9 @@ namespace Fentaza.Framework
       var canvasGroup = goToastView.GetComponent<CanvasGroup> ();
 
       int i = 0;
-      while (i < message.Count) {
+      while (i < messages.Count) {
         
-        toastView.SetMessage (message[i]);
+        toastView.SetMessage (messages[i]);
 
         yield return StartCoroutine (UIAnimation.FadeIn (canvasGroup, 0.3f));
         yield return new WaitForSeconds (FentazaPlatformSettings.TOAST_TIMEOUT_SECOND);
