@@ -15,7 +15,7 @@ namespace Fentaza.Framework
 	/// </summary>
 	public class TTLoginPlatformMediator : Mediator 
 	{
-        #region Novice Thread
+        #region Main Thread
 
         [Inject] public TTLoginPlatformView 	view 			{get;set;}
         [Inject] public IFentazaSDKConfig      fentazaSDKConfig   {get;set;}
