@@ -81,11 +81,11 @@ namespace Fentaza.Framework
             {
                 if (item.Value is string)
                 {
-                    eventClient.AddAttribute((string)item.Key, (string)item.Value);
+                    eventClient.AddAttribute(item.Key, (string)item.Value);
                 }
                 else if (item.Value is int)
                 {
-                    eventClient.AddMetric((string)item.Key, (int)item.Value);
+                    eventClient.AddMetric(item.Key, (int)item.Value);
                 }
             }
             analyticsManager.RecordEvent(eventClient);
