@@ -17,7 +17,7 @@ namespace Fentaza.Framework {
         public delegate void IAPinitCompleteHandler(bool isSuccess);
         public delegate void delegateLoginComplete(bool isLoginSuccess);
         public delegate void delegateUploadSaveFileComplete(bool isUploadSuccess);
-        public delegate void delegateDeleteSaveFileComplete(bool isDownloadSuccess);
+        public delegate void delegateDeleteSaveFileComplete(bool isDeleteSuccess);
         public delegate void delegateSocialPostComplete(bool isSuccess);
         public delegate void delegateSocialPostImageComplete(bool isSuccess);
         public delegate void delegateSocialPostScreenshotComplete(bool isSuccess);
