@@ -10,7 +10,7 @@ namespace Fentaza.Framework
 	{
 		private const string fentazaAmazonSettingsAssetName = "FentazaAmazonSettings";
 		private const string fentazaAmazonSettingsPath = "Fentaza Configuration/Resources";
-		private const string fentazaPlatformSettingsAssetExtension = ".asset";
+		private const string fentazaAmazonSettingsAssetExtension = ".asset";
 		public const string ACCESS_KEY = "YOUR_AWS_ACCESS_KEY";
 		public const string ACCESS_SECRET = "YOUR_AWS_ACCESS_SECRET";
 
