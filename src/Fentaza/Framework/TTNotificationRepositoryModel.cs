@@ -75,10 +75,9 @@ namespace Fentaza.Framework
 		/// Returns a new list; changes to it do not affect the repository.
 		/// </summary>
 		public List<TTNotificationItemModel> FilterByCategory(TTNotificationItemCategory category){
-			List<TTNotificationItemModel> filteredItemList = _notificationItems
+			return _notificationItems
 				.Where(element => element.NotifCategory.Equals(category))
 				.ToList();
-			return filteredItemList;
 		}
 
 	}
