@@ -58,7 +58,7 @@ namespace Fentaza.Framework
         // result.
         hash.Append(bytes[i].ToString("x2"));
       }
-      return hash.ToString(); ;
+      return hash.ToString();
     }
   }
 }
