@@ -53,7 +53,7 @@ namespace Fentaza.Framework{
 		}
 
 		void OnRequestComplete(HttpStatusCode statusCode, string responseText){
-			if( (int)statusCode == (int)HttpStatusCode.OK || (int)statusCode == (int)HttpStatusCode.NotModified ){
+			if( statusCode == HttpStatusCode.OK || statusCode == HttpStatusCode.NotModified ){
 				if(Debug.isDebugBuild){
 					Debug.Log("[Leaderboard] Request Complete");
 				}

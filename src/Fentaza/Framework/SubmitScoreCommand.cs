@@ -54,7 +54,7 @@ namespace Fentaza.Framework{
 		}
 
 		void OnRequestComplete(HttpStatusCode statusCode, string responseText){
-			if( (int)statusCode == (int)HttpStatusCode.OK ){
+			if( statusCode == HttpStatusCode.OK ){
 				if(Debug.isDebugBuild){
 					Debug.Log("[Leaderboard] Submit Complete");
 				}
