@@ -81,9 +81,9 @@ namespace Fentaza.Framework
 				try
 				{
 					// The response must be a JSON array; each element becomes one challenge.
-					for (int a = 0; a < responseData.Count; a++){
-						var playerModel = new TTMatchModel(responseData[a]);
-						retrievedModel.Add(playerModel);
+					for (int i = 0; i < responseData.Count; i++){
+						var matchModel = new TTMatchModel(responseData[i]);
+						retrievedModel.Add(matchModel);
 					}
 
 					// Stored before dispatch so success listeners read an up-to-date repository.
