@@ -52,8 +52,8 @@ namespace Fentaza.Framework
 					Debug.Log("[Achievement] Request Complete");
 
 				try {
-					JsonData j = JsonMapper.ToObject(responseText);
-					TTAchievementTransactionModel transactionModel = new TTAchievementTransactionModel(j);
+					JsonData jsonData = JsonMapper.ToObject(responseText);
+					TTAchievementTransactionModel transactionModel = new TTAchievementTransactionModel(jsonData);
 					if (callback != null)
 						callback(transactionModel);
 				} catch (System.Collections.Generic.KeyNotFoundException) {
