@@ -34,8 +34,8 @@ namespace Fentaza.Framework
 
 		private Component LoadView(RewardViewState state)
 		{
-			string n = state == RewardViewState.PlayerProfile ? "Player Profile" : state.ToString();
-			GameObject go = (GameObject)Instantiate(Resources.Load("Views/Reward/TT Reward " + n, typeof(GameObject)));
+			string viewName = state == RewardViewState.PlayerProfile ? "Player Profile" : state.ToString();
+			GameObject go = (GameObject)Instantiate(Resources.Load("Views/Reward/TT Reward " + viewName, typeof(GameObject)));
 			go.transform.SetParent(transform);
 			switch (state) {
 			case RewardViewState.Catalogue: return catalogueView = go.GetComponent<TTRewardCatalogueView>();
