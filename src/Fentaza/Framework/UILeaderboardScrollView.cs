@@ -174,16 +174,16 @@ namespace Fentaza.Framework
 		{
 			// Instantiate main transform template
 			UILeaderboardItem leaderboardItemObj = endMatchPrefab.Spawn<UILeaderboardItem>();
-			var m_item = leaderboardItemObj.GetComponent<UILeaderboardItemInfo>();
+			var itemInfo = leaderboardItemObj.GetComponent<UILeaderboardItemInfo>();
 
 			// Winner values other than these two leave the icon as the prefab or pool left it.
 			switch(itemModel.MatchModel.Winner)
 			{
 			case "attacker":
-				m_item.SetWinIcon();
+				itemInfo.SetWinIcon();
 				break;
 			case "defender":
-				m_item.SetLoseIcon();
+				itemInfo.SetLoseIcon();
 				break;
 			}
 
@@ -194,15 +194,15 @@ namespace Fentaza.Framework
 		{
 			// Instantiate main transform template
 			UILeaderboardItem leaderboardItemObj = archiveMatchPrefab.Spawn<UILeaderboardItem>();
-			var m_item = leaderboardItemObj.GetComponent<UILeaderboardItemInfo>();
+			var itemInfo = leaderboardItemObj.GetComponent<UILeaderboardItemInfo>();
 
 			switch(itemModel.MatchModel.Winner)
 			{
 			case "attacker":
-				m_item.SetWinIcon();
+				itemInfo.SetWinIcon();
 				break;
 			case "defender":
-				m_item.SetLoseIcon();
+				itemInfo.SetLoseIcon();
 				break;
 			}
 
