@@ -51,7 +51,7 @@ namespace Fentaza.Framework
 			// Each ul or ol block becomes plain lines: ol items are numbered from 1 ("1. a"), ul
 			// items get a "- " prefix, each ending in a newline.
 			string str = Regex.Replace(text, listPattern, match => {
-				string strg = string.Empty;
+				string listText = string.Empty;
 
 				if (match.Groups[1].Value.Equals("ol"))
 				{
@@ -59,18 +59,18 @@ namespace Fentaza.Framework
 
 					foreach (Capture cap in match.Groups[2].Captures)
 					{
-						strg += string.Format("{0}. {1}\n", listNumber++, Regex.Replace(cap.Value, "<li>(.*?)</li>", "$1"));
+						listText += string.Format("{0}. {1}\n", listNumber++, Regex.Replace(cap.Value, "<li>(.*?)</li>", "$1"));
 					}
 				}
 				else
 				{
 					foreach (Capture cap in match.Groups[2].Captures)
 					{
-						strg += string.Format("{0} {1}\n", "-", Regex.Replace(cap.Value, "<li>(.*?)</li>", "$1"));
+						listText += string.Format("{0} {1}\n", "-", Regex.Replace(cap.Value, "<li>(.*?)</li>", "$1"));
 					}
 				}
 
-				return strg;
+				return listText;
 			});
 
 			Debug.Log(str);
