@@ -30,17 +30,14 @@ namespace Fentaza.Framework
 		}
 
 		public static List<string> ToMessageList (this TTAchievementActionsModel achievementAction) {
-			List<string> messageList = 
-				achievementAction.Actions.Select(element => element.Message).ToList();           
-			return messageList;
+			return achievementAction.Actions.Select(element => element.Message).ToList();
 		}
 
 		public static string ToCategoryString(this TTRewardCategory rewardCategory) {
 			string originalString = rewardCategory.ToString();
 			// Lowercases the first two characters of the enum name, so "XYValue" becomes
 			// "xyValue". A name shorter than two characters throws.
-			string modifyedString = originalString.Substring(0, 2).ToLower() + originalString.Substring(2);
-			return modifyedString;
+			return originalString.Substring(0, 2).ToLower() + originalString.Substring(2);
 		}
 
 		public static TTCountry ToCountry(this string countryCode) {
@@ -49,8 +46,7 @@ namespace Fentaza.Framework
 			// case-sensitive, and Single throws when the code is absent or listed twice.
 			var jsonList = UnityEngine.Resources.Load<UnityEngine.TextAsset>(textFileName).text;
 			var countryList = LitJson.JsonMapper.ToObject<List<TTCountry>>(jsonList);
-			var result = countryList.Single(item => item.Code.Equals(countryCode));
-			return result;
+			return countryList.Single(item => item.Code.Equals(countryCode));
 		}
 
 		public static System.DateTime Next(this System.DateTime from, System.DayOfWeek dayOfWeek) {
@@ -79,8 +75,7 @@ namespace Fentaza.Framework
 		}
 		
 		public static System.DateTime EndOfMonth (this System.DateTime dateTime) {
-			System.DateTime endOfMonth = new System.DateTime(dateTime.Year, dateTime.Month, System.DateTime.DaysInMonth(dateTime.Year, dateTime.Month)).AddDays(1);
-			return endOfMonth;
+			return new System.DateTime(dateTime.Year, dateTime.Month, System.DateTime.DaysInMonth(dateTime.Year, dateTime.Month)).AddDays(1);
 		}
 
 		/// <summary>
@@ -88,8 +83,7 @@ namespace Fentaza.Framework
 		/// </summary>
 		public static System.DateTime EndOfWeek (this System.DateTime dateTime) {
 			// 1 is starting date monday
-			System.DateTime endOfWeek = dateTime.Next(System.DayOfWeek.Monday).AbsoluteStart();
-			return endOfWeek;
+			return dateTime.Next(System.DayOfWeek.Monday).AbsoluteStart();
 		}
 
 		public static System.DateTime AbsoluteStart (this System.DateTime dateTime) {
