@@ -33,9 +33,7 @@ namespace Fentaza.Framework
 			// then throws.
 			var textAsset = UnityEngine.Resources.Load<TextAsset>(resourcePathName);
 			var jsonData = JsonMapper.ToObject(textAsset.text);
-			string localizedString = jsonData.Keys.Contains(jsonKey) ? (string)jsonData[jsonKey] : jsonKey;
-
-			return localizedString;
+			return jsonData.Keys.Contains(jsonKey) ? (string)jsonData[jsonKey] : jsonKey;
 		}
 	}
 }
