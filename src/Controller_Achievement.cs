@@ -115,7 +115,7 @@ public class Controller_Achievement : MonoBehaviour
     {
         // Re-checks evolve achievements from the saved evolve level on start, so unlocks earned
         // offline are sent.
-        int conditionEvolve = (int)Character.instance.levelEvolve;
+        int conditionEvolve = Character.instance.levelEvolve;
         GetAchievement(conditionEvolve, "evolve");
     }
 }
