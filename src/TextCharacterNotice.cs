@@ -70,7 +70,7 @@ public class TextCharacterNotice : MonoBehaviour
 		
 		// Character gives points needed minus points held; zero or below shows the praise text
 		// instead of a count, e.g. 5 - 3 gives "2 JAWABAN BENAR UNTUK BERUBAH.".
-		int remaining = (int)(Character.instance.pointToEvolve - Character.instance.toEvolve);
+		int remaining = Character.instance.pointToEvolve - Character.instance.toEvolve;
 		string text = string.Empty;
 		
 		if(remaining <= 0){
