@@ -38,8 +38,7 @@ public class TextCharacterNotice : MonoBehaviour
 			// Reuses a notice already in the scene by name before instantiating a new one, so
 			// repeated calls keep a single notice.
 			if(GameObject.Find("FrameNoticeCharacterEvolve") == null){
-				GameObject GO = Instantiate (textNotice) as GameObject;
-				textToNoticeCharacterEvolve = GO;
+				textToNoticeCharacterEvolve = Instantiate (textNotice) as GameObject;
 			}else {
 				textToNoticeCharacterEvolve = GameObject.Find("FrameNoticeCharacterEvolve").gameObject;
 			}
