@@ -250,11 +250,11 @@ public class UpdatePlayerIO : MonoBehaviour
         Controller_DownloadData.instance.SettingMaxValue(maxDataDownloaded);
     }
 
-    public void SaveUpdate(List<Questions> q, int v)
+    public void SaveUpdate(List<Questions> packQuestions, int version)
     {
-        string IGES = JsonMapper.ToJson(q);
-        ES2.Save(IGES, "update_v" + v);
-        print(IGES);
+        string json = JsonMapper.ToJson(packQuestions);
+        ES2.Save(json, "update_v" + version);
+        print(json);
     }
 
     /// <summary>
