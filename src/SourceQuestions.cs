@@ -62,28 +62,28 @@ public class SourceQuestions : MonoBehaviour {
     void InitItemData(string location_Asset)
     {
         TextAsset json_asset = Resources.Load<TextAsset>(location_Asset);
-        LoadAbilityTableFromJSON(json_asset.text);
+        LoadQuestionsFromJSON(json_asset.text);
     }
     /// <summary>
     /// Each entry needs id, questions, tag and additionalText fields; a missing field or wrong type
     /// throws and stops the load.
     /// </summary>
-    void LoadAbilityTableFromJSON(string json)
+    void LoadQuestionsFromJSON(string json)
        
     {
-        JsonData abilities = JsonMapper.ToObject(json);
+        JsonData data = JsonMapper.ToObject(json);
         List<Questions> newdata = new List<Questions>();
 
         // maxQuestion counts every entry in the JSON file, not the current pool sizes.
-        maxQuestion = abilities.Count;
-        for (int i = 0; i < abilities.Count; ++i)
+        maxQuestion = data.Count;
+        for (int i = 0; i < data.Count; ++i)
 
         {
             TheQuestionsOld.Add(new Questions(){
-				id = (int)abilities[i]["id"],
-				questions = (string)abilities[i]["questions"],
-				tag = (string)abilities[i]["tag"],
-				additionalText = (string)abilities[i]["additionalText"]
+				id = (int)data[i]["id"],
+				questions = (string)data[i]["questions"],
+				tag = (string)data[i]["tag"],
+				additionalText = (string)data[i]["additionalText"]
 			});
         }
     }
