@@ -72,7 +72,6 @@ public class SourceQuestions : MonoBehaviour {
        
     {
         JsonData data = JsonMapper.ToObject(json);
-        List<Questions> newdata = new List<Questions>();
 
         // maxQuestion counts every entry in the JSON file, not the current pool sizes.
         maxQuestion = data.Count;
