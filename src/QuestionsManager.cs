@@ -331,15 +331,15 @@ public class QuestionsManager : MonoBehaviour
                 }
                 else
                 {
-                    string questions = randomQ.tag;
-                    if (questions != null)
+                    string questionTag = randomQ.tag;
+                    if (questionTag != null)
                     {
-                        if (tag.tag == questions || CheatTrue == true) //If True
+                        if (tag.tag == questionTag || CheatTrue == true) //If True
                         {
                             SetAdditionalText();
                             CorectAnswer();
                         }
-                        else if (tag.tag != questions || TimeOutCondition == true)
+                        else if (tag.tag != questionTag || TimeOutCondition == true)
                         {
                             //You Choose the wrong one
                             SetAdditionalText();
