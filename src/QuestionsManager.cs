@@ -149,24 +149,24 @@ public class QuestionsManager : MonoBehaviour
             // can end.
             if (NewQuestions)
             {
-               int temp = Random.Range(0, SourceQuestions.instance.TheQuestionsNew.Count);
+               int index = Random.Range(0, SourceQuestions.instance.TheQuestionsNew.Count);
                 while (popDone == false)
                 {
                     if (tempRandomNew.Count >= SourceQuestions.instance.TheQuestionsNew.Count)
                     {
                         tempRandomNew.Clear();
                     }
-                    temp = Random.Range(0, SourceQuestions.instance.TheQuestionsNew.Count);
+                    index = Random.Range(0, SourceQuestions.instance.TheQuestionsNew.Count);
 
                     bool tempSameNumber = false;
                     for (int i = 0; i < tempRandomNew.Count; ++i)
                     {
-                        if (temp == tempRandomNew[i])
+                        if (index == tempRandomNew[i])
                         {
                             tempSameNumber = true;
                         }
                     }
-                    randomQ = SourceQuestions.instance.TheQuestionsNew[temp];
+                    randomQ = SourceQuestions.instance.TheQuestionsNew[index];
                     //Antisipasi ID
                     for (int i = 0; i < TempNewQuestionsID.Count; ++i)
                     {
@@ -185,12 +185,12 @@ public class QuestionsManager : MonoBehaviour
 
                 // Both the index and the id are recorded; the id list is what RandToGetNewOld uses
                 // to detect that every new question has been seen.
-                tempRandomNew.Add(temp);
+                tempRandomNew.Add(index);
                 TempNewQuestionsID.Add(randomQ.id);
             }
             else
             {
-                int temp = Random.Range(0, SourceQuestions.instance.TheQuestionsOld.Count);
+                int index = Random.Range(0, SourceQuestions.instance.TheQuestionsOld.Count);
                 while (popDone == false)
                 {
                     // Once every old index has been used, the history clears so questions can
@@ -199,12 +199,12 @@ public class QuestionsManager : MonoBehaviour
                     {
                         tempRandomOld.Clear();
                     }
-                    temp = Random.Range(0, SourceQuestions.instance.TheQuestionsOld.Count);
+                    index = Random.Range(0, SourceQuestions.instance.TheQuestionsOld.Count);
 
                     bool tempSameNumber = false;
                     for (int i = 0; i < tempRandomOld.Count; ++i)
                     {
-                        if (temp == tempRandomOld[i])
+                        if (index == tempRandomOld[i])
                         {
                             tempSameNumber = true;
                         }
@@ -213,8 +213,8 @@ public class QuestionsManager : MonoBehaviour
                     if (tempSameNumber == false)
                     {
                         popDone = true;
-                        randomQ = SourceQuestions.instance.TheQuestionsOld[temp];
-                        tempRandomOld.Add(temp);
+                        randomQ = SourceQuestions.instance.TheQuestionsOld[index];
+                        tempRandomOld.Add(index);
                     }
 
                 }
