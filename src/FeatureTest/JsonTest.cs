@@ -27,10 +27,10 @@ namespace FeatureTest
 		{
 			// Expects a root object whose "data" array holds objects with a "name" string.
 			JsonData jsonData = JsonMapper.ToObject (jsonText.text);
-			JsonData userNames = jsonData["data"];
+			JsonData users = jsonData["data"];
 			List<string> stringList = new List<string> ();
-			for (int i = 0; i < userNames.Count; i++) {
-				string name = (string)userNames[i]["name"];
+			for (int i = 0; i < users.Count; i++) {
+				string name = (string)users[i]["name"];
 				Debug.Log(name);
 				stringList.Add (name);
 			}
@@ -39,8 +39,8 @@ namespace FeatureTest
 		void TestJSONwithObject()
 		{
 			// JsonMapper fills FacebookData by matching member names to JSON keys.
-			List<FBuser> userNames = JsonMapper.ToObject<FacebookData> (jsonText.text).data;
-			foreach(FBuser user in userNames) {
+			List<FBuser> users = JsonMapper.ToObject<FacebookData> (jsonText.text).data;
+			foreach(FBuser user in users) {
 				Debug.Log (string.Format ("uName : {0}, id : {1}", user.name, user.id));
 			}
 		}
