@@ -88,8 +88,8 @@ namespace FeatureTest
 
 			for (int i = 0; i < jsonData.Count; i++)
 			{
-				TTRewardTransactionModel rewardItem = new TTRewardTransactionModel (jsonData [i]);
-				list.Add (rewardItem);
+				TTRewardTransactionModel rewardTransaction = new TTRewardTransactionModel (jsonData [i]);
+				list.Add (rewardTransaction);
 			}
 			return list;
 		}
