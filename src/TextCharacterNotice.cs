@@ -38,8 +38,7 @@ public class TextCharacterNotice : MonoBehaviour
 			// Reuses a notice already in the scene by name before instantiating a new one, so
 			// repeated calls keep a single notice.
 			if(GameObject.Find("FrameNoticeCharacterEvolve") == null){
-				GameObject GO = Instantiate (textNotice) as GameObject;
-				textToNoticeCharacterEvolve = GO;
+				textToNoticeCharacterEvolve = Instantiate (textNotice) as GameObject;
 			}else {
 				textToNoticeCharacterEvolve = GameObject.Find("FrameNoticeCharacterEvolve").gameObject;
 			}
@@ -70,7 +69,7 @@ public class TextCharacterNotice : MonoBehaviour
 		
 		// Character gives points needed minus points held; zero or below shows the praise text
 		// instead of a count, e.g. 5 - 3 gives "2 JAWABAN BENAR UNTUK BERUBAH.".
-		int remaining = (int)(Character.instance.pointToEvolve - Character.instance.toEvolve);
+		int remaining = Character.instance.pointToEvolve - Character.instance.toEvolve;
 		string text = string.Empty;
 		
 		if(remaining <= 0){
