@@ -44,7 +44,7 @@ namespace UnityEngine.UI
             Vector3 vec;
             // Spacing is in hundredths of the font size, so spacing 10 at size 20 gives 2 units
             // per character.
-            float letter_offset = spacing * (float)text.fontSize / 100;
+            float letter_offset = spacing * text.fontSize / 100;
             float alignment_factor = 0;
             int letter_offset_count = 0;
 
@@ -93,7 +93,7 @@ namespace UnityEngine.UI
                         var v2 = verts[element_offset_right_side_end];
                         var v3 = verts[element_offset_left_side_end];
 
-                        vec = Vector3.right * ((letter_offset * (float)i) - xoffset);
+                        vec = Vector3.right * ((letter_offset * i) - xoffset);
                         v.position += vec;
                         v1.position += vec;
                         v2.position += vec;
